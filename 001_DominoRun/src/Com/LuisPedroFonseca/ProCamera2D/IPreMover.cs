@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Com.LuisPedroFonseca.ProCamera2D
+{
+	public interface IPreMover
+	{
+		int PrMOrder { get; set; }
+
+		void PreMove(float deltaTime);
+	}
+}

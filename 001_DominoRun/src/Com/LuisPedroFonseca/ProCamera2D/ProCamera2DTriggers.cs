@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Com.LuisPedroFonseca.ProCamera2D
+{
+    public enum TriggerShape { CIRCLE, RECTANGLE }
+    public enum TriggerRailsMode { Disable, Enable }
+    
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Destruction.Standard
+{
+    interface IDestructable
+    {
+        void Destroy(Vector3 point, float force);
+    }
+}

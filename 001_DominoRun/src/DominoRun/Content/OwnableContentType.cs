@@ -1,0 +1,8 @@
+namespace DominoRun.Content
+{
+	public enum OwnableContentType
+	{
+		World,
+		LevelSolution
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using DominoRun.Data;
+using DominoRun.Data.Embedded;
+using Taldaza.Data;
+using Taldaza.Data.Repositories;
+
+
+namespace DominoRun.DataProviders.Embedded
+{
+    public interface IPlatformTilesDataProvider : IRepository<PlatformTileData>
+    {
+		IList<PlatformTileData> GetAll(LevelData levelData);
+        int DeleteByLevel(LevelData level);
+        int DeleteByLevel(ISession session, LevelData level);
+    }
+}

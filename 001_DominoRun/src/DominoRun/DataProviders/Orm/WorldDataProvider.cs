@@ -1,0 +1,85 @@
+using System.Linq;
+using DominoRun.Data.Embedded;
+using DominoRun.DataProviders.Embedded;
+using Taldaza.Data;
+using Taldaza.Data.Repositories;
+
+namespace DominoRun.DataProviders.Orm
+{
+    public class WorldDataProvider : Repository<WorldData>, IWorldDataProvider
+    {
+        public WorldDataProvider()
+			: base(OrmHelperSingleton.Instance.Orm)
+		{
+		}
+
+        public WorldData GetNextWorld(WorldData currentWorld)
+        {
+            using (var session = OpenSession())
+                return session.Query<WorldData>()
+                    .Where(wd => wd.OrderID > currentWorld.OrderID && wd.WorldType == (int)WorldType.Adventure)
+                    .OrderBy(wd => wd.OrderID)
+                    .Take(1)
+                    .SingleOrDefault();
+            
+        }
+
+        /// <summary>
+        /// Unlocks next world and first level in it.
+        /// </summary>
+        /// <param name="currentWorld"></param>
+        /// <returns>The next world or null if there is none.</returns>
+        public WorldData UnlockNextWorld(WorldData currentWorld)
+        {
+            WorldData nextWorld = null;
+            using (var session = OpenSession())
+            {
+                nextWorld = session.Query<WorldData>()
+                    .Where(wd => wd.OrderID > currentWorld.OrderID && (wd.WorldType == (int)WorldType.TutorialAdventure || wd.WorldType == (int)WorldType.Adventure || wd.WorldType == (int)WorldType.VisualAdditions))
+                    .OrderBy(wd => wd.OrderID)
+                    .Take(1)
+                    .SingleOrDefault();
+
+                if (nextWorld != null && !nextWorld.IsUnlocked)
+                {
+                    nextWorld.IsUnlocked = true;
+                    AddOrUpdate(session, nextWorld);
+
+                    // Unlock also first level in the next world if the world is unlocked
+                    var nextLevel = session.Query<LevelData>()
+                                        .Where(ld => ld.WorldID == nextWorld.ID)
+                                        .OrderBy(ld => ld.OrderID)
+                                        .Take(1)
+                                        .SingleOrDefault();
+                    nextLevel.IsUnlocked = true;
+                    session.AddOrUpdate(nextLevel);
+                }
+
+            }
+
+            return nextWorld;
+        }
+
+        public void UpdateWorldMedalsAndScore(WorldData worldData)
+        {
+            using (var session = OpenSession())
+            {
+                // Get all levels of a world
+                var allLevels = session.Query<LevelData>().Where(l => l.WorldID == worldData.ID).ToList();
+                if (allLevels.Count > 0)
+                {
+                    // NoMedals
+                    worldData.NoMedals = allLevels.Count(l => l.Medal == 0);
+                    worldData.BronzeMedals = allLevels.Count(l => l.Medal == 1);
+                    worldData.SilverMedals = allLevels.Count(l => l.Medal == 2);
+                    worldData.GoldMedals = allLevels.Count(l => l.Medal == 3);
+                    worldData.PlatinumMedals = allLevels.Count(l => l.Medal == 4);
+
+                    worldData.Score = allLevels.Sum(l => l.Score);
+
+                    session.AddOrUpdate(worldData);
+                }
+            }
+        }
+    }
+}

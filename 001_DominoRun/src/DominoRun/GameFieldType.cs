@@ -1,0 +1,9 @@
+namespace DominoRun
+{
+	public enum GameFieldType
+	{
+		MainMenu,
+		Game,
+		LevelEditor
+	}
+}

@@ -1,0 +1,13 @@
+using System.Collections.ObjectModel;
+
+
+namespace DominoRun.Gui.DownloadedLevelGallery
+{
+	public interface IDownloadedLevelGalleryViewModel
+	{
+		ObservableCollection<UserLevelContainer> Levels
+		{
+			get;
+		}
+	}
+}

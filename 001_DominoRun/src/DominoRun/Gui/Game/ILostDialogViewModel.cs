@@ -1,0 +1,10 @@
+namespace DominoRun.Gui.Game
+{
+	public interface ILostDialogViewModel
+	{
+		bool IsLevelSolutionAvailable
+		{
+			get; set;
+		}
+	}
+}

@@ -1,0 +1,14 @@
+namespace DominoRun.Gui.Game
+{
+	public interface ITutorialDialogViewModel
+	{
+		string Header
+		{
+			get; set;
+		}
+		string TutorialText
+		{
+			get; set;
+		}
+	}
+}

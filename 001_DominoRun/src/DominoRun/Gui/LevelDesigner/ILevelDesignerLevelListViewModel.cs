@@ -1,0 +1,13 @@
+using System.Collections.ObjectModel;
+
+
+namespace DominoRun.Gui.LevelDesigner
+{
+	public interface ILevelDesignerLevelListViewModel
+	{
+		ObservableCollection<UserLevelContainer> Levels
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using System.Collections.ObjectModel;
+
+
+namespace DominoRun.Gui.MainMenu
+{
+	public interface IHelpViewModel
+	{
+		ObservableCollection<GeneralHelpContainer> GeneralHelpEntries
+		{
+			get;
+		}
+		ObservableCollection<BaseObjectHelpContainer> BlockHelpEntries
+		{
+			get;
+		}
+		ObservableCollection<BaseObjectHelpContainer> OtherHelpEntries
+		{
+			get;
+		}
+	}
+}

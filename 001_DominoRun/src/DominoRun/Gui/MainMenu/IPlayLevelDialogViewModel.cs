@@ -1,0 +1,7 @@
+namespace DominoRun.Gui.MainMenu
+{
+    public interface IPlayLevelDialogViewModel
+    {
+        LevelContainer Level { get; }
+    }
+}

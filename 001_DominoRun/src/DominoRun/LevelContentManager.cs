@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using DominoRun.Data;
+using DominoRun.Data.Embedded;
+using DominoRun.DataProviders.Embedded;
+using Taldaza;
+using Taldaza.Data;
+using Taldaza.DataProviders;
+using Taldaza.DataProviders.Embedded;
+using Taldaza.Utilities;
+
+namespace DominoRun
+{
+	public class LevelContentManager
+	{
+		private ILevelDataProvider LevelDataProvider { get; set; }
+
+		private IBlockDataProvider BlockDataProvider { get; set; }
+
+		private IPlatformTilesDataProvider PlatformTilesDataProvider { get; set; }
+
+		private ISpecialObjectsDataProvider SpecialObjectsDataProvider { get; set; }
+
+		private IThemesDataProvider ThemesDataProvider { get; set; }
+
+		public LevelContentManager()
+		{
+			LevelDataProvider = Singleton<ServiceManager>.Instance.Resolve<ILevelDataProvider>();
+			BlockDataProvider = Singleton<ServiceManager>.Instance.Resolve<IBlockDataProvider>();
+			PlatformTilesDataProvider = Singleton<ServiceManager>.Instance.Resolve<IPlatformTilesDataProvider>();
+			SpecialObjectsDataProvider = Singleton<ServiceManager>.Instance.Resolve<ISpecialObjectsDataProvider>();
+			ThemesDataProvider = Singleton<ServiceManager>.Instance.Resolve<IThemesDataProvider>();
+		}
+
+		public LevelContent Load(LevelData levelData)
+		{
+			if (levelData == null) throw new ArgumentNullException("levelData");
+			LevelContent levelContent = new LevelContent();
+			levelContent.Level = levelData;
+			levelContent.Blocks.AddRange(BlockDataProvider.GetAll(levelData));
+			levelContent.PlatformTiles.AddRange(PlatformTilesDataProvider.GetAll(levelData));
+			levelContent.SpecialObjects.AddRange(SpecialObjectsDataProvider.GetAll(levelData));
+
+			return levelContent;
+		}
+
+		public void Save(LevelContent levelContent)
+		{
+			if (levelContent == null) throw new ArgumentNullException("levelContent");
+			
+			Save(levelContent.Level, levelContent);
+		}
+		public void Save(LevelData level, LevelContent levelContent)
+		{
+			if (level == null) throw new ArgumentNullException("levelData");
+			if (levelContent == null) throw new ArgumentNullException("levelContent");
+
+			using (var session = LevelDataProvider.OpenSession())
+			{
+				if (level.ID > 0)
+				{
+					PlatformTilesDataProvider.DeleteByLevel(level);
+					BlockDataProvider.DeleteByLevel(level);
+					SpecialObjectsDataProvider.DeleteByLevel(level);
+				}
+
+				LevelDataProvider.AddOrUpdate(level);
+
+				if (level.ID > 0)
+				{
+					levelContent.Blocks.ForEach(b => b.LevelID = level.ID);
+					BlockDataProvider.AddOrUpdateRange(levelContent.Blocks);
+					
+					levelContent.PlatformTiles.ForEach(p => p.LevelID = level.ID);
+					PlatformTilesDataProvider.AddOrUpdateRange(levelContent.PlatformTiles);
+
+					levelContent.SpecialObjects.ForEach(s => s.LevelID = level.ID);
+					SpecialObjectsDataProvider.AddOrUpdateRange(levelContent.SpecialObjects);
+				}
+			}
+		}
+	}
+}

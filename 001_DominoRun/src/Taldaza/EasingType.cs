@@ -1,0 +1,13 @@
+namespace Taldaza
+{
+	public enum EasingType
+	{
+		Step,
+		Linear,
+		Sine,
+		Quadratic,
+		Cubic,
+		Quartic,
+		Quintic
+	}
+}

@@ -1,0 +1,8 @@
+namespace Taldaza.Graphics
+{
+	public enum ImageFormat
+	{
+		Png,
+		Jpg
+	}
+}

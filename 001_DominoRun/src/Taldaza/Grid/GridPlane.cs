@@ -1,0 +1,9 @@
+namespace Taldaza.Grid
+{
+	public enum GridPlane
+	{
+		XY,
+		XZ,
+		YZ
+	}
+}

@@ -1,0 +1,10 @@
+namespace Taldaza
+{
+	public interface IModule
+	{
+		int Priority
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace Taldaza.Unity.Cameras
+{
+	public enum CameraMode
+	{
+		None,
+		FreeMovement,
+		FirstPerson,
+		ThirdPerson,
+		Follow
+	}
+}

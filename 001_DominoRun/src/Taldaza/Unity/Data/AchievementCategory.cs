@@ -1,0 +1,6 @@
+namespace Taldaza.Unity.Data
+{
+    public class AchievementCategory : BaseCategory
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Taldaza.Unity.Data
+{
+    public class StatisticCategory : BaseCategory
+    {
+
+    }
+}

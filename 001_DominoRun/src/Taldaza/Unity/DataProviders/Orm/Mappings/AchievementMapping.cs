@@ -1,0 +1,23 @@
+using System;
+using Taldaza.Data.Mapping;
+using Taldaza.Unity.Data;
+
+namespace Taldaza.Unity.DataProviders.Orm.Mappings
+{
+    public class AchievementMapping : TableMapping<Achievement>
+    {
+        public AchievementMapping()
+        {
+            Auto();
+
+            Name("Achievements");
+            SetPrimaryKey(stat => stat.ID, 0L);
+
+            Column(stat => stat.Type, type =>
+            {
+                type.NotNullable();
+                type.Unique();
+            });
+        }
+    }
+}

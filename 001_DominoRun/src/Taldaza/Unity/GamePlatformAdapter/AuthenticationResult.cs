@@ -1,0 +1,10 @@
+namespace Taldaza.Unity.GamePlatformAdapter
+{
+	public enum AuthenticationResult
+	{
+		Succeeded,
+		Failed,
+		Cancelled,
+		Timeout
+	}
+}

@@ -1,0 +1,7 @@
+namespace Taldaza.Unity.GamePlatformAdapter
+{
+	public interface IUtilities
+	{
+		void OpenAppRatingPage(string url);
+	}
+}

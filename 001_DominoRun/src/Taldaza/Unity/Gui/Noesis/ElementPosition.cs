@@ -1,0 +1,10 @@
+namespace Taldaza.Unity.Gui.Noesis
+{
+	public enum ElementPosition
+	{
+		First,
+		Last,
+		Previous,
+		Next
+	}
+}

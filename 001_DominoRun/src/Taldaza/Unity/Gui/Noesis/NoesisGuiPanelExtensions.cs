@@ -1,0 +1,9 @@
+namespace Taldaza.Unity.Gui.Noesis
+{
+    public class NoesisGuiPanelExtensions
+    {
+        public NoesisGuiPanelExtensions()
+        {
+        }
+    }
+}

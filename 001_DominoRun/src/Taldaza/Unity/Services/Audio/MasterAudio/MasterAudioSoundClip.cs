@@ -1,0 +1,19 @@
+using DarkTonic.MasterAudio;
+
+namespace Taldaza.Unity.Services.Audio.MasterAudio
+{
+    public class MasterAudioSoundClip : ISoundClip
+    {
+        private PlaySoundResult _playSoundResult;
+
+        public MasterAudioSoundClip(PlaySoundResult playSoundResult)
+        {
+            _playSoundResult = playSoundResult;
+        }
+
+        public void Stop()
+        {
+            _playSoundResult.ActingVariation.Stop(true);
+        }
+    }
+}

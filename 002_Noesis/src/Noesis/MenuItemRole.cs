@@ -1,0 +1,13 @@
+/*
+ * Noesis menu item roles, TopLevelItem 0 through SubmenuHeader 3.
+ */
+namespace Noesis
+{
+	public enum MenuItemRole
+	{
+		TopLevelItem,
+		TopLevelHeader,
+		SubmenuItem,
+		SubmenuHeader
+	}
+}

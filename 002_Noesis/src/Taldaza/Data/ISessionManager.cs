@@ -1,0 +1,7 @@
+namespace Taldaza.Data
+{
+	public interface ISessionManager
+	{
+		ISession OpenSession();
+	}
+}

@@ -1,0 +1,10 @@
+namespace Taldaza.Data.Mapping
+{
+	public interface IColumnMapper
+	{
+		void Length(int length);
+		void Name(string name);
+		void NotNullable(bool isNotNullable);
+		void Unique(bool isUnique);
+	}
+}

@@ -1,0 +1,265 @@
+/*
+ * Runs one SQL text against a SQLiteConnection and hands back readers, affected-row counts or a
+ * single value. Every execute path builds a SQLiteDataReader over this command. On its first Read
+ * the reader calls GetNextStatement, which compiles CommandText into one SQLiteStatement, prepares
+ * it and records it for disposal. ExecuteNonQuery steps that statement to the end, and
+ * ExecuteScalar reads only its first row. A reader returned by ExecuteReader stays linked to the
+ * command, so disposing the command while that reader is open moves the command's own disposal to
+ * the reader's Close.
+ */
+using System;
+using System.Collections.Generic;
+
+namespace Taldaza.Data.SQLite
+{
+	public class SQLiteCommand : IDisposable, IDbCommand
+	{
+		/// <summary>
+		/// Guards the reader hand-off in Dispose(bool) so it runs at most once.
+		/// </summary>
+		bool _isDisposed;
+		/// <summary>
+		/// Only ExecuteReader sets this, because only those readers outlive the call that made
+		/// them.
+		/// </summary>
+		SQLiteDataReader _reader;
+        SQLiteStatement _currentStatement;
+		List<SQLiteStatement> _statements;
+        int _currentStatementIndex = -1;
+
+		#region Constructors/Destructors
+
+		public SQLiteCommand(SQLiteConnection connection) : this((string)null, connection, (SQLiteTransaction)null)
+		{
+		}
+
+		public SQLiteCommand(string commandText, SQLiteConnection connection) : this(commandText, connection, (SQLiteTransaction)null)
+		{
+		}
+
+		public SQLiteCommand(string commandText, SQLiteConnection connection, SQLiteTransaction transaction)
+		{
+			this.CommandText = commandText;
+			this.Connection = connection;
+			this.Transaction = transaction;
+		}
+
+		~SQLiteCommand()
+		{
+			Dispose(false);
+		}
+
+		#endregion Constructors/Destructors
+
+		#region Properties
+
+		public String CommandText
+		{
+			get;
+			set;
+		}
+
+		public Int32 CommandTimeout
+		{
+			get;
+			set;
+		}
+
+		public CommandType CommandType
+		{
+			get;
+			set;
+		}
+
+		internal SQLiteConnection SQLiteConnection
+		{
+			get;
+			private set;
+		}
+
+		public IDbConnection Connection
+		{
+			get
+			{
+				return this.SQLiteConnection;
+			}
+			set
+			{
+				// The "as" cast turns any IDbConnection that is not a SQLiteConnection into a null
+				// SQLiteConnection.
+				this.SQLiteConnection = value as SQLiteConnection;
+			}
+		}
+
+		public SQLiteTransaction SQLiteTransaction
+		{
+			get;
+			private set;
+		}
+
+		public IDbTransaction Transaction
+		{
+			get
+			{
+				return this.SQLiteTransaction;
+			}
+			set
+			{
+				// As with Connection, a transaction of another type is stored as null.
+				this.SQLiteTransaction = value as SQLiteTransaction;
+			}
+		}
+
+		internal SQLiteStatement CurrentStatement
+		{
+			get
+			{
+				return _currentStatement;
+			}
+		}
+
+		#endregion Properties
+
+		#region Methods
+
+		public void Cancel()
+		{
+		}
+
+		public IDbDataParameter CreateParameter()
+		{
+			throw new NotImplementedException();
+		}
+
+		/// <summary>
+		/// NextResult steps the same statement one row at a time until SQLite reports Done, and at
+		/// that point the reader records the change count returned here.
+		/// </summary>
+		public Int32 ExecuteNonQuery()
+		{
+			using (SQLiteDataReader reader = new SQLiteDataReader(this, CommandBehavior.Default))
+			{
+				while (reader.NextResult())
+				{
+				}
+				return reader.RecordsAffected;
+			}
+		}
+
+		public IDataReader ExecuteReader()
+		{
+			return ExecuteReader(CommandBehavior.Default);
+		}
+
+		public IDataReader ExecuteReader(CommandBehavior behavior)
+		{
+			_reader = new SQLiteDataReader(this, behavior);
+			return _reader;
+		}
+
+		/// <summary>
+		/// Only the first row is stepped, and column 0 comes through GetValue, so its type follows
+		/// the column's storage class; with no row the result is null.
+		/// </summary>
+		public Object ExecuteScalar()
+		{
+			using (SQLiteDataReader reader = new SQLiteDataReader(this, CommandBehavior.Default))
+			{
+				if (reader.Read())
+				{
+					return reader[0];
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Throws until GetNextStatement has created a statement, and prepares it at most once
+		/// because of the IsPrepared check.
+		/// </summary>
+		public void Prepare()
+		{
+		    if (_currentStatement == null)
+		    {
+		        throw new InvalidOperationException("Can't prepare statement as it is null.");
+		    }
+
+            if (!_currentStatement.IsPrepared)
+            {
+                var result = _currentStatement.Prepare();
+
+                if (result != Interop.Result.Ok)
+                {
+                    throw new SQLiteException(result, Interop.SQLiteInterop.GetErrorMessage(SQLiteConnection.Handle));
+                }
+            }
+		}
+
+		/// <summary>
+		/// Creates the single statement on first use; once a statement exists, every later call
+		/// returns null.
+		/// </summary>
+		internal SQLiteStatement GetNextStatement()
+		{
+            if (_currentStatement != null)
+            {
+                return null;
+            }
+
+            _currentStatement = new SQLiteStatement(SQLiteConnection, CommandText);
+		    // Prepare works on _currentStatement, so it must come after the assignment above.
+		    Prepare();
+
+		    if (_statements == null)
+		    {
+                _statements = new List<SQLiteStatement>();
+            }
+
+            _statements.Add(_currentStatement);
+		    
+            return _currentStatement;
+        }
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		private void DisposeStatements()
+		{
+			if (_statements != null)
+			{
+				foreach (var s in _statements)
+				{
+					s.Dispose();
+				}
+			}
+		}
+
+		/// <summary>
+		/// On explicit disposal a still-open reader is told to dispose this command when it closes.
+		/// The statements are disposed outside the guard, so every call, including the finalizer's,
+		/// disposes them.
+		/// </summary>
+		void Dispose(bool disposing)
+		{
+			if (!_isDisposed)
+			{
+				if (disposing)
+				{
+					if (_reader != null)
+					{
+						_reader.DisposeCommand = true;
+						_reader = null;
+					}
+				}
+				_isDisposed = true;
+			}
+
+			DisposeStatements();
+		}
+
+		#endregion Methods
+	}
+}

@@ -1,0 +1,113 @@
+/*
+ * Wraps one native prepared statement: Prepare compiles the query and fills the handle that Step,
+ * Reset and finalization then use, so Prepare must run first. Prepare and Reset turn any non-Ok
+ * code into an SQLiteException carrying the connection's current error message. Step returns the
+ * engine's code unchanged.
+ */
+using System;
+using System.Text;
+using Taldaza.Data.SQLite.Interop;
+
+
+namespace Taldaza.Data.SQLite
+{
+	public class SQLiteStatement : IDisposable
+	{
+		private bool _isDisposed;
+
+		private SQLiteConnection _connection;
+		private string _query;
+
+		private IntPtr _resultHandle;
+
+
+		public SQLiteStatement(SQLiteConnection connection, string query)
+		{
+			_connection = connection;
+			_query = query;
+		}
+
+		~SQLiteStatement()
+		{
+			Dispose(false);
+		}
+
+		public IntPtr Handle
+		{
+			get { return _resultHandle; }
+		}
+
+		internal bool IsPrepared { get; private set; }
+		public int CurrentStep { get; private set; }
+
+
+		public void BindParameter(int index)
+		{
+		}
+		
+		public Result Prepare()
+		{
+			// The length passed is the query's UTF-8 byte count, not its character count, so "é"
+			// counts as 2 bytes, not 1.
+			Result result = SQLiteInterop.Prepare2(
+				_connection.Handle,
+				_query,
+				Encoding.UTF8.GetByteCount(_query),
+				out _resultHandle,
+				IntPtr.Zero);
+			
+			if (result != Result.Ok)
+				throw new SQLiteException(result, SQLiteInterop.GetErrorMessage(_connection.Handle));
+
+			IsPrepared = true;
+			return result;
+		}
+
+		public Result Reset()
+		{
+			Result result = SQLiteInterop.Reset(Handle); 
+
+			if (result != Result.Ok)
+				throw new SQLiteException(result, SQLiteInterop.GetErrorMessage(_connection.Handle));
+
+			return result;
+		}
+
+		public Result Step()
+		{
+			Result result = SQLiteInterop.Step(Handle);
+			// Counts every call, including calls that return done or an error code.
+			CurrentStep++;
+			return result;
+		}
+
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		private void Dispose(bool disposing)
+		{
+			// Keeps a repeated Dispose call from finalizing the native handle a second time.
+			if (_isDisposed)
+				return;
+
+			if (disposing)
+			{
+			}
+
+			// Dispose unmanaged resources
+			Result result = SQLiteInterop.Finalize(Handle);
+
+			_isDisposed = true;
+		}
+
+
+		private void Finalize2()
+		{
+			SQLiteInterop.Finalize(Handle);
+		}
+	}
+}

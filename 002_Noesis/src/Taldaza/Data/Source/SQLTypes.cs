@@ -1,0 +1,6 @@
+namespace Taldaza.Data.Source
+{
+	class SQLTypes
+	{
+	}
+}

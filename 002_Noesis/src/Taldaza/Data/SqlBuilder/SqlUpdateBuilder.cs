@@ -1,0 +1,66 @@
+/*
+ * Builds an UPDATE statement that writes every non-key mapped column of an entity and selects the
+ * row by its primary key value.
+ */
+using System;
+using Taldaza.Data.Mapping;
+
+namespace Taldaza.Data.SqlBuilder {
+
+    public class SqlUpdateBuilder {
+        #region constructors
+
+        public SqlUpdateBuilder() {
+        }
+
+        #endregion constructors
+
+        #region methods
+
+        public static string CreateUpdateSql<T>(ITableMapping tableMapping, T entity) {
+            string values = string.Empty;
+
+            // The key value's string form is appended unquoted, as in the delete builder.
+            string where = "WHERE " + tableMapping.PrimaryKey.Name + "=" + tableMapping.PrimaryKey.GetValue(entity);
+
+            foreach (Column column in tableMapping.Columns) {
+                if (column.IsPrimaryKey) {
+                    continue;
+                }
+
+                object val = column.GetValue(entity);
+
+                if (values.Length > 0) {
+                    values += ", ";
+                }
+
+                values = values + column.Name + "=";
+
+                // Null is tested before the type checks, so a null value of any type writes
+                // column=null.
+                if (val == null) {
+                    values += "null";
+                } else if (column.PropertyType == typeof(bool)) {
+                    values += (bool)val == true ? "1" : "0";
+                } else if (column.PropertyType == typeof(string)) {
+                    values = values + "'" + val.ToString().Replace("'", "''") + "'";
+                } else if (column.PropertyType == typeof(DateTime)) {
+                    values += ((DateTime)val).Ticks.ToString();
+                } else {
+                    // Other types use ToString with commas turned into periods, e.g. 2,5 becomes
+                    // 2.5.
+                    values += val.ToString().Replace(',', '.');
+                }
+            }
+
+            // E.g. Item with Id 3, Name Bob, Active true gives UPDATE Item SET Name='Bob',
+            // Active=1 WHERE Id=3;.
+            string query = "UPDATE " + tableMapping.TableName +
+                                   " SET " + values + " " + where + ";";
+
+            return query;
+        }
+
+        #endregion methods
+    }
+}

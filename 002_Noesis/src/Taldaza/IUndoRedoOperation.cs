@@ -1,0 +1,8 @@
+namespace Taldaza
+{
+    public interface IUndoRedoOperation
+    {
+        void Revert();
+        void Execute();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Taldaza.Storages
+{
+    public interface IStorage
+    {
+        void Load();
+        void Save();
+    }
+}

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DominoRun.Data;
-using DominoRun.Events.LevelLogic;
 using DominoRun.GameObjects;
 using DominoRun.Gamefield.Highlights;
 using Taldaza;

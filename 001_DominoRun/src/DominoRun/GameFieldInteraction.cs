@@ -5,7 +5,6 @@ using Taldaza;
 using Taldaza.Unity;
 using Taldaza.Unity.Gui.Noesis;
 
-using DominoRun.Constants;
 using DominoRun.Data;
 using DominoRun.GameObjects;
 

@@ -7,7 +7,6 @@ using DominoRun.Data;
 using DominoRun.GameObjects;
 
 using Taldaza;
-using Taldaza.Unity.View.Controls;
 
 namespace DominoRun
 {

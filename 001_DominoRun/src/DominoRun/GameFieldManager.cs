@@ -71,6 +71,9 @@ namespace DominoRun
 
 		public void RestoreLastSavedState()
 		{
+			if (GameField.Logic.CurrentPushCount == 0)
+				return;		// nothing pushed yet: the field is as it was before the first push
+
 			GameField.Logic.Reset(false);
 			GameField.Highlighting.Reset();
 

@@ -5,7 +5,7 @@ namespace DominoRun
 {
 	public static class InteractionHelper
 	{
-		public static Direction ConvertToDirection(EasyTouch.SwipeDirection swipeDirection)
+		public static Direction ConvertToDirection(this EasyTouch.SwipeDirection swipeDirection)
 		{
 			if (swipeDirection == EasyTouch.SwipeDirection.Left)
 			{

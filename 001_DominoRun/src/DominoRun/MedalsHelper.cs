@@ -4,7 +4,7 @@ namespace DominoRun
 {
 	public static class MedalsHelper
 	{
-		public static StatisticType Convert(Medal medal)
+		public static StatisticType Convert(this Medal medal)
 		{
 			if (medal == Medal.Bronze) {
 				return StatisticType.BronzeMedals;

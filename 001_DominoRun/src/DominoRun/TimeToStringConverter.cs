@@ -20,7 +20,7 @@ namespace DominoRun
 			return string.Format("{0:00}:{1:00}.{2:00}", ts.Hours, ts.Minutes, ts.Seconds);
 		}
 
-		public static string ToTimeString(float time)
+		public static string ToTimeString(this float time)
 		{			
 			if (time >= 3600) {
 				return string.Format("{0}:{1:00}:{2:00}.{3:00}", Mathf.FloorToInt(time / 3600), Mathf.FloorToInt((time % 3600) / 60), Mathf.FloorToInt(time % 60), (int)((time - (int)time) * 100));

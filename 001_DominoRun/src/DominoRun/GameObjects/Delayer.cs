@@ -1,5 +1,4 @@
 using DominoRun.Data;
-using DominoRun.Logic;
 using Taldaza;
 using UnityEngine;
 

@@ -87,14 +87,14 @@ namespace DominoRun.GameObjects
 
             do
             {
-                target = target.GetNeighbour(Direction.Up);
+                target = target.GetNeighbour(Direction.Down);
             } while ((target != null) && (target.PlatformTile == null));
 
             TargetField = target;
             FallingDirection = direction;
 
             Debug.Log("Downwards " + FallingDirection);
-            return target != null ? ToppleMode.Downwards : ToppleMode.DownwardsEmpty;
+            return target != null ? ToppleMode.Downwards : ToppleMode.DownwardsFailure;
         }
     }
 }

@@ -59,7 +59,7 @@ namespace DominoRun.GameObjects
         {
             Debug.Log(string.Format("RemotePusher {0}.{1} Push {2}", GameFieldTile.Index.X, GameFieldTile.Index.Y,
                     Properties.Direction));
-            if (State == RemotePusherState.Ready || State == RemotePusherState.Pushed)
+            if (State == RemotePusherState.Normal || State == RemotePusherState.Pushed)
             {
                 GameFieldTile target = GameFieldTile.GetNeighbour(Properties.Direction);
 
@@ -231,7 +231,7 @@ namespace DominoRun.GameObjects
         private RemotePusherState GetLeftPusherState()
         {
             RemotePusherState state = State;
-            if ((state != RemotePusherState.Ready) && (Properties.Direction != Direction.Left))
+            if ((state != RemotePusherState.Normal) && (Properties.Direction != Direction.Left))
             {
                 state = (state == RemotePusherState.Pushable) ? RemotePusherState.Pushed : RemotePusherState.Pushable;
             }
@@ -242,7 +242,7 @@ namespace DominoRun.GameObjects
         private RemotePusherState GetRightPusherState()
         {
             RemotePusherState state = State;
-            if ((state != RemotePusherState.Ready) && (Properties.Direction != Direction.Right))
+            if ((state != RemotePusherState.Normal) && (Properties.Direction != Direction.Right))
             {
                 state = (state == RemotePusherState.Pushable) ? RemotePusherState.Pushed : RemotePusherState.Pushable;
             }

@@ -23,7 +23,7 @@ namespace DominoRun.GameObjects
                     Index nextIndex = GameFieldTile.Index.GetNext(FallingDirection);
                     GameFieldTile target = GameField.GetTile(nextIndex);
 
-                    if (!target.Blocks.HasBlock && target.SpecialObject == null)
+                    if (target != null && !target.Blocks.HasBlock && target.SpecialObject == null)
                     {
                         OnMoveTo(target);
                         IsUpsideDown = !IsUpsideDown;
@@ -57,7 +57,7 @@ namespace DominoRun.GameObjects
                     }
                     else
                     {
-                        if (target.Blocks.HasBlock && !target.Blocks.HasAnyState(BlockState.Resting)
+                        if (target != null && target.Blocks.HasBlock && !target.Blocks.HasAnyState(BlockState.Resting)
                             && !target.Blocks.IsSettledForWin && !target.Blocks.IsAnyBlocking)
                         {
                             return;

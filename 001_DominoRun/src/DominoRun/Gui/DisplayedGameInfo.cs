@@ -272,11 +272,7 @@ namespace DominoRun.Gui
 
         private void UpdateLevelName(LevelData level, WorldData world)
         {
-            if (
-                world.WorldType == DominoRun.Data.WorldType.Regular
-                || world.WorldType == DominoRun.Data.WorldType.Bonus
-                || world.WorldType == DominoRun.Data.WorldType.Hidden
-            )
+            if (world.IsStandardOrFreeOrPaid())
             {
                 LevelName = LocalizationService.Localize("World_" + world.ID + "_Title") + " " + level.Name;
             }

@@ -24,7 +24,7 @@ namespace DominoRun.Tutorials
         /// </summary>
         public BaseAction Create(TutorialActionData tutorialActionData)
         {
-            var tutorialAction = Create(tutorialActionData.ActionType);
+            var tutorialAction = Create((TutorialActionType)tutorialActionData.ActionType);
             tutorialAction.Init(tutorialActionData.ActionParameters);
             
             return tutorialAction;

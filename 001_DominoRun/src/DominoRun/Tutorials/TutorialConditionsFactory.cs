@@ -18,7 +18,7 @@ namespace DominoRun.Tutorials
 
         public BaseCondition Create(TutorialConditionData tutorialConditionData)
         {
-            var tutorialCondition = Create(tutorialConditionData.ConditionType);
+            var tutorialCondition = Create((TutorialConditionType)tutorialConditionData.ConditionType);
             tutorialCondition.Init(tutorialConditionData.ConditionParameters);
             
             return tutorialCondition;

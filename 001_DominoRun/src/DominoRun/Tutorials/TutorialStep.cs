@@ -2,7 +2,6 @@ using System;
 using DominoRun.Data;
 using DominoRun.Data.Embedded;
 using DominoRun.GameObjects;
-using DominoRun.Levels;
 using UnityEngine;
 
 namespace DominoRun.Tutorials

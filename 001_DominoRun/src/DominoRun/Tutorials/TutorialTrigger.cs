@@ -4,10 +4,6 @@ using System.Linq;
 using DominoRun.Data;
 using DominoRun.Data.Embedded;
 using DominoRun.GameObjects;
-using DominoRun.Gui.Level.Uncompleted;
-using DominoRun.Gui.Popups;
-using DominoRun.Levels;
-using Taldaza.Unity.UI;
 using UnityEngine;
 
 namespace DominoRun.Tutorials

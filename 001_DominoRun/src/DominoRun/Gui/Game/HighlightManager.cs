@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DominoRun.Data;
 using DominoRun.GameObjects;
-using Taldaza.Unity.Pooling;
 using Noesis;
 
 namespace DominoRun.Gui.Game {

@@ -8,7 +8,6 @@ using Noesis;
 using Taldaza.Unity.Data;
 using Taldaza.Unity.Gui.Noesis.Controls;
 using Taldaza.Unity.Gui.Noesis.Services;
-using DominoRun.Gui.Common;
 
 namespace DominoRun.Gui.Game
 {

@@ -131,12 +131,10 @@ namespace DominoRun.Content
             WorldContent worldContent = null;
 
             // check floors
-            foreach (BlockData p in levelContent.Blocks.DistinctBy(p => p.Type))
+            foreach (PlatformTileData p in levelContent.PlatformTiles.Take(1))
             {
-                // DistinctBy limits each type to one lookup, however many copies the level places.
-                // Each block Type is cast to PlatformTileType before the lookup, so matching uses
-                // the enum's numeric value.
-                if (_platformTileWorldRelationship.TryGetValue((PlatformTileType)p.Type, out worldContent))
+                // Platform tiles carry no type: each is a Standard one, so one lookup covers all.
+                if (_platformTileWorldRelationship.TryGetValue(PlatformTileType.Standard, out worldContent))
                 {
                     if (minWorldContent == null || worldContent.WorldID > minWorldContent.WorldID)
                     {
@@ -189,7 +187,7 @@ namespace DominoRun.Content
 
             IStoreItemDataProvider storeItemDataProvider = ServiceManager.Instance.Resolve<IStoreItemDataProvider>();
             IList<StoreItemData> storeItemDataList = storeItemDataProvider.GetAll();
-            StoreItemData fullVersionStoreItem = storeItemDataList.FirstOrDefault(si => si.Type == (int)StoreItemDataType.FullVersion);
+            StoreItemData fullVersionStoreItem = storeItemDataList.FirstOrDefault(si => si.Type == (int)StoreItemType.SolutionAllWorlds);
             // A missing full-version store item is treated as not bought.
             bool isFullVersionAquired = fullVersionStoreItem != null && fullVersionStoreItem.AlreadyBought;
 
@@ -198,7 +196,7 @@ namespace DominoRun.Content
             // per-world solution purchases are read only in the other case.
             if (!isFullVersionAquired)
             {
-                List<StoreItemData> levelSolutionStoreItems = storeItemDataList.Where(si => si.AlreadyBought && si.PropertiesType == (int)StoreItemPropertiesType.LevelSolutionWorld).ToList();
+                List<StoreItemData> levelSolutionStoreItems = storeItemDataList.Where(si => si.AlreadyBought && si.PropertiesType == (int)StorePropertiesType.LevelSolutionWorldOwnership).ToList();
                 foreach (StoreItemData storeItemData in levelSolutionStoreItems)
                 {
                     // Each bought item's Properties are parsed for the world whose solutions it

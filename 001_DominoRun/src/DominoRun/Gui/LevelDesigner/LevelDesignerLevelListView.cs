@@ -164,7 +164,7 @@ namespace DominoRun.Gui.LevelDesigner
             HelpLevel.Name = Localization["Help_Level_Name"];
             HelpOverlayManager = new HelpOverlayManager();
 
-            _userContentWorld = WorldDataProvider.Get(w => w.WorldType == DominoRun.Data.WorldType.UserContent);
+            _userContentWorld = WorldDataProvider.Get(w => w.WorldType == (int)DominoRun.Data.WorldType.OwnCreatedContent);
 
             ServerDataProvider.GetAllWorld(delegate(List<Data.Webservice.WorldData> resultList)
                 {
@@ -209,7 +209,7 @@ namespace DominoRun.Gui.LevelDesigner
             {
                 Levels.Clear();
 
-                _currentWorld = WorldDataProvider.Get(w => w.WorldType == DominoRun.Data.WorldType.UserContent);
+                _currentWorld = WorldDataProvider.Get(w => w.WorldType == (int)DominoRun.Data.WorldType.OwnCreatedContent);
 
                 if (_currentWorld != null)
                 {

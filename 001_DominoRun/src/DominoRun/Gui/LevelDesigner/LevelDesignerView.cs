@@ -208,9 +208,9 @@ namespace DominoRun.Gui.LevelDesigner
         {
             base.OnNavigatingTo(navigationContext);
 
-            if (Singleton<GameConfig>.Instance.CurrentWorld.WorldType != WorldTypes.LevelDesigner)
+            if (Singleton<GameConfig>.Instance.CurrentWorld.WorldType != (int)WorldType.OwnCreatedContent)
             {
-                Singleton<GameConfig>.Instance.CurrentWorld = WorldDataProvider.Get(w => w.WorldType == WorldTypes.LevelDesigner);
+                Singleton<GameConfig>.Instance.CurrentWorld = WorldDataProvider.Get(w => w.WorldType == (int)WorldType.OwnCreatedContent);
             }
 
             if (Singleton<GameConfig>.Instance.CurrentLevel == null)
@@ -386,7 +386,7 @@ namespace DominoRun.Gui.LevelDesigner
 
         private LevelData CreateNewLevelData()
         {
-            var world = WorldDataProvider.Get(w => w.WorldType == WorldTypes.LevelDesigner);
+            var world = WorldDataProvider.Get(w => w.WorldType == (int)WorldType.OwnCreatedContent);
 
             var level = new LevelData
             {

@@ -116,7 +116,7 @@ namespace DominoRun.Gui.Store
             StoreEntries.Clear();
 
             var storeItemData = _storeItemDataProvider.GetAll(si => si.OrderID, true);
-            var earlyAccessItemData = storeItemData.FirstOrDefault(si => si.Type == (int)DominoRun.Data.StoreItemType.EarlyAccess);
+            var earlyAccessItemData = storeItemData.FirstOrDefault(si => si.Type == (int)DominoRun.Data.StoreItemType.SolutionAllWorlds);
             bool hasBoughtEarlyAccess = earlyAccessItemData != null && earlyAccessItemData.AlreadyBought;
 
             foreach (var storeItem in storeItemData)
@@ -144,7 +144,7 @@ namespace DominoRun.Gui.Store
                 return;
             }
 
-            if (_storeInitializationState != StoreInitializationState.Ready)
+            if (_storeInitializationState != StoreInitializationState.NotYetStarted)
             {
                 return;
             }

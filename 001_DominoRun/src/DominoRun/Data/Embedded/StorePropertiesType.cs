@@ -1,0 +1,8 @@
+namespace DominoRun.Data.Embedded
+{
+	public enum StorePropertiesType
+	{
+		None,
+		LevelSolutionWorldOwnership
+	}
+}

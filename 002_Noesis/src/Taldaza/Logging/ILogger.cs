@@ -1,0 +1,9 @@
+/*
+ * A named logger handed out by ILoggerFactory.
+ */
+namespace Taldaza.Logging
+{
+	public interface ILogger
+	{
+	}
+}

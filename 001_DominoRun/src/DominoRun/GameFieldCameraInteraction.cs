@@ -8,6 +8,7 @@ using Taldaza.Unity.Gui.Noesis;
 using System;
 using UnityEngine;
 using Time = UnityEngine.Time;
+using Index = DominoRun.Data.Index;
 using Zoom = Com.LuisPedroFonseca.ProCamera2D.ProCamera2DZoomToFitTargets;
 
 namespace DominoRun {

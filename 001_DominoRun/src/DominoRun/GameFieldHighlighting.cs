@@ -7,6 +7,7 @@ using DominoRun.Gamefield.Highlights;
 using Taldaza;
 using Taldaza.Unity;
 using UnityEngine;
+using Index = DominoRun.Data.Index;
 
 namespace DominoRun {
     public class GameFieldHighlighting : BaseGameFieldExtension {

@@ -7,6 +7,7 @@ using Taldaza.Unity.Gui.Noesis;
 
 using DominoRun.Data;
 using DominoRun.GameObjects;
+using Index = DominoRun.Data.Index;
 
 namespace DominoRun
 {

@@ -8,6 +8,7 @@ using Taldaza;
 using DominoRun.Data;
 using DominoRun.Data.Embedded;
 using DominoRun.GameObjects;
+using Index = DominoRun.Data.Index;
 
 namespace DominoRun
 {

@@ -154,7 +154,7 @@ namespace DominoRun.GameObjects
             }
 
             _toppleDirection = direction;
-            Rigidbody.WakeUp();
+            Spin(direction);
             State = BlockState.Active;
         }
 
@@ -362,6 +362,7 @@ namespace DominoRun.GameObjects
             else
             {
                 MoveTo(TargetField);
+                Spin(Direction.None);
                 RaiseOnBeforeFinished();
 
                 State = BlockState.Resting;
@@ -404,8 +405,8 @@ namespace DominoRun.GameObjects
 
         /// <summary>
         /// Turns the block towards the falling direction, up to lying flat or to leaning against the target tile's
-        /// block or special object. A leaning block goes to sleep a while after it touched what it leans on and that
-        /// came to rest, stopped it or stays.
+        /// block or special object. A leaning block keeps pressing until a while after it touched what it leans on
+        /// and that came to rest, stopped it or stays; then it sleeps.
         /// </summary>
         private void Topple()
         {
@@ -423,7 +424,7 @@ namespace DominoRun.GameObjects
             if (!isLeaning)
             {
                 FellFlat = true;
-                Rigidbody.Sleep();
+                Spin(Direction.None);
             }
             else if (_hasTargetContact && IsTargetSettled())
             {
@@ -431,9 +432,19 @@ namespace DominoRun.GameObjects
 
                 if (_stillTime >= SleepDelay)
                 {
-                    Rigidbody.Sleep();
+                    Spin(Direction.None);
                 }
             }
+        }
+
+        /// <summary>
+        /// Sets the body turning towards the direction, or still: a still body sleeps.
+        /// </summary>
+        private void Spin(Direction direction)
+        {
+            float speed = direction == Direction.Left ? ToppleSpeed : (direction == Direction.Right ? -ToppleSpeed : 0f);
+
+            Rigidbody.angularVelocity = new Vector3(0f, 0f, speed * Mathf.Deg2Rad);
         }
 
         private bool IsTargetSettled()
@@ -448,7 +459,7 @@ namespace DominoRun.GameObjects
         /// </summary>
         private void RaiseUp()
         {
-            Rigidbody.WakeUp();
+            Spin(FallingDirection);
 
             _tilt = 0f;
             _stillTime = 0f;

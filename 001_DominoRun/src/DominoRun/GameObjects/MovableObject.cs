@@ -1,6 +1,7 @@
 using System;
 using DominoRun.Data;
 using UnityEngine;
+using Index = DominoRun.Data.Index;
 
 namespace DominoRun.GameObjects
 {

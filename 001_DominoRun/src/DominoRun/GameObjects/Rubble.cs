@@ -1,4 +1,5 @@
 using System;
+using DominoRun.Data;
 using Destruction.Standard;
 
 namespace DominoRun.GameObjects

@@ -3,7 +3,6 @@ using Taldaza.Unity.Gui.Noesis;
 using Taldaza.Unity.Gui.Noesis.Services.DisplayService;
 using Taldaza.Unity.Services.Audio;
 using UnityEngine;
-using UnityEngine.Scripting;
 using Noesis;
 
 namespace DominoRun.Gui.Game

@@ -1,0 +1,9 @@
+using Taldaza.Unity.Data;
+
+
+namespace Taldaza.Unity.DataProviders
+{
+	public interface IStatisticCategoryDataProvider : IStorageBaseCategoryDataProvider<StatisticCategory>
+	{
+	}
+}

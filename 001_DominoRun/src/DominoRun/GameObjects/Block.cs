@@ -185,9 +185,20 @@ namespace DominoRun.GameObjects
             Type = BlockType.Standard;
         }
 
+        /// <summary>
+        /// Stands the block upright on the tile; placed from another tile (dragged there) it has moved.
+        /// </summary>
         protected override void OnPlace(GameFieldTile gameFieldTile)
         {
-            base.OnPlace(gameFieldTile);
+            if (GameFieldTile != null && GameFieldTile != gameFieldTile)
+            {
+                OnMoveTo(gameFieldTile);
+                PlaySound(PlaceSound);
+            }
+            else
+            {
+                base.OnPlace(gameFieldTile);
+            }
 
             transform.position = GameField.GetPositionForBlock(gameFieldTile.Index);
             transform.rotation = Quaternion.identity;

@@ -4,6 +4,10 @@ using System.Linq.Expressions;
 
 namespace Taldaza.Data.LinqQuery
 {
+	public interface IQuery
+	{
+	}
+
 	public interface IQuery<T> : IQuery
 	{
 		IQuery<T> Skip(int offset);

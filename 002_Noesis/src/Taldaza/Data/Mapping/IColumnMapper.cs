@@ -4,7 +4,7 @@ namespace Taldaza.Data.Mapping
 	{
 		void Length(int length);
 		void Name(string name);
-		void NotNullable(bool isNotNullable);
-		void Unique(bool isUnique);
+		void NotNullable(bool isNotNullable = true);
+		void Unique(bool isUnique = true);
 	}
 }

@@ -162,7 +162,7 @@ namespace Taldaza.Data.SQLite
 				throw new ArgumentException("isolationLevel");
 			}
 
-			var transaction = new SQLiteTransaction(this);
+			var transaction = new SQLiteTransaction(this) { IsolationLevel = isolationLevel };
 
 			return transaction;
 		}

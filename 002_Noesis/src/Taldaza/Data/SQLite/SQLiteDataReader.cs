@@ -198,7 +198,7 @@ namespace Taldaza.Data.SQLite
             if (buffer != null)
             {
                 var sourcePointer = new IntPtr(Interop.SQLiteInterop.ColumnBlob(_currentStatement.Handle, i).ToInt64() + fieldOffset);
-                ConversionHelper.CopyBytes(sourcePointer, fieldOffset, buffer, bufferOffset, length);
+                ConversionHelper.CopyBytes(sourcePointer, 0, buffer, bufferOffset, length);
             }
 
             return sourceSize;
@@ -272,7 +272,7 @@ namespace Taldaza.Data.SQLite
 
             // Decimal.Parse uses the current culture and throws FormatException on non-numeric
             // text.
-            String value = ConversionHelper.ToString(Interop.SQLiteInterop.ColumnText(_currentStatement.Handle, i));
+            String value = ConversionHelper.ToString(Interop.SQLiteInterop.ColumnText16(_currentStatement.Handle, i));
 			return Decimal.Parse(value);
 		}
 

@@ -46,6 +46,8 @@ namespace Taldaza.Data.SQLite
 
 		public IDbConnection Connection { get; private set; }
 
+		public IsolationLevel IsolationLevel { get; internal set; }
+
 
 		public void Commit()
 		{
@@ -100,6 +102,10 @@ namespace Taldaza.Data.SQLite
 		{
 			if (_isDisposed)
 				return;
+
+			// A transaction left neither committed nor rolled back is rolled back.
+			if (disposing && Connection != null)
+				Rollback();
 
 			_isDisposed = true;
 		}

@@ -7,5 +7,9 @@ namespace Taldaza.Data.SqlBuilder {
   public class SqlSelectFragment : SqlFragmentBase {
     public SqlSelectFragment(Dialect dialect, ITableMapping tableMapping) : base(dialect, tableMapping) {
     }
+
+    public override string ToSql() {
+      return "SELECT " + SqlBuilderHelper.GetSelectList(TableMapping) + " FROM " + TableMapping.TableName;
+    }
   }
 }

@@ -102,7 +102,7 @@ namespace Taldaza.Data.SqlBuilder {
                     } else if (ExpressionHelper.IsConversion(expression.Left.NodeType)) {
                         string member = ExpressionHelper.FindMemberName(expression.Left);
                         object value = ExpressionHelper.FindValue(expression.Right);
-                        result = member + ExpressionHelper.GetSqlOperator(expression.NodeType, true) + MakeValueSqlConform(value, expression.Right.Type);
+                        result = member + ExpressionHelper.GetSqlOperator(expression.NodeType) + MakeValueSqlConform(value, expression.Right.Type);
                     }
                     break;
                 // logical operation expressions
@@ -113,7 +113,7 @@ namespace Taldaza.Data.SqlBuilder {
 
                     string leftSide = ProcessExpression(leftExp);
                     string rightSide = ProcessExpression(rightExp);
-                    result = leftSide + " " + ExpressionHelper.GetSqlOperator(expression.NodeType) + " " + rightSide;
+                    result = "(" + leftSide + " " + ExpressionHelper.GetSqlOperator(expression.NodeType) + " " + rightSide + ")";
                     break;
             }
 

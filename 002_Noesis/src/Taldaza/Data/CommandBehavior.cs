@@ -1,0 +1,10 @@
+namespace Taldaza.Data
+{
+	/// <summary>
+	/// Command Behavior Enumeration
+	/// </summary>
+	public enum CommandBehavior
+	{
+		Default = 0
+	}
+}

@@ -1,0 +1,9 @@
+namespace Taldaza.Data
+{
+	/// <summary>
+	/// Basic Command Parameter Interface
+	/// </summary>
+	public interface IDbDataParameter
+	{
+	}
+}

@@ -1,0 +1,163 @@
+using System;
+using System.IO;
+using System.Linq;
+using Taldaza;
+using Taldaza.Data;
+using Taldaza.Data.Mapping;
+using Taldaza.Data.Repositories;
+using Taldaza.Data.SQLite;
+using Taldaza.Updates;
+using Xunit;
+
+namespace DominoRun.Tests
+{
+    public class Record
+    {
+        public long ID { get; set; }
+        public int OrderID { get; set; }
+        public int Kind { get; set; }
+        public string Name { get; set; }
+        public double Ratio { get; set; }
+        public long Stamp { get; set; }
+        public DateTime Created { get; set; }
+        public bool IsUnlocked { get; set; }
+    }
+
+    public class RecordMapping : TableMapping<Record>
+    {
+        public RecordMapping()
+        {
+            Auto();
+            Name("Records");
+            SetPrimaryKey(i => i.ID, 0);
+            Column(r => r.OrderID, c => c.Unique());
+        }
+    }
+
+    public class RecordDataProvider : Repository<Record>
+    {
+        public RecordDataProvider() : base(OrmHelperSingleton.Instance.Orm)
+        {
+        }
+    }
+
+    public class CoreLibraryTests
+    {
+        // A fresh database file, set up the way the game's OrmModule does it, with the test mappings.
+        private static IOrm OpenOrm()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "core-" + Guid.NewGuid().ToString("N") + ".sqlite");
+            OrmHelperSingleton.Instance.Initialize("SQLite", typeof(SQLiteOrm).GetAssembly(), typeof(RecordMapping).GetAssembly(), "Data Source=" + path);
+            return OrmHelperSingleton.Instance.Orm;
+        }
+
+        private static long Count(IOrm orm, string table)
+        {
+            using (ISession session = orm.SessionManager.OpenSession())
+                return Convert.ToInt64(session.ExecuteScalar("SELECT COUNT(*) FROM " + table));
+        }
+
+        [Fact]
+        public void SqlScriptRunsInOneTransaction()
+        {
+            IOrm orm = OpenOrm();
+            using (ISession session = orm.SessionManager.OpenSession())
+            {
+                session.ExecuteSql("CREATE TABLE Worlds (ID INTEGER PRIMARY KEY, Name TEXT);\r\n-- worlds\r\n" +
+                    "INSERT INTO Worlds (Name) VALUES ('One');\r\n\r\nINSERT INTO Worlds (Name) VALUES ('Two');\r\n");
+            }
+            Assert.Equal(2, Count(orm, "Worlds"));
+        }
+
+        [Fact]
+        public void RepositoryAddsUpdatesLoadsQueriesAndDeletes()
+        {
+            OpenOrm().SchemaTool.CreateSchema();
+            var provider = new RecordDataProvider();
+            var a = new Record { OrderID = 1, Kind = 3, Name = "a" };
+            var b = new Record { OrderID = 2, Kind = 2, Name = "b" };
+            var c = new Record { OrderID = 3, Kind = 3, Name = "c" };
+            var d = new Record { OrderID = 4, Kind = 1, Name = "d" };
+            Assert.Equal(4, provider.AddOrUpdateRange(new[] { a, b, c, d }));
+            Assert.NotEqual(0, a.ID);
+
+            c.Name = "c2";
+            Assert.True(provider.AddOrUpdate(c));
+            Assert.Equal("c2", provider.Get(r => r.ID == c.ID).Name);
+
+            // A widened member (int against long) and a && (b || c).
+            long minOrder = a.OrderID;
+            var found = provider.GetAll(r => r.OrderID > minOrder && (r.Kind == 1 || r.Kind == 3), r => r.OrderID, false);
+            Assert.Equal(new[] { d.ID, c.ID }, found.Select(r => r.ID));
+
+            Assert.True(provider.Delete(b));
+            Assert.Equal(0, b.ID);
+            Assert.Equal(new[] { "a", "c2", "d" }, provider.GetAll(r => r.OrderID, true).Select(r => r.Name));
+        }
+
+        [Fact]
+        public void ColumnsRoundTripNullTextRealAnd64BitIntegers()
+        {
+            OpenOrm().SchemaTool.CreateSchema();
+            var provider = new RecordDataProvider();
+            var created = new DateTime(2015, 6, 1, 12, 30, 0);
+            var record = new Record { OrderID = 1, Name = null, Ratio = 0.1, Stamp = 5000000000123L, Created = created, IsUnlocked = true };
+            provider.AddOrUpdate(record);
+            var text = new Record { OrderID = 2, Name = "Grüße, it's ✓" };
+            provider.AddOrUpdate(text);
+
+            var loaded = provider.Get(r => r.ID == record.ID);
+            Assert.Null(loaded.Name);
+            Assert.Equal(0.1, loaded.Ratio);
+            Assert.Equal(5000000000123L, loaded.Stamp);
+            Assert.Equal(created, loaded.Created);
+            Assert.True(loaded.IsUnlocked);
+            Assert.Equal("Grüße, it's ✓", provider.Get(r => r.ID == text.ID).Name);
+        }
+
+        [Fact]
+        public void BadSqlRaisesSQLiteException()
+        {
+            using (ISession session = OpenOrm().SessionManager.OpenSession())
+            {
+                Assert.Throws<SQLiteException>(() => session.ExecuteNonQuery("SELEC 1"));
+                Assert.Throws<SQLiteException>(() => session.ExecuteScalar("SELECT * FROM Missing"));
+            }
+        }
+
+        [Fact]
+        public void FailedWritesRollBackAndLeaveTheSessionUsable()
+        {
+            IOrm orm = OpenOrm();
+            orm.SchemaTool.CreateSchema();
+            using (ISession session = orm.SessionManager.OpenSession())
+            {
+                Assert.ThrowsAny<Exception>(() => session.ExecuteSql(
+                    "INSERT INTO Records (OrderID, Kind) VALUES (1, 0);\r\nINSERT INTO Nowhere VALUES (1);"));
+                Assert.Equal(0, Count(orm, "Records"));
+
+                // A duplicate of a unique column fails; the next write on the same session works.
+                Assert.True(session.AddOrUpdate(new Record { OrderID = 5 }));
+                Assert.False(session.AddOrUpdate(new Record { OrderID = 5 }));
+                Assert.True(session.AddOrUpdate(new Record { OrderID = 6 }));
+            }
+            Assert.Equal(2, Count(orm, "Records"));
+        }
+
+        private class RecordingUpdate : Taldaza.Updates.BaseUpdate
+        {
+            public string Steps = "";
+            public override VersionInfo Version { get { return new VersionInfo(1, 1); } }
+            protected override void OnPrepare() { Steps += "prepare;"; }
+            protected override void OnApply() { Steps += "apply;"; }
+        }
+
+        [Fact]
+        public void UpdateIsPreparedThenApplied()
+        {
+            var update = new RecordingUpdate();
+            update.Apply();
+            Assert.Equal("prepare;apply;", update.Steps);
+        }
+    }
+}

@@ -1,6 +1,0 @@
-namespace DominoRun.Gui.Game
-{
-	public interface IGameViewModel2
-	{
-	}
-}

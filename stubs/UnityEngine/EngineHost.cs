@@ -77,6 +77,7 @@ namespace UnityEngine
             Time.Reset();
             Screen.Reset();
             QualitySettings.Reset();
+            EasyTouch.RemoveAllHandlers();
         }
 
         internal static void Added(MonoBehaviour behaviour)

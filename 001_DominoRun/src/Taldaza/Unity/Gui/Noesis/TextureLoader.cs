@@ -1,5 +1,6 @@
 using Noesis;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 namespace Taldaza.Unity.Gui.Noesis
 {

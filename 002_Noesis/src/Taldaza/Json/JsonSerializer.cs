@@ -140,7 +140,7 @@ namespace Taldaza.Json
 
             foreach (object item in list)
             {
-                JsonNode jsonNode = Serialize(item, item.GetType());
+                JsonNode jsonNode = ConvertObjectToJsonNode(item, item.GetType());
 
                 jsonArray.Add(jsonNode);
             }

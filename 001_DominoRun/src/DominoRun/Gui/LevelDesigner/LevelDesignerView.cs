@@ -79,7 +79,7 @@ namespace DominoRun.Gui.LevelDesigner
             {
                 if (value != _isInPlayMode)
                 {
-                    if (this.GameField.Blocks.Items.Count(b => b.Type == BlockType.Finisher) != 1)
+                    if (value && this.GameField.Blocks.Items.Count(b => b.Type == BlockType.Finisher) != 1)
                     {
                         this.GuiDisplayService.ShowModal(ViewNames.MessageDialog, new MessageDialogUserData("LevelDesigner_FinisherRequired_Title", "LevelDesigner_FinisherRequired_Desc"));
                         return;
@@ -407,6 +407,7 @@ namespace DominoRun.Gui.LevelDesigner
             this.GameField.ClearContent();
             this.LevelContent.Clear();
             this.Toolbox.ClearUndoRedoManager();
+            this.LevelHasChanged = true;
         }
 
         private void SubscribeToInputEvents()
@@ -653,6 +654,7 @@ namespace DominoRun.Gui.LevelDesigner
         {
             var dragBlockOperation = new DragBlockOperation(this.GameField.GetTile(e.From), this.GameField.GetTile(e.To));
             this.Toolbox.UndoRedoManager.Add(dragBlockOperation);
+            this.Toolbox.UpdateCanUndoRedo();
 
             ResetMovesAndTimes();
         }

@@ -40,7 +40,7 @@ namespace DominoRun.Gui.LevelDesigner
 		
 		protected override void OnUpdateLocalization()
 		{
-			if(Tool.ToolCategory == ToolCategory.Tool)
+			if(Tool.ToolCategory == ToolCategory.Standard)
 			{
 				Name = Tool.ToolType.ToString();
 			}

@@ -229,10 +229,8 @@ namespace DominoRun.Gui.LevelDesigner
                 _selectedTools[toolContainer.ToolCategory] = toolContainer;
                 Select(toolContainer.ToolCategory);
             }
-            else
-            {
-                SelectedTool = toolContainer;
-            }
+
+            SelectedTool = toolContainer;
         }
 
         /// <summary>

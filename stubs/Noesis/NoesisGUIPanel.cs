@@ -11,19 +11,23 @@ namespace Noesis
         public string _styleFile;
 
         private FrameworkElement _content;
+        private string _loadedStyleFile;
 
         public AntialiasingMode AntiAliasingMode { get; set; }
         public TessellationQuality TessellationQuality { get; set; }
 
-        /// <summary>On first use loads the style file into the application resources, then the root XAML.</summary>
+        /// <summary>
+        /// Loads the style file into the application resources (again when another one was set),
+        /// then, on first use, the root XAML.
+        /// </summary>
         public FrameworkElement GetContent()
         {
-            if (_content == null)
+            if (!string.IsNullOrEmpty(_styleFile) && _styleFile != _loadedStyleFile)
             {
-                if (!string.IsNullOrEmpty(_styleFile))
-                    NoesisGUISystem.ApplicationResources = (ResourceDictionary)NoesisGUISystem.LoadXaml(_styleFile);
-                _content = (FrameworkElement)NoesisGUISystem.LoadXaml(_xamlFile);
+                NoesisGUISystem.ApplicationResources = (ResourceDictionary)NoesisGUISystem.LoadXaml(_styleFile);
+                _loadedStyleFile = _styleFile;
             }
+            if (_content == null) _content = (FrameworkElement)NoesisGUISystem.LoadXaml(_xamlFile);
             return _content;
         }
     }

@@ -14,7 +14,8 @@ using UnityEngine;
 namespace DominoRun.Game.Webservice
 {
 	public class ServerDataProvider : RestWebserviceClient, IServerDataProvider {
-		public ServerDataProvider () : base("https://api.example") {
+		// The address given in DOMINORUN_SERVER_ADDRESS comes first.
+		public ServerDataProvider () : base(Environment.GetEnvironmentVariable("DOMINORUN_SERVER_ADDRESS") ?? "https://api.example") {
 			Debug.Log ("Address: " + Address);
 		}
 		public void GetAllWorld(Action<List<WorldData>> action)

@@ -51,7 +51,7 @@ namespace DominoRun.Data.Embedded
 			ParallaxLayerDetails = new List<ParallaxLayerThemeDetail> ();
 			ParallaxLayerDetails.AddRange (Details.Where (d => d.Type == (int)ThemeDetailType.ParallaxLayer).Select (d => new ParallaxLayerThemeDetail(d)));
 
-			var playlistDetailData = Details.FirstOrDefault (d => d.Type == (int)ThemeDetailType.MusicPlaylist);
+			var playlistDetailData = Details.FirstOrDefault (d => d.Type == (int)ThemeDetailType.Music);
 			Playlist = playlistDetailData != null ? playlistDetailData.Name : string.Empty;
 		}
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DominoRun.Data.Embedded;
 using DominoRun.DataProviders.Embedded;
+using Taldaza;
 using Taldaza.Data;
 using Taldaza.Data.Repositories;
 
@@ -11,14 +12,30 @@ namespace DominoRun.DataProviders.Orm
     {
         private List<Theme> _themes;
 
+        /// <summary>
+        /// The themes with their details, read on first use.
+        /// </summary>
+        private List<Theme> Themes
+        {
+            get
+            {
+                if (_themes == null)
+                {
+                    var details = Singleton<ServiceManager>.Instance.Resolve<IThemeDetailsDataProvider>().GetAll();
+                    _themes = GetAll().Select(t => new Theme(t, details.Where(d => d.ThemeID == t.ID).ToList())).ToList();
+                }
+                return _themes;
+            }
+        }
+
         public IList<Theme> GetAllThemes()
         {
-            return _themes.ToList();
+            return Themes.ToList();
         }
 
         public Theme GetTheme(long themeID)
         {
-            return _themes.FirstOrDefault(t => t.ID == themeID);
+            return Themes.FirstOrDefault(t => t.ID == themeID);
         }
     }
 }

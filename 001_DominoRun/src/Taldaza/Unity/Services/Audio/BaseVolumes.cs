@@ -116,11 +116,8 @@ namespace Taldaza.Unity.Services.Audio
             if ( AudioService.AudioMixer.GetFloat( name, out audioMixerVolume ) )
             {
                 Debug.Log( "Volume: " + name + " - " + audioMixerVolume );
-                // clamp volume
-                if ( audioMixerVolume < 0 )
-                {
-                    return 1;
-                }
+                // invert the formula of SetVolume: x = -((1 - y) * 80), y = 1 - (1 - volume)^4
+                return Mathf.RoundToInt( 100.0f * (1.0f - Mathf.Pow( -audioMixerVolume / 80.0f, 0.25f )) );
             }
 
             return 0;

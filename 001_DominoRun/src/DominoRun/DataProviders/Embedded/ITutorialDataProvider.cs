@@ -1,0 +1,10 @@
+using DominoRun.Data.Embedded;
+using Taldaza.Data.Repositories;
+
+
+namespace DominoRun.DataProviders.Embedded
+{
+	public interface ITutorialDataProvider : IRepository<TutorialData>
+	{
+	}
+}

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Application and UnityEngine.SystemLanguage (Unity engine): the folder
-// for saved data, the system language (English) and Quit, which only raises a flag for the host.
+// for saved data, the system language (English), Quit, which only raises a flag for the host, and
+// OpenURL, which writes the address to the log.
 using System;
 using System.IO;
 
@@ -29,5 +30,7 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 
         public static void Quit() { EngineHost.QuitRequested = true; }
+
+        public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
     }
 }

@@ -4,6 +4,7 @@
  */
 namespace DominoRun
 {
+	using DominoRun.Data;
 	using DominoRun.Data.Embedded;
 
     public static class WorldDataExtensions
@@ -59,7 +60,7 @@ namespace DominoRun
         public static bool IsOwnCreatedContent(this WorldData world)
         {
             // Own-created content is excluded from IsStandardOrFreeOrPaid.
-            return (WorldType)world.WorldType == WorldType.OwnContent;
+            return (WorldType)world.WorldType == WorldType.OwnCreatedContent;
         }
         /// <summary>
         /// Checks if the world data is downloaded content
@@ -69,7 +70,7 @@ namespace DominoRun
         public static bool IsDownloadedUserContent(this WorldData world)
         {
             // Downloaded user content is also excluded from IsStandardOrFreeOrPaid.
-            return (WorldType)world.WorldType == WorldType.DownloadedContent;
+            return (WorldType)world.WorldType == WorldType.DownloadedUserContent;
         }
 
         public static string GetPlatformLeaderboardID(this WorldData world)

@@ -1,4 +1,5 @@
 using System.Linq;
+using DominoRun.Data;
 using DominoRun.Data.Embedded;
 using DominoRun.DataProviders.Embedded;
 using Taldaza.Data;
@@ -17,7 +18,7 @@ namespace DominoRun.DataProviders.Orm
         {
             using (var session = OpenSession())
                 return session.Query<WorldData>()
-                    .Where(wd => wd.OrderID > currentWorld.OrderID && wd.WorldType == (int)WorldType.Adventure)
+                    .Where(wd => wd.OrderID > currentWorld.OrderID && wd.WorldType == (int)WorldType.Standard)
                     .OrderBy(wd => wd.OrderID)
                     .Take(1)
                     .SingleOrDefault();
@@ -35,7 +36,7 @@ namespace DominoRun.DataProviders.Orm
             using (var session = OpenSession())
             {
                 nextWorld = session.Query<WorldData>()
-                    .Where(wd => wd.OrderID > currentWorld.OrderID && (wd.WorldType == (int)WorldType.TutorialAdventure || wd.WorldType == (int)WorldType.Adventure || wd.WorldType == (int)WorldType.VisualAdditions))
+                    .Where(wd => wd.OrderID > currentWorld.OrderID && (wd.WorldType == (int)WorldType.Free || wd.WorldType == (int)WorldType.Standard || wd.WorldType == (int)WorldType.Paid))
                     .OrderBy(wd => wd.OrderID)
                     .Take(1)
                     .SingleOrDefault();
@@ -58,6 +59,36 @@ namespace DominoRun.DataProviders.Orm
             }
 
             return nextWorld;
+        }
+
+        /// <summary>
+        /// Unlocks every locked world and the first level in it.
+        /// </summary>
+        public void UnlockAllWorlds()
+        {
+            using (var session = OpenSession())
+            {
+                var lockedWorlds = session.Query<WorldData>()
+                    .Where(wd => !wd.IsUnlocked && (wd.WorldType == (int)WorldType.Free || wd.WorldType == (int)WorldType.Standard || wd.WorldType == (int)WorldType.Paid))
+                    .ToList();
+
+                foreach (var world in lockedWorlds)
+                {
+                    world.IsUnlocked = true;
+                    AddOrUpdate(session, world);
+
+                    var firstLevel = session.Query<LevelData>()
+                                        .Where(ld => ld.WorldID == world.ID)
+                                        .OrderBy(ld => ld.OrderID)
+                                        .Take(1)
+                                        .SingleOrDefault();
+                    if (firstLevel != null)
+                    {
+                        firstLevel.IsUnlocked = true;
+                        session.AddOrUpdate(firstLevel);
+                    }
+                }
+            }
         }
 
         public void UpdateWorldMedalsAndScore(WorldData worldData)

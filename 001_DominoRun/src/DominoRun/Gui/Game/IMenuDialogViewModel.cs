@@ -1,0 +1,6 @@
+namespace DominoRun.Gui.Game
+{
+	public interface IMenuDialogViewModel
+	{
+	}
+}

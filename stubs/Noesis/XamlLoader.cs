@@ -131,7 +131,7 @@ namespace Noesis
                 type = Type.GetType(fullName) ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(fullName)).FirstOrDefault(t => t != null);
             }
 
-            if (type == null || !type.IsPublic || type.IsAbstract)
+            if (type == null || !type.IsPublic)
                 throw Error(where, "unknown tag <" + name.LocalName + "> (namespace '" + ns + "')");
             return type;
         }
@@ -146,6 +146,7 @@ namespace Noesis
                 return value;
             }
 
+            if (type.IsAbstract) throw Error(element, "<" + type.Name + "> is abstract");
             object obj;
             try
             {

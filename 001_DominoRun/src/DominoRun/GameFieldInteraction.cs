@@ -5,9 +5,9 @@ using Taldaza;
 using Taldaza.Unity;
 using Taldaza.Unity.Gui.Noesis;
 
-using DominoRun.Constants;
 using DominoRun.Data;
 using DominoRun.GameObjects;
+using Index = DominoRun.Data.Index;
 
 namespace DominoRun
 {

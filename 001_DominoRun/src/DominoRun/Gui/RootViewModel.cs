@@ -1,6 +1,5 @@
 using DominoRun.Data.Embedded;
 using DominoRun.DataProviders.Embedded;
-using DominoRun.DataProviders.Embedded.Impl;
 using Taldaza.Unity.Gui.Noesis;
 
 
@@ -26,6 +25,8 @@ namespace DominoRun.Gui
             AddNavigationEntry(new MainMenu.LevelSelectionView());
             AddNavigationEntry(new Game.GameView());
 
+            RegisterNavigationEntry<MainMenu.CreditsView>(ViewNames.Credits);
+
             RegisterNavigationEntry<DownloadedLevelGallery.DownloadedLevelGalleryView>(ViewNames.DownloadedLevelGallery);
             RegisterNavigationEntry<MainMenu.ServerLevelSelectionView>(ViewNames.ServerLevelGallery);
 
@@ -46,6 +47,7 @@ namespace DominoRun.Gui
 
             // MISC
             AddDisplayEntry(new Dialogs.MessageDialogView());
+            RegisterDisplayEntry<Dialogs.HelpOverlayDialog.HelpOverlayDialogView>(ViewNames.HelpOverlayDialog);
 
             // these are only resident here so they don't get unloaded by navigation
             RegisterDisplayEntry<Taldaza.Unity.Gui.Noesis.Controls.DebugInfoView>(Taldaza.Unity.Gui.Noesis.Controls.DisplayControlViewNames.DebugInfo);

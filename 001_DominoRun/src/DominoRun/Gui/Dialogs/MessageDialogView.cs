@@ -110,7 +110,6 @@ namespace DominoRun.Gui.Dialogs
         #region constructor
         public MessageDialogView()
         {
-            InitializeComponent();
         }
         #endregion
 

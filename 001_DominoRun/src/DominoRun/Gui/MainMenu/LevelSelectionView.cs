@@ -21,11 +21,8 @@ using Taldaza.Unity.Storage;
 
 using DominoRun.Core;
 using DominoRun.DataProviders.Embedded;
-using DominoRun.Gui.Effects;
-using DominoRun.Gui.Realtime;
 using DominoRun.Gui.Dialogs;
 using DominoRun.Storages;
-using DominoRun.Gui.Effects.RestartButton;
 using DominoRun.Data.Embedded;
 using Taldaza.Unity;
 

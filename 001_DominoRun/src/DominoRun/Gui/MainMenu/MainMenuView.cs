@@ -9,6 +9,7 @@ using Taldaza.Unity.Gui.Noesis.Controls;
 using Taldaza.Unity.Gui.Noesis.Services.DisplayService;
 using Taldaza.Unity.Gui.Noesis.Services.LocalizationService;
 using Taldaza.Unity.Gui.Noesis.Services.NavigationService;
+using Taldaza;
 using Taldaza.Unity;
 
 using Taldaza.Unity.GamePlatformAdapter;
@@ -17,8 +18,6 @@ using Taldaza.Unity.Storage;
 
 using DominoRun.Core;
 using DominoRun.Data;
-using DominoRun.Gui.Effects;
-using DominoRun.Gui.Realtime;
 using DominoRun.Gui.Dialogs;
 using DominoRun.Storages;
 

@@ -81,13 +81,13 @@ namespace DominoRun.Gui.MainMenu
             
             IsPlayable = worldData.IsUnlocked &&
                         (WorldType == WorldType.Free ||
-                         WorldType == WorldType.FreeTeaser ||
+                         WorldType == WorldType.Standard ||
                          WorldType == WorldType.Paid);
             IsLastPlayed = UnityStorageSingleton<GameData>.Instance.LastPlayedWorld == worldData.ID;
 
             LeaderboardID = worldData.GetPlatformLeaderboardID();
             HasLeaderboard = !string.IsNullOrEmpty(LeaderboardID) &&
-                             (WorldType == WorldType.FreeTeaser ||
+                             (WorldType == WorldType.Standard ||
                               WorldType == WorldType.Free ||
                               WorldType == WorldType.Paid);
         }

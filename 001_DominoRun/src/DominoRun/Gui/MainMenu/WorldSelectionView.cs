@@ -6,8 +6,6 @@ using DominoRun.Data;
 using DominoRun.DataProviders.Embedded;
 using DominoRun.Gui.Dialogs;
 using DominoRun.Gui.Game;
-using DominoRun.Gui.Scripts;
-using DominoRun.Gui.Scripts.Mobile;
 using DominoRun.Storages;
 using Noesis;
 using Taldaza;
@@ -158,10 +156,10 @@ namespace DominoRun.Gui.MainMenu
             {
                 Worlds.Clear();
 
-                var worldData = WorldDataProvider.GetAll(w => w.WorldType == (int)WorldType.Normal ||
+                var worldData = WorldDataProvider.GetAll(w => w.WorldType == (int)WorldType.Standard ||
                                                               w.WorldType == (int)WorldType.ComingSoon ||
                                                               w.WorldType == (int)WorldType.Paid ||
-                                                              w.WorldType == (int)WorldType.Exclusive,
+                                                              w.WorldType == (int)WorldType.Free,
                                                               w => w.OrderID,
                                                               true);
                 foreach (var world in worldData)

@@ -1,6 +1,5 @@
 using Noesis;
 using Taldaza.Unity.Gui.Noesis;
-using Taldaza.Unity.Gui.Noesis.Extensions;
 using Taldaza.Unity.Gui.Noesis.Services.DisplayService;
 using UnityEngine;
 

@@ -8,7 +8,6 @@ using Taldaza;
 using Taldaza.Unity.Gui.Noesis.Services.DisplayService;
 using Taldaza.Unity.Services.Analytics;
 using Taldaza.Unity.Storage;
-using Taldaza.Unity.Audio;
 using Taldaza.Unity.Gui.Noesis;
 using Taldaza.Unity.Gui;
 

@@ -55,3 +55,10 @@ namespace Taldaza.Unity.Gui.Noesis.Services.DisplayService
         void HandleInput();
     }
 }
+
+namespace Taldaza.Unity.Gui.Noesis.Services.DisplayService
+{
+    public interface IGuiDisplayService : IGuiDisplayService<DisplayUserControl>, Taldaza.Unity.Services.IService
+    {
+    }
+}

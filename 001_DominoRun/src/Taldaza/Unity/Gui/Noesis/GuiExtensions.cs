@@ -1,10 +1,7 @@
 /*
  * Small helpers the views call: run a command when it may run, put an element in front of its
- * siblings, refill or thin out an observable collection, join strings with a separator.
+ * siblings.
  */
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.Linq;
 using System.Windows.Input;
 using Noesis;
 
@@ -28,27 +25,6 @@ namespace Taldaza.Unity.Gui.Noesis
 
             panel.Children.Remove(element);
             panel.Children.Add(element);
-        }
-
-        public static void Fill<T>(this ObservableCollection<T> collection, IEnumerable<T> items)
-        {
-            collection.Clear();
-            foreach (var item in items)
-                collection.Add(item);
-        }
-
-        public static void RemoveRange<T>(this ObservableCollection<T> collection, IEnumerable<T> items)
-        {
-            foreach (var item in items.ToList())
-                collection.Remove(item);
-        }
-
-        /// <summary>
-        /// Appends text, putting the separator in between when the string is not empty.
-        /// </summary>
-        public static string Append(this string value, string text, string separator)
-        {
-            return string.IsNullOrEmpty(value) ? text : value + separator + text;
         }
     }
 }

@@ -110,6 +110,7 @@ namespace DominoRun.Gui.Dialogs
         #region constructor
         public MessageDialogView()
         {
+            InitializeComponent();
         }
         #endregion
 

@@ -1,8 +1,8 @@
 /*
- * Base of every view. At construction it loads the XAML its [UserControlSource] names, becomes its
- * own DataContext (views expose their commands and properties themselves), resolves the display,
- * navigation, localization and audio services, and then runs OnBeginPostInit, OnFetchStoryboards
- * and OnEndPostInit. The show and hide storyboards are looked up by the names subclasses give;
+ * Base of every view. Once UserControl has loaded the XAML its [UserControlSource] names, it
+ * becomes its own DataContext (views expose their commands and properties themselves), resolves
+ * the display, navigation, localization and audio services, and then runs OnBeginPostInit,
+ * OnFetchStoryboards and OnEndPostInit. The show and hide storyboards are looked up by the names subclasses give;
  * when the hide storyboard completes the control is no longer displayed. Views that host dialogs
  * of their own register them like the root view model does, but place them themselves in
  * OnDisplayUserControlAdded.
@@ -25,7 +25,6 @@ namespace Taldaza.Unity.Gui.Noesis
 
         protected GuiUserControl()
         {
-            LoadXaml();
             DataContext = this;
 
             GuiDisplayService = Singleton<ServiceManager>.Instance.Resolve<IGuiDisplayService>();
@@ -158,22 +157,6 @@ namespace Taldaza.Unity.Gui.Noesis
                 _pendingRegisteredDisplayEntries = null;
                 GuiDisplayService.DisplayEntryAdded -= GuiDisplayService_DisplayEntryAdded;
             }
-        }
-
-        private void LoadXaml()
-        {
-            var source = Attribute.GetCustomAttribute(GetType(), typeof(UserControlSource), true) as UserControlSource;
-            if (source == null) return;
-
-            // The XAML's root is a UserControl: its resources and content become this control's.
-            var root = NoesisGUISystem.LoadXaml(source.Path) as UserControl;
-            if (root == null)
-                throw new InvalidOperationException("View could not be loaded: " + source.Path);
-
-            var content = root.Content;
-            root.Content = null;
-            Resources = root.Resources;
-            Content = content;
         }
     }
 }

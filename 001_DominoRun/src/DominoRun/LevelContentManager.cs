@@ -5,9 +5,6 @@ using DominoRun.Data.Embedded;
 using DominoRun.DataProviders.Embedded;
 using Taldaza;
 using Taldaza.Data;
-using Taldaza.DataProviders;
-using Taldaza.DataProviders.Embedded;
-using Taldaza.Utilities;
 
 namespace DominoRun
 {

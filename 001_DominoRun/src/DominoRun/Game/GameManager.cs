@@ -11,7 +11,6 @@ using DominoRun.Content;
 using DominoRun.DataProviders.Webservice;
 using DominoRun.Game.Webservice;
 using DominoRun.Storages;
-using DominoRun.Utilities;
 using Taldaza;
 using Taldaza.Unity;
 using Taldaza.Unity.DataProviders;

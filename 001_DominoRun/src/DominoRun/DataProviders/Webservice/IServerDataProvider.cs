@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DominoRun.Data;
 using DominoRun.Data.Webservice;
 using Taldaza.Unity.Data;
+using LoginResult = DominoRun.Data.LoginResult;
 
 
 namespace DominoRun.DataProviders.Webservice

@@ -3,7 +3,6 @@
  * ParallaxElement, and an index equal to the list count before adding. The OnAdd override then
  * attaches every added element to the layer.
  */
-using Taldaza.Unity.UI;
 using UnityEngine;
 
 namespace Taldaza.Unity.Parallax

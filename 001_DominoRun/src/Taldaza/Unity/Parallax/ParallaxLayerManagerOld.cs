@@ -15,12 +15,12 @@ namespace Taldaza.Unity.Parallax
 
 		public ParallaxManager ParallaxManager { get; private set; }
 
-		public ParallaxElement CreateLayer()
+		public ParallaxLayer CreateLayer()
 		{
 			var go = new GameObject("Layer " + (_list.Count + 1));
 			go.AddComponent<SpriteRenderer>();
-			var parallaxLayer = go.AddComponent<ParallaxElement>();
-			parallaxLayer.Index = _list.Count;
+			var parallaxLayer = go.AddComponent<ParallaxLayer>();
+			parallaxLayer.Layer = _list.Count;
 			Add(parallaxLayer);
 			return parallaxLayer;
 		}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using UnityEngine.UI;
 
 
 namespace Taldaza.Unity.Parallax

@@ -109,7 +109,7 @@ namespace Taldaza.Unity.Webservice {
 		public void CallWebservice(HttpWebRequest httpWebRequest, string webserviceMethodName, MethodBase method, int ignoreParameter, Type resultType, Action<WebserviceCallState> webserviceCallStateAction, Delegate action, params object[] args) {
 			WebserviceCallState state = new WebserviceCallState {
 				Request = httpWebRequest,
-				SoapRequestXML = SoapTelegramBuilder.Build(Namespace, webserviceMethodName, method.GetParameters(), ignoreParameter, args),
+				SoapRequestXML = BuildSoapTelegram(method, Namespace, ignoreParameter, args),
 				OnResponse = webserviceCallStateAction,
 				ExternalDelegate = action,
 				ResultName = webserviceMethodName + "Response",

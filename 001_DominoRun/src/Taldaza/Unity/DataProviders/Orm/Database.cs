@@ -3,7 +3,6 @@ using System.Reflection;
 using Taldaza.Data;
 using Taldaza.Data.SQLite;
 using Taldaza.Unity.DataProviders.Orm.Mappings;
-using Taldaza.Unity.DataProviders.Persistors;
 
 namespace Taldaza.Unity.DataProviders.Orm
 {

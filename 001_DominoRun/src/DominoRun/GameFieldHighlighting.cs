@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DominoRun.Data;
-using DominoRun.Events.LevelLogic;
 using DominoRun.GameObjects;
 using DominoRun.Gamefield.Highlights;
 using Taldaza;
 using Taldaza.Unity;
 using UnityEngine;
+using Index = DominoRun.Data.Index;
 
 namespace DominoRun {
     public class GameFieldHighlighting : BaseGameFieldExtension {

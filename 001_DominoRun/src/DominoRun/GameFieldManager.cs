@@ -8,6 +8,7 @@ using Taldaza;
 using DominoRun.Data;
 using DominoRun.Data.Embedded;
 using DominoRun.GameObjects;
+using Index = DominoRun.Data.Index;
 
 namespace DominoRun
 {
@@ -71,6 +72,9 @@ namespace DominoRun
 
 		public void RestoreLastSavedState()
 		{
+			if (GameField.Logic.CurrentPushCount == 0)
+				return;		// nothing pushed yet: the field is as it was before the first push
+
 			GameField.Logic.Reset(false);
 			GameField.Highlighting.Reset();
 

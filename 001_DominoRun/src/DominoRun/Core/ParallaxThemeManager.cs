@@ -56,7 +56,7 @@ namespace DominoRun.Core
 					Debug.Log("LoadTheme new theme" + themeID);
 					SingletonBehaviour<ParallaxManager>.Instance.Clear();
 
-					var particleDetail = theme.Details.FirstOrDefault(d => d.Type == (int)ParallaxLayerType.Particles);
+					var particleDetail = theme.Details.FirstOrDefault(d => d.Type == (int)Data.ThemeDetailType.Particles);
 					if (particleDetail != null)
 					{
 						var particleProps = new ParallaxLayerThemeDetailProperties();

@@ -2,6 +2,7 @@ using System;
 using DominoRun.Data;
 using Taldaza;
 using UnityEngine;
+using Index = DominoRun.Data.Index;
 
 namespace DominoRun.GameObjects
 {

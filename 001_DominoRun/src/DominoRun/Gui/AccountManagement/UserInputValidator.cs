@@ -28,7 +28,7 @@ namespace DominoRun.Gui.AccountManagement
 
         public static AccountManagementMessage CheckForIdenticalEmail(string email1, string email2)
         {
-            return email1 != email2 ? AccountManagementMessage.NoIdenticalEmails : AccountManagementMessage.None;
+            return email1 != email2 ? AccountManagementMessage.EmailsDontMatch : AccountManagementMessage.None;
         }
 
         public static AccountManagementMessage CheckForValidPassword(string password)
@@ -60,7 +60,7 @@ namespace DominoRun.Gui.AccountManagement
 
         public static AccountManagementMessage CheckForIdenticalPasswords(string password1, string password2)
         {
-            return password1 != password2 ? AccountManagementMessage.NoIdenticalPasswords : AccountManagementMessage.None;
+            return password1 != password2 ? AccountManagementMessage.PasswordsDontMatch : AccountManagementMessage.None;
         }
     }
 }

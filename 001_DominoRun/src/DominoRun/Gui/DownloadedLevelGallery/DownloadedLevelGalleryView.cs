@@ -259,7 +259,7 @@ namespace DominoRun.Gui.DownloadedLevelGallery
             (
                 Coroutines.WaitThenExecute(0.3f, () =>
                 {
-                    this.GuiNavigationService.NavigateTo(ViewNames.PlayGame, fadeDuration: 0.25f);
+                    this.GuiNavigationService.NavigateTo(ViewNames.PlayGame, transitionTime: 0.25f);
                 })
             );
         }

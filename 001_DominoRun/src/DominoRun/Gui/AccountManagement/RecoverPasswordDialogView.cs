@@ -1,10 +1,8 @@
 using System.Windows.Input;
 using DominoRun.AccountManagement;
-using DominoRun.Communication.Server;
 using Noesis;
 using Taldaza.Unity;
 using Taldaza.Unity.Gui.Noesis;
-using Taldaza.Unity.Gui.Noesis.Extensions;
 using Taldaza.Unity.Gui.Noesis.Services.DisplayService;
 using UnityEngine;
 

@@ -42,6 +42,10 @@ namespace Taldaza.Unity.Webservice
 		private void Call(HttpRequestMessage request, Delegate action, Type resultType)
 		{
 			var context = SynchronizationContext.Current;
+			if (context != null)
+			{
+				context.OperationStarted();
+			}
 
 			Task.Run(async () =>
 			{
@@ -63,7 +67,11 @@ namespace Taldaza.Unity.Webservice
 
 				if (context != null)
 				{
-					context.Post(state => action.DynamicInvoke(arguments), null);
+					context.Post(state =>
+					{
+						context.OperationCompleted();
+						action.DynamicInvoke(arguments);
+					}, null);
 				}
 				else
 				{

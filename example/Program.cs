@@ -1,0 +1,370 @@
+/*
+ * Plays the engine's part for DominoRun, as Unity would from the game's scene: it creates the
+ * GUI host (NoesisGUIPanel with the root XAML, GuiBehaviour with the root view model) and the
+ * GameManager, then runs the frame loop at a fixed 1/60 s. The player's input comes from standard
+ * input, one action a line; after each one the frames run until nothing is pending, and "show"
+ * prints what the screen shows. Logs go to standard error.
+ */
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using DominoRun.Game;
+using Noesis;
+using Taldaza;
+using Taldaza.Unity;
+using Taldaza.Unity.Gui.Noesis;
+using Taldaza.Unity.Gui.Noesis.Services.DisplayService;
+using Taldaza.Unity.Gui.Noesis.Services.NavigationService;
+using UnityEngine;
+
+namespace DominoRun.Example
+{
+	public static class Program
+	{
+		private const int MaxFramesPerAction = 3600;
+
+		// The game's views use the ICommand that its own library declares, not the framework's.
+		private static readonly Type CommandType = typeof(GameManager).Assembly.GetType("System.Windows.Input.ICommand");
+
+		private static readonly FrameSynchronizationContext _context = new FrameSynchronizationContext();
+		private static readonly List<DisplayUserControl> _shownDialogs = new List<DisplayUserControl>();
+		private static IGuiDisplayService _displayService;
+		private static IGuiNavigationService _navigationService;
+		private static int _idleCoroutines;
+
+		public static int Main()
+		{
+			SynchronizationContext.SetSynchronizationContext(_context);
+
+			// What the scene holds: the GUI host first, so that the game manager finds it when it
+			// starts up, then the game manager.
+			var gui = new UnityEngine.GameObject("Gui");
+			gui.AddComponent<NoesisGUIPanel>()._xamlFile = "Assets/[Gui]/Root.xaml";
+			gui.AddComponent<GuiBehaviour>().RootViewModelObject = new UnityEngine.Object { name = "RootViewModel" };
+			new UnityEngine.GameObject("GameManager").AddComponent<GameManager>();
+
+			_displayService = Singleton<ServiceManager>.Instance.Resolve<IGuiDisplayService>();
+			_navigationService = Singleton<ServiceManager>.Instance.Resolve<IGuiNavigationService>();
+			_displayService.DisplayEntryAdded += (sender, e) => e.DisplayEntry.IsDisplayedChanged += Dialog_IsDisplayedChanged;
+
+			// Behaviours that wait for work for ever (dispatchers) keep a coroutine each.
+			RunFrames(60);
+			_idleCoroutines = EngineHost.CoroutineCount;
+
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				var words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				if (words.Length == 0 || words[0].StartsWith("#"))
+				{
+					continue;
+				}
+
+				Console.WriteLine("> " + line.Trim());
+				if (words[0] == "quit")
+				{
+					break;
+				}
+
+				try
+				{
+					Run(words);
+				}
+				catch (Exception ex)
+				{
+					var reason = ex is TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex;
+					Console.WriteLine("error: " + reason.Message);
+					Console.Error.WriteLine(ex);
+				}
+
+				if (EngineHost.QuitRequested)
+				{
+					Console.WriteLine("The game has quit.");
+					break;
+				}
+			}
+			return 0;
+		}
+
+		private static void Run(string[] words)
+		{
+			switch (words[0])
+			{
+				case "show":
+					Show();
+					return;
+				case "click":
+					Click(words[1], words.Length > 3 ? words[2] : null, words.Length > 3 ? int.Parse(words[3]) : -1);
+					break;
+				case "set":
+					Set(words[1], string.Join(" ", words.Skip(2)));
+					break;
+				case "key":
+					EngineHost.HoldKeys(words.Skip(1).Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k, true)).ToArray());
+					RunFrame();
+					break;
+				case "frames":
+					RunFrames(int.Parse(words[1]));
+					return;
+				default:
+					throw new InvalidOperationException("unknown action " + words[0]);
+			}
+			RunUntilIdle();
+		}
+
+		#region Frames
+
+		private static void RunFrame()
+		{
+			_context.RunPosted();
+			EngineHost.RunFrame();
+		}
+
+		private static void RunFrames(int count)
+		{
+			for (int i = 0; i < count && !EngineHost.QuitRequested; i++)
+			{
+				RunFrame();
+			}
+		}
+
+		/// <summary>
+		/// Runs frames while a page transition, a waiting coroutine or a web call is pending.
+		/// </summary>
+		private static void RunUntilIdle()
+		{
+			for (int i = 0; i < MaxFramesPerAction && !EngineHost.QuitRequested; i++)
+			{
+				RunFrame();
+				if (!_navigationService.IsInTransition && EngineHost.CoroutineCount <= _idleCoroutines && _context.IsIdle)
+				{
+					RunFrame();
+					return;
+				}
+			}
+		}
+
+		#endregion
+
+		#region Screen
+
+		private static void Dialog_IsDisplayedChanged(object sender, System.EventArgs e)
+		{
+			var dialog = (DisplayUserControl)sender;
+			_shownDialogs.Remove(dialog);
+			if (dialog.IsDisplayed)
+			{
+				_shownDialogs.Add(dialog);
+			}
+		}
+
+		/// <summary>
+		/// The modal dialog on top, else the page.
+		/// </summary>
+		private static object Top
+		{
+			get { return _displayService.IsModalDisplayEntryVisible ? (object)_displayService.ModalDisplayEntry : _navigationService.Current; }
+		}
+
+		/// <summary>
+		/// Where an action looks for a property: the modal dialog, the other open dialogs from the
+		/// top down, then the page.
+		/// </summary>
+		private static IEnumerable<object> Targets
+		{
+			get
+			{
+				if (_displayService.IsModalDisplayEntryVisible)
+				{
+					yield return _displayService.ModalDisplayEntry;
+				}
+				for (int i = _shownDialogs.Count - 1; i >= 0; i--)
+				{
+					yield return _shownDialogs[i];
+				}
+				if (_navigationService.Current != null)
+				{
+					yield return _navigationService.Current;
+				}
+			}
+		}
+
+		private static void Show()
+		{
+			Console.WriteLine("page: " + (_navigationService.Current != null ? _navigationService.Current.Key : "(none)"));
+			Console.WriteLine("dialogs: " + (_shownDialogs.Count > 0 ? string.Join(", ", _shownDialogs.Select(d => d.Key)) : "(none)"));
+
+			var top = Top;
+			if (top == null)
+			{
+				return;
+			}
+
+			var page = top as INavigationEntry;
+			Console.WriteLine((page != null ? page.Key : ((DisplayUserControl)top).Key) + ":");
+			foreach (var property in GetOwnProperties(top))
+			{
+				object value = property.GetValue(top, null);
+				if (value != null && CommandType.IsInstanceOfType(value))
+				{
+					Console.WriteLine("  " + property.Name + " (command)");
+				}
+				else if (value is IEnumerable && !(value is string))
+				{
+					var items = ((IEnumerable)value).Cast<object>().ToList();
+					Console.WriteLine("  " + property.Name + ": " + items.Count + " items");
+					for (int i = 0; i < items.Count; i++)
+					{
+						Console.WriteLine("    [" + i + "] " + Describe(items[i]));
+					}
+				}
+				else
+				{
+					Console.WriteLine("  " + property.Name + " = " + Format(value));
+				}
+			}
+		}
+
+		/// <summary>
+		/// The public properties the game's own classes declare, not those of the GUI framework.
+		/// </summary>
+		private static IEnumerable<PropertyInfo> GetOwnProperties(object target)
+		{
+			return target.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+				.Where(p => p.GetIndexParameters().Length == 0 && IsOwnType(p.DeclaringType))
+				.OrderBy(p => p.Name);
+		}
+
+		private static bool IsOwnType(Type type)
+		{
+			return type.Namespace != null && type.Namespace.StartsWith("DominoRun");
+		}
+
+		private static string Describe(object item)
+		{
+			if (item == null || IsSimple(item.GetType()))
+			{
+				return Format(item);
+			}
+			return string.Join(", ", item.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+				.Where(p => p.GetIndexParameters().Length == 0 && IsSimple(p.PropertyType))
+				.Select(p => p.Name + "=" + Format(p.GetValue(item, null))));
+		}
+
+		private static bool IsSimple(Type type)
+		{
+			return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal);
+		}
+
+		private static string Format(object value)
+		{
+			return value == null ? "(null)" : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		#endregion
+
+		#region Actions
+
+		private static void Click(string commandName, string listName, int index)
+		{
+			foreach (var target in Targets)
+			{
+				var property = target.GetType().GetProperty(commandName, BindingFlags.Instance | BindingFlags.Public);
+				var command = property != null ? property.GetValue(target, null) : null;
+				if (command == null || !CommandType.IsInstanceOfType(command))
+				{
+					continue;
+				}
+
+				object argument = null;
+				if (listName != null)
+				{
+					var list = ((IEnumerable)target.GetType().GetProperty(listName).GetValue(target, null)).Cast<object>().ToList();
+					argument = list[index];
+				}
+
+				if (!(bool)CommandType.GetMethod("CanExecute").Invoke(command, new[] { argument }))
+				{
+					throw new InvalidOperationException(commandName + " cannot run now");
+				}
+				CommandType.GetMethod("Execute").Invoke(command, new[] { argument });
+				return;
+			}
+			throw new InvalidOperationException("no command " + commandName + " on the screen");
+		}
+
+		private static void Set(string propertyName, string text)
+		{
+			foreach (var target in Targets)
+			{
+				var property = target.GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public);
+				if (property == null || !property.CanWrite)
+				{
+					continue;
+				}
+
+				var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+				object value = type.IsEnum ? Enum.Parse(type, text, true) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+				property.SetValue(target, value, null);
+				return;
+			}
+			throw new InvalidOperationException("no property " + propertyName + " on the screen");
+		}
+
+		#endregion
+	}
+
+	/// <summary>
+	/// The main thread's synchronization context: work posted from other threads (web service
+	/// answers) runs at the start of the next frame, as in the engine.
+	/// </summary>
+	internal sealed class FrameSynchronizationContext : SynchronizationContext
+	{
+		private readonly Queue<Action> _posted = new Queue<Action>();
+		private int _operations;
+
+		public bool IsIdle
+		{
+			get { lock (_posted) return _posted.Count == 0 && _operations == 0; }
+		}
+
+		public override void Post(SendOrPostCallback d, object state)
+		{
+			lock (_posted) _posted.Enqueue(() => d(state));
+		}
+
+		public override void OperationStarted()
+		{
+			Interlocked.Increment(ref _operations);
+		}
+
+		public override void OperationCompleted()
+		{
+			Interlocked.Decrement(ref _operations);
+		}
+
+		public void RunPosted()
+		{
+			while (true)
+			{
+				Action action;
+				lock (_posted)
+				{
+					if (_posted.Count == 0) return;
+					action = _posted.Dequeue();
+				}
+				try
+				{
+					action();
+				}
+				catch (Exception ex)
+				{
+					UnityEngine.Debug.LogException(ex);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Taldaza.Data.SQLite;
+using Xunit;
+
+namespace DominoRun.Tests
+{
+    /// <summary>
+    /// Starts the example program (the engine's part) as a child process on a data folder, types
+    /// the given actions and gives back what it printed: the screen on standard output, the log on
+    /// standard error.
+    /// </summary>
+    public static class ExampleProgram
+    {
+        public static string NewDataFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "dominorun-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        public static (string Screen, string Log) Run(string dataFolder, params string[] actions)
+        {
+            var bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            string root = bin.Parent.Parent.Parent.Parent.Parent.FullName;
+            var start = new ProcessStartInfo("dotnet", Path.Combine(root, "example", "bin", bin.Parent.Name, bin.Name, "example.dll"))
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            start.Environment["UNITY_PERSISTENT_DATA_PATH"] = dataFolder;
+
+            using (var process = Process.Start(start))
+            {
+                var log = process.StandardError.ReadToEndAsync();
+                process.StandardInput.Write(string.Join("\n", actions) + "\n");
+                process.StandardInput.Close();
+                string screen = process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(120000), "the program did not end");
+                return (screen, log.Result);
+            }
+        }
+    }
+
+    public class StartTests
+    {
+        [Fact]
+        public void UpdatesAreAppliedOnceAndTheVersionIsStored()
+        {
+            string folder = ExampleProgram.NewDataFolder();
+
+            var first = ExampleProgram.Run(folder, "quit");
+            Assert.Contains("Applying update 1.0", first.Log);
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "DominoRun.sqlite")))
+            {
+                connection.Open();
+                Assert.Equal("1.0", new SQLiteCommand("SELECT Value FROM Configuration WHERE Name = 'Version'", connection).ExecuteScalar());
+                Assert.NotEqual(0L, Convert.ToInt64(new SQLiteCommand("SELECT COUNT(*) FROM Levels", connection).ExecuteScalar()));
+            }
+
+            var second = ExampleProgram.Run(folder, "quit");
+            Assert.DoesNotContain("Applying update", second.Log);
+        }
+    }
+}

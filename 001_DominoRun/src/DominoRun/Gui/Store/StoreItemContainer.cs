@@ -1,8 +1,5 @@
 using System;
 using DominoRun.Data.Embedded;
-using Taldaza.Data.ValueConverters;
-using Taldaza.Data.Providers.Collections;
-using Taldaza.Storage;
 using Taldaza.Unity.Storage;
 using Taldaza.Unity.Gui.Noesis;
 using Taldaza.Unity.Gui.Noesis.Services.LocalizationService;

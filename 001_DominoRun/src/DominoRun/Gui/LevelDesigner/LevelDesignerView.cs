@@ -5,18 +5,12 @@ using System.Linq;
 using DominoRun.Content;
 using DominoRun.Data;
 using DominoRun.Data.Embedded;
-using DominoRun.Entities;
-using DominoRun.Entities.Services;
 using DominoRun.GameObjects;
 using DominoRun.Gui.Dialogs;
 using DominoRun.Gui.LevelDesigner.Tools;
-using DominoRun.Gui.Tool;
 using Noesis;
 using Taldaza;
-using Taldaza.Content;
 using Taldaza.Unity;
-using Taldaza.Unity.Content;
-using Taldaza.Unity.Entities;
 using Taldaza.Unity.Gui.Noesis;
 using Taldaza.Unity.Gui.Noesis.Services.DisplayService;
 using Taldaza.Unity.Parallax;
@@ -25,6 +19,8 @@ using Taldaza.Unity.Storage;
 using UnityEngine;
 using ICommand = System.Windows.Input.ICommand;
 using RelayCommand = Taldaza.Unity.Gui.Noesis.RelayCommand;
+using SizeChangedEventArgs = DominoRun.GameObjects.SizeChangedEventArgs;
+using Index = DominoRun.Data.Index;
 
 namespace DominoRun.Gui.LevelDesigner
 {

@@ -5,7 +5,6 @@ using Taldaza.Unity.Data;
 using Taldaza.Unity.Gui.Noesis.Controls;
 using Taldaza.Unity.Gui.Noesis.Services;
 using Taldaza.Unity.Gui.Noesis.Services.LocalizationService;
-using DominoRun.Gui.Common;
 
 namespace DominoRun.Gui.LevelDesigner
 {

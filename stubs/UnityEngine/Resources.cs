@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Resources and UnityEngine.TextAsset (Unity engine): text resources are
 // read from the shipped Assets/Resources beside the program. A resource is named without its file
-// extension ("Database/v1.0.0.0.sql" is Database/v1.0.0.0.sql.txt). Anything else (textures,
-// materials, prefabs, mixers) is not shipped: Load gives null.
+// extension ("Database/v1.0.0.0.sql" is Database/v1.0.0.0.sql.txt). Other assets (textures,
+// materials, prefabs, mixers) are not shipped, except blank placeholders: Load gives a blank object
+// of the asked type for a placeholder file of that name, else null.
 using System;
 using System.IO;
 
@@ -22,7 +23,6 @@ namespace UnityEngine
 
         private static Object Load(string path, Type type)
         {
-            if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
             string file = Path.Combine(AppContext.BaseDirectory, "Assets", "Resources", path);
             string found = File.Exists(file + ".txt") ? file + ".txt" : null;
             string folder = Path.GetDirectoryName(file);
@@ -32,6 +32,10 @@ namespace UnityEngine
             }
             if (found == null && File.Exists(file)) found = file;
             if (found == null) return null;
+            if (!type.IsAssignableFrom(typeof(TextAsset)))
+            {
+                return type.GetConstructor(Type.EmptyTypes) != null ? (Object)Activator.CreateInstance(type) : null;
+            }
             return new TextAsset(File.ReadAllText(found)) { name = Path.GetFileName(path) };
         }
     }

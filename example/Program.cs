@@ -106,6 +106,24 @@ namespace DominoRun.Example
 					EngineHost.HoldKeys(words.Skip(1).Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k, true)).ToArray());
 					RunFrame();
 					break;
+				case "tap":
+					Raise(GestureAt(words, 1), EasyTouch.GestureEvent.TouchStart, EasyTouch.GestureEvent.TouchUp);
+					break;
+				case "swipe":
+					var swipe = GestureAt(words, 1);
+					swipe.swipe = (EasyTouch.SwipeDirection)Enum.Parse(typeof(EasyTouch.SwipeDirection), words[3], true);
+					Raise(swipe, EasyTouch.GestureEvent.SwipeStart, EasyTouch.GestureEvent.Swipe, EasyTouch.GestureEvent.SwipeEnd);
+					break;
+				case "drag":
+					var drag = GestureAt(words, 1);
+					Raise(drag, EasyTouch.GestureEvent.DragStart);
+					var target = GestureAt(words, 3);
+					drag.position = target.position;
+					Raise(drag, EasyTouch.GestureEvent.Drag, EasyTouch.GestureEvent.DragEnd);
+					break;
+				case "contact":
+					EngineHost.ReportContact(Required(GestureAt(words, 1)), Required(GestureAt(words, 3)));
+					break;
 				case "frames":
 					RunFrames(int.Parse(words[1]));
 					return;
@@ -312,6 +330,51 @@ namespace DominoRun.Example
 				return;
 			}
 			throw new InvalidOperationException("no property " + propertyName + " on the screen");
+		}
+
+		#endregion
+
+		#region Touches
+
+		/// <summary>
+		/// A touch at the centre of the game field tile given by the two numbers at words[index]:
+		/// its screen position through the camera, and the object with a collider standing on the
+		/// tile that a pick at that point finds (the one nearest the centre, then nearest the camera).
+		/// </summary>
+		private static Gesture GestureAt(string[] words, int index)
+		{
+			int x = int.Parse(words[index]), y = int.Parse(words[index + 1]);
+			var tileSize = Singleton<GameConfig>.Instance.TileSize;
+			var centre = new Vector3((x + 0.5f) * tileSize.Width, (y + 0.5f) * tileSize.Height, 0f);
+			var screen = Camera.main.WorldToScreenPoint(centre);
+
+			var picked = UnityEngine.Object.FindObjectsOfType<Collider>()
+				.Where(c => c.enabled && c.gameObject.activeInHierarchy)
+				.Select(c => c.gameObject)
+				.Where(g => Mathf.FloorToInt(g.transform.position.x / tileSize.Width) == x && Mathf.FloorToInt(g.transform.position.y / tileSize.Height) == y)
+				.OrderBy(g => Math.Abs(g.transform.position.y - centre.y))
+				.ThenBy(g => Vector3.Distance(g.transform.position, Camera.main.transform.position))
+				.FirstOrDefault();
+
+			return new Gesture { position = new Vector2(screen.x, screen.y), pickedObject = picked };
+		}
+
+		private static UnityEngine.GameObject Required(Gesture gesture)
+		{
+			if (gesture.pickedObject == null)
+			{
+				throw new InvalidOperationException("nothing stands there");
+			}
+			return gesture.pickedObject;
+		}
+
+		private static void Raise(Gesture gesture, params EasyTouch.GestureEvent[] gestureEvents)
+		{
+			foreach (var gestureEvent in gestureEvents)
+			{
+				EasyTouch.Raise(gestureEvent, gesture);
+				RunFrame();
+			}
 		}
 
 		#endregion

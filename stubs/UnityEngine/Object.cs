@@ -29,6 +29,17 @@ namespace UnityEngine
         {
         }
 
+        // The live components of type T on the GameObjects of the scene.
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject gameObject in EngineHost.gameObjects.ToArray())
+            {
+                if (!gameObject.isDestroyed) found.AddRange(gameObject.GetComponents<T>());
+            }
+            return found.ToArray();
+        }
+
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Instantiate((Object)original);

@@ -119,10 +119,14 @@ namespace DominoRun.Example
 					Raise(drag, EasyTouch.GestureEvent.DragStart);
 					var target = GestureAt(words, 3);
 					drag.position = target.position;
-					Raise(drag, EasyTouch.GestureEvent.Drag, EasyTouch.GestureEvent.DragEnd);
+					Raise(drag, EasyTouch.GestureEvent.Drag, EasyTouch.GestureEvent.DragEnd, EasyTouch.GestureEvent.TouchUp);
 					break;
 				case "contact":
-					EngineHost.ReportContact(Required(GestureAt(words, 1)), Required(GestureAt(words, 3)));
+					// A touch: the bodies meet and part again (a block held by a delayer bounces off it).
+					var touching = Required(GestureAt(words, 1));
+					var touched = Required(GestureAt(words, 3));
+					EngineHost.ReportContact(touching, touched);
+					EngineHost.ReportContactEnd(touching, touched);
 					break;
 				case "frames":
 					RunFrames(int.Parse(words[1]));
@@ -238,6 +242,10 @@ namespace DominoRun.Example
 					{
 						Console.WriteLine("    [" + i + "] " + Describe(items[i]));
 					}
+				}
+				else if (value != null && IsOwnType(value.GetType()) && !IsSimple(value.GetType()))
+				{
+					Console.WriteLine("  " + property.Name + ": " + Describe(value));
 				}
 				else
 				{

@@ -624,11 +624,11 @@ namespace DominoRun.Gui.Game {
             // check if we have an autostart tutorial, otherwise this step was already completed
             else if (_autostartTutorial != null) {
                 // check if autostart tutorial is the normal level tutorial
-                if (tutorialManager.Tutorial != null && _autostartTutorial == tutorialManager.Tutorial.TutorialData) {
+                if (tutorialManager.Tutorial != null && _autostartTutorial.ID == tutorialManager.Tutorial.TutorialData.ID) {
                     StartTutorial(tutorialManager.Tutorial);
                 }
                 // check if autostart tutorial is the level solution tutorial
-                else if (tutorialManager.LevelSolution != null && _autostartTutorial == tutorialManager.LevelSolution.TutorialData) {
+                else if (tutorialManager.LevelSolution != null && _autostartTutorial.ID == tutorialManager.LevelSolution.TutorialData.ID) {
                     StartTutorial(tutorialManager.LevelSolution);
                 }
 

@@ -18,6 +18,7 @@ using Taldaza.Unity;
 using Taldaza.Unity.Gui.Noesis;
 using Taldaza.Unity.Gui.Noesis.Services.DisplayService;
 using Taldaza.Unity.Gui.Noesis.Services.NavigationService;
+using Taldaza.Unity.Parallax;
 using UnityEngine;
 
 namespace DominoRun.Example
@@ -44,6 +45,11 @@ namespace DominoRun.Example
 			var gui = new UnityEngine.GameObject("Gui");
 			gui.AddComponent<NoesisGUIPanel>()._xamlFile = "Assets/[Gui]/Root.xaml";
 			gui.AddComponent<GuiBehaviour>().RootViewModelObject = new UnityEngine.Object { name = "RootViewModel" };
+			// The parallax background follows the camera; its reference is set before it wakes.
+			var parallax = new UnityEngine.GameObject("ParallaxManager");
+			parallax.SetActive(false);
+			parallax.AddComponent<ParallaxManager>().Ref = Camera.main.gameObject;
+			parallax.SetActive(true);
 			new UnityEngine.GameObject("GameManager").AddComponent<GameManager>();
 
 			_displayService = Singleton<ServiceManager>.Instance.Resolve<IGuiDisplayService>();
@@ -324,8 +330,12 @@ namespace DominoRun.Example
 					continue;
 				}
 
+				// "LIST INDEX" chooses an item of the list property LIST (a selection box).
 				var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-				object value = type.IsEnum ? Enum.Parse(type, text, true) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+				var parts = text.Split(' ');
+				var list = parts.Length == 2 ? target.GetType().GetProperty(parts[0], BindingFlags.Instance | BindingFlags.Public) : null;
+				object value = list != null && typeof(IEnumerable).IsAssignableFrom(list.PropertyType) ? ((IEnumerable)list.GetValue(target, null)).Cast<object>().ElementAt(int.Parse(parts[1]))
+					: type.IsEnum ? Enum.Parse(type, text, true) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 				property.SetValue(target, value, null);
 				return;
 			}

@@ -83,6 +83,21 @@ namespace UnityEngine
         internal static void Added(MonoBehaviour behaviour)
         {
             behaviours.Add(behaviour);
+            if (behaviour.gameObject.activeInHierarchy) Awaken(behaviour);
+        }
+
+        /// <summary>Awake for the behaviours an inactive object got, once it is active.</summary>
+        internal static void Activated(GameObject gameObject)
+        {
+            foreach (MonoBehaviour behaviour in behaviours.ToArray())
+            {
+                if (!behaviour.awoken && behaviour.gameObject.activeInHierarchy) Awaken(behaviour);
+            }
+        }
+
+        private static void Awaken(MonoBehaviour behaviour)
+        {
+            behaviour.awoken = true;
             Send(behaviour, "Awake", null);
         }
 

@@ -76,6 +76,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool started;
+        internal bool awoken;
 
         public bool useGUILayout { get; set; } = true;
 
@@ -107,6 +108,7 @@ namespace UnityEngine
         {
             MonoBehaviour copy = (MonoBehaviour)base.CloneFor(owner);
             copy.started = false;
+            copy.awoken = false;
             return copy;
         }
     }

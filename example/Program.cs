@@ -238,16 +238,44 @@ namespace DominoRun.Example
 				}
 				else if (value is IEnumerable && !(value is string))
 				{
-					var items = ((IEnumerable)value).Cast<object>().ToList();
-					Console.WriteLine("  " + property.Name + ": " + items.Count + " items");
-					for (int i = 0; i < items.Count; i++)
-					{
-						Console.WriteLine("    [" + i + "] " + Describe(items[i]));
-					}
+					ShowList(property.Name, (IEnumerable)value);
 				}
 				else
 				{
 					Console.WriteLine("  " + property.Name + " = " + Format(value));
+				}
+			}
+
+			// The lists that controls inside the view hold (the statistics and achievements lists).
+			foreach (var control in Descendants((Visual)top).OfType<UserControl>().Where(c => !(c is GuiUserControl)))
+			{
+				foreach (var property in control.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+					.Where(p => p.DeclaringType.Namespace != "Noesis" && p.PropertyType != typeof(string) && typeof(IEnumerable).IsAssignableFrom(p.PropertyType)))
+				{
+					ShowList(control.Name + "." + property.Name, (IEnumerable)property.GetValue(control, null));
+				}
+			}
+		}
+
+		private static void ShowList(string name, IEnumerable list)
+		{
+			var items = list.Cast<object>().ToList();
+			Console.WriteLine("  " + name + ": " + items.Count + " items");
+			for (int i = 0; i < items.Count; i++)
+			{
+				Console.WriteLine("    [" + i + "] " + Describe(items[i]));
+			}
+		}
+
+		private static IEnumerable<Visual> Descendants(Visual visual)
+		{
+			for (int i = 0; i < VisualTreeHelper.GetChildrenCount(visual); i++)
+			{
+				var child = VisualTreeHelper.GetChild(visual, i);
+				yield return child;
+				foreach (var descendant in Descendants(child))
+				{
+					yield return descendant;
 				}
 			}
 		}

@@ -19,25 +19,25 @@ namespace Taldaza.Unity.Gui.Noesis.Controls
     {
         protected BaseCategoryControlViewTemp()
         {
-            Categories = new ObservableCollection<CategoryEntry>();
+            Entries = new ObservableCollection<CategoryItemEntry>();
         }
 
         public Type CategoryType { get; set; }
 
         public Type EntryType { get; set; }
 
-        public ObservableCollection<CategoryEntry> Categories { get; private set; }
+        public ObservableCollection<CategoryItemEntry> Entries { get; private set; }
 
         public void Refresh()
         {
             var localization = Singleton<ServiceManager>.Instance.Resolve<ILocalizationService>();
 
-            Categories.Clear();
+            Entries.Clear();
             foreach (var category in GetCategories().OrderBy(c => c.OrderID))
             {
-                var items = GetItems(category.ID).OrderBy(i => i.OrderID)
-                    .Select(i => new CategoryItemEntry(localization.LocalizeEnum(EntryType, i.Type), GetValue(i)));
-                Categories.Add(new CategoryEntry(localization.LocalizeEnum(CategoryType, category.Category), items.ToList()));
+                var categoryName = localization.LocalizeEnum(CategoryType, category.Category);
+                foreach (var item in GetItems(category.ID).OrderBy(i => i.OrderID))
+                    Entries.Add(new CategoryItemEntry(categoryName, localization.LocalizeEnum(EntryType, item.Type), GetValue(item)));
             }
         }
 
@@ -48,39 +48,19 @@ namespace Taldaza.Unity.Gui.Noesis.Controls
         protected abstract string GetValue(TItem item);
     }
 
-    public class CategoryEntry
-    {
-        public CategoryEntry(string name, IList<CategoryItemEntry> items)
-        {
-            Name = name;
-            Items = items;
-        }
-
-        public string Name { get; private set; }
-
-        public IList<CategoryItemEntry> Items { get; private set; }
-
-        public override string ToString()
-        {
-            return Name + " (" + Items.Count + ")";
-        }
-    }
-
     public class CategoryItemEntry
     {
-        public CategoryItemEntry(string name, string value)
+        public CategoryItemEntry(string category, string name, string value)
         {
+            Category = category;
             Name = name;
             Value = value;
         }
 
+        public string Category { get; private set; }
+
         public string Name { get; private set; }
 
         public string Value { get; private set; }
-
-        public override string ToString()
-        {
-            return Name + ": " + Value;
-        }
     }
 }

@@ -1,0 +1,106 @@
+using Xunit;
+
+namespace DominoRun.Tests
+{
+    /// <summary>
+    /// The menu screens, each reached from the main menu of the running program by typed input.
+    /// Every run starts on a new data folder, so the game-service hint dialog is closed first.
+    /// </summary>
+    public class ScreensTests
+    {
+        private static string Screen(params string[] actions)
+        {
+            return RunIn(ExampleProgram.NewDataFolder(), actions).Screen;
+        }
+
+        private static (string Screen, string Log) RunIn(string folder, params string[] actions)
+        {
+            var all = new string[actions.Length + 1];
+            all[0] = "key Escape";
+            actions.CopyTo(all, 1);
+            return ExampleProgram.Run(folder, all);
+        }
+
+        [Fact]
+        public void QuitDialogQuitsOnYes()
+        {
+            string screen = Screen("key Escape", "show", "click ButtonCommand Buttons 0");
+
+            Assert.Contains("dialogs: MessageDialog", screen);
+            Assert.Contains("Title = Quit", screen);
+            Assert.Contains("The game has quit.", screen);
+        }
+
+        [Fact]
+        public void WorldSelectionListsWorldsInOrderAndEntersOnlyUnlockedOnes()
+        {
+            var run = RunIn(ExampleProgram.NewDataFolder(), "click PlayCommand", "show", "click ShowLeaderboardCommand Worlds 0",
+                "click GoToLevelSelectionCommand Worlds 1", "click GoToLevelSelectionCommand Worlds 0", "show");
+
+            Assert.Matches("Name=Beginnings(.|\n)*Name=Bridges(.|\n)*Name=Blasts(.|\n)*Name=Delays(.|\n)*Name=Coming soon", run.Screen);
+            Assert.Contains("GamePlatform: ShowLeaderboard leaderboard_world1", run.Log);
+            Assert.Contains("error: GoToLevelSelectionCommand cannot run now", run.Screen);
+            Assert.Contains("page: LevelSelection", run.Screen);
+        }
+
+        [Fact]
+        public void LevelSelectionPlaysALevelThroughTheDialogAndGoesBack()
+        {
+            string screen = Screen("click PlayCommand", "click GoToLevelSelectionCommand Worlds 0", "key Escape", "show",
+                "click GoToLevelSelectionCommand Worlds 0", "show", "click PlayLevelCommand Levels 0", "show", "click PlayLevelCommand", "show");
+
+            Assert.Contains("page: WorldSelection", screen);
+            Assert.Contains("[0] Author=by , AimTime=00:10.00, BestTime=00:00.00", screen);
+            Assert.Contains("Medal=None", screen);
+            Assert.Contains("dialogs: PlayLevelDialog", screen);
+            Assert.Contains("page: Game", screen);
+        }
+
+        [Fact]
+        public void OptionsAreSavedOnCloseAndKeptAfterARestart()
+        {
+            string folder = ExampleProgram.NewDataFolder();
+            RunIn(folder, "click OpenOptionsCommand", "set MusicVolume 30", "set ShowTooltips false",
+                "set SelectedLanguage Languages 1", "key Escape");
+
+            string screen = ExampleProgram.Run(folder, "click OpenOptionsCommand", "show", "key Escape", "key Escape", "show").Screen;
+
+            Assert.Contains("MusicVolume = 30", screen);
+            Assert.Contains("ShowTooltips = False", screen);
+            Assert.Contains("Name=Niedrig", screen);
+            Assert.Contains("Title = Beenden", screen);
+        }
+
+        [Fact]
+        public void HelpAndCreditsOpenAndClose()
+        {
+            string screen = Screen("click OpenHelpCommand", "show", "key Escape", "click OpenCreditsCommand", "show", "key Escape", "show");
+
+            Assert.Contains("dialogs: Help", screen);
+            Assert.Contains("Name=Finisher, Description=Must fall last and lie flat.", screen);
+            Assert.Contains("page: Credits", screen);
+            Assert.Contains("page: MainMenu\ndialogs: (none)", screen);
+        }
+
+        [Fact]
+        public void StatisticsPageListsStatisticsAndAchievementsAndSwitches()
+        {
+            var run = RunIn(ExampleProgram.NewDataFolder(), "click OpenStatisticsCommand", "show", "click ShowAchievementsCommand", "show",
+                "click ShowGamePlatformAchievementsCommand");
+
+            Assert.Contains("StatisticsControl.Entries: 23 items", run.Screen);
+            Assert.Contains("[1] Category=General, Name=Moves, Value=0", run.Screen);
+            Assert.Contains("[0] Category=General, Name=World 1 in bronze, Value=0/1", run.Screen);
+            Assert.Contains("Header = Achievements", run.Screen);
+            Assert.Contains("GamePlatform: ShowAchievements", run.Log);
+        }
+
+        [Fact]
+        public void DebugInfoOverlayOpensOnAltDI()
+        {
+            string screen = Screen("key LeftAlt D I", "show");
+
+            Assert.Contains("dialogs: DebugInfo", screen);
+        }
+    }
+}

@@ -24,7 +24,7 @@ namespace DominoRun.Example
 {
 	public static class Program
 	{
-		private const int MaxFramesPerAction = 3600;
+		private const int MaxFramesPerAction = 1200;
 
 		// The game's views use the ICommand that its own library declares, not the framework's.
 		private static readonly Type CommandType = typeof(GameManager).Assembly.GetType("System.Windows.Input.ICommand");

@@ -18,6 +18,7 @@ using Taldaza.Unity;
 using Taldaza.Unity.Gui.Noesis;
 using Taldaza.Unity.Gui.Noesis.Services.DisplayService;
 using Taldaza.Unity.Gui.Noesis.Services.NavigationService;
+using Taldaza.Unity.Parallax;
 using UnityEngine;
 
 namespace DominoRun.Example
@@ -39,8 +40,13 @@ namespace DominoRun.Example
 		{
 			SynchronizationContext.SetSynchronizationContext(_context);
 
-			// What the scene holds: the GUI host first, so that the game manager finds it when it
-			// starts up, then the game manager.
+			// What the scene holds: the parallax background following the camera, the GUI host, so
+			// that the game manager finds it when it starts up, then the game manager. The parallax
+			// manager gets its reference before it wakes, as a scene object would.
+			var parallax = new UnityEngine.GameObject("Parallax");
+			parallax.SetActive(false);
+			parallax.AddComponent<ParallaxManager>().Ref = Camera.main.gameObject;
+			parallax.SetActive(true);
 			var gui = new UnityEngine.GameObject("Gui");
 			gui.AddComponent<NoesisGUIPanel>()._xamlFile = "Assets/[Gui]/Root.xaml";
 			gui.AddComponent<GuiBehaviour>().RootViewModelObject = new UnityEngine.Object { name = "RootViewModel" };
@@ -100,7 +106,7 @@ namespace DominoRun.Example
 					Click(words[1], words.Length > 3 ? words[2] : null, words.Length > 3 ? int.Parse(words[3]) : -1);
 					break;
 				case "set":
-					Set(words[1], string.Join(" ", words.Skip(2)));
+					Set(words[1], words.Skip(2).ToArray());
 					break;
 				case "key":
 					EngineHost.HoldKeys(words.Skip(1).Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k, true)).ToArray());
@@ -322,8 +328,13 @@ namespace DominoRun.Example
 			throw new InvalidOperationException("no command " + commandName + " on the screen");
 		}
 
-		private static void Set(string propertyName, string text)
+		/// <summary>
+		/// Sets a property to the typed value, or, for a selection (VALUE is LIST INDEX), to the
+		/// item INDEX of the list property LIST.
+		/// </summary>
+		private static void Set(string propertyName, string[] words)
 		{
+			string text = string.Join(" ", words);
 			foreach (var target in Targets)
 			{
 				var property = target.GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public);
@@ -333,7 +344,9 @@ namespace DominoRun.Example
 				}
 
 				var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-				object value = type.IsEnum ? Enum.Parse(type, text, true) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+				var list = words.Length == 2 && !IsSimple(type) ? target.GetType().GetProperty(words[0]) : null;
+				object value = list != null ? ((IEnumerable)list.GetValue(target, null)).Cast<object>().ElementAt(int.Parse(words[1]))
+					: type.IsEnum ? Enum.Parse(type, text, true) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 				property.SetValue(target, value, null);
 				return;
 			}

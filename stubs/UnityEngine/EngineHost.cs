@@ -80,9 +80,24 @@ namespace UnityEngine
             EasyTouch.RemoveAllHandlers();
         }
 
+        // Awake comes at once on an active object, else when the object becomes active.
         internal static void Added(MonoBehaviour behaviour)
         {
             behaviours.Add(behaviour);
+            if (behaviour.gameObject.activeInHierarchy) Awaken(behaviour);
+        }
+
+        internal static void Activated()
+        {
+            foreach (MonoBehaviour behaviour in behaviours.ToArray())
+            {
+                if (!behaviour.awoken && !behaviour.isDestroyed && behaviour.gameObject.activeInHierarchy) Awaken(behaviour);
+            }
+        }
+
+        private static void Awaken(MonoBehaviour behaviour)
+        {
+            behaviour.awoken = true;
             Send(behaviour, "Awake", null);
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.GameObject (Unity engine): an object in the scene holding a Transform
-// and components; AddComponent sends Awake at once, as the engine does.
+// and components; AddComponent sends Awake at once to an active object (to an inactive one when it
+// becomes active), as the engine does.
 using System;
 using System.Collections.Generic;
 
@@ -50,7 +51,11 @@ namespace UnityEngine
             }
         }
 
-        public void SetActive(bool value) { _activeSelf = value; }
+        public void SetActive(bool value)
+        {
+            _activeSelf = value;
+            if (value) EngineHost.Activated();
+        }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 

@@ -77,6 +77,8 @@ namespace UnityEngine
     {
         internal bool started;
 
+        internal bool awoken;
+
         public bool useGUILayout { get; set; } = true;
 
         // Runs the routine at once up to its first yield, then once a frame until it ends.

@@ -47,6 +47,21 @@ namespace DominoRun.Tests
     public class StartTests
     {
         [Fact]
+        public void TheGameStartsAtTheMainMenuWithItsStoredSettingsAndQuits()
+        {
+            string folder = ExampleProgram.NewDataFolder();
+
+            // The first start greets with the game service hint; then the language is chosen.
+            var first = ExampleProgram.Run(folder, "key Escape", "show", "click OpenOptionsCommand", "set SelectedLanguage Languages 1", "key Escape", "quit");
+            Assert.Contains("page: MainMenu", first.Screen);
+            Assert.Contains("PlayCommand (command)", first.Screen);
+
+            var second = ExampleProgram.Run(folder, "key Escape", "show", "click ButtonCommand Buttons 0");
+            Assert.Contains("Title = Beenden", second.Screen);
+            Assert.EndsWith("The game has quit." + Environment.NewLine, second.Screen);
+        }
+
+        [Fact]
         public void UpdatesAreAppliedOnceAndTheVersionIsStored()
         {
             string folder = ExampleProgram.NewDataFolder();

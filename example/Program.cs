@@ -25,7 +25,7 @@ namespace DominoRun.Example
 {
 	public static class Program
 	{
-		private const int MaxFramesPerAction = 1200;
+		private const int MaxFramesPerAction = 3600;
 
 		// The game's views use the ICommand that its own library declares, not the framework's.
 		private static readonly Type CommandType = typeof(GameManager).Assembly.GetType("System.Windows.Input.ICommand");
@@ -40,16 +40,16 @@ namespace DominoRun.Example
 		{
 			SynchronizationContext.SetSynchronizationContext(_context);
 
-			// What the scene holds: the parallax background following the camera, the GUI host, so
-			// that the game manager finds it when it starts up, then the game manager. The parallax
-			// manager gets its reference before it wakes, as a scene object would.
-			var parallax = new UnityEngine.GameObject("Parallax");
-			parallax.SetActive(false);
-			parallax.AddComponent<ParallaxManager>().Ref = Camera.main.gameObject;
-			parallax.SetActive(true);
+			// What the scene holds: the GUI host first, so that the game manager finds it when it
+			// starts up, then the game manager.
 			var gui = new UnityEngine.GameObject("Gui");
 			gui.AddComponent<NoesisGUIPanel>()._xamlFile = "Assets/[Gui]/Root.xaml";
 			gui.AddComponent<GuiBehaviour>().RootViewModelObject = new UnityEngine.Object { name = "RootViewModel" };
+			// The parallax background follows the camera; its reference is set before it wakes.
+			var parallax = new UnityEngine.GameObject("ParallaxManager");
+			parallax.SetActive(false);
+			parallax.AddComponent<ParallaxManager>().Ref = Camera.main.gameObject;
+			parallax.SetActive(true);
 			new UnityEngine.GameObject("GameManager").AddComponent<GameManager>();
 
 			_displayService = Singleton<ServiceManager>.Instance.Resolve<IGuiDisplayService>();
@@ -106,7 +106,7 @@ namespace DominoRun.Example
 					Click(words[1], words.Length > 3 ? words[2] : null, words.Length > 3 ? int.Parse(words[3]) : -1);
 					break;
 				case "set":
-					Set(words[1], words.Skip(2).ToArray());
+					Set(words[1], string.Join(" ", words.Skip(2)));
 					break;
 				case "key":
 					EngineHost.HoldKeys(words.Skip(1).Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k, true)).ToArray());
@@ -328,13 +328,8 @@ namespace DominoRun.Example
 			throw new InvalidOperationException("no command " + commandName + " on the screen");
 		}
 
-		/// <summary>
-		/// Sets a property to the typed value, or, for a selection (VALUE is LIST INDEX), to the
-		/// item INDEX of the list property LIST.
-		/// </summary>
-		private static void Set(string propertyName, string[] words)
+		private static void Set(string propertyName, string text)
 		{
-			string text = string.Join(" ", words);
 			foreach (var target in Targets)
 			{
 				var property = target.GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public);
@@ -343,9 +338,11 @@ namespace DominoRun.Example
 					continue;
 				}
 
+				// "LIST INDEX" chooses an item of the list property LIST (a selection box).
 				var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-				var list = words.Length == 2 && !IsSimple(type) ? target.GetType().GetProperty(words[0]) : null;
-				object value = list != null ? ((IEnumerable)list.GetValue(target, null)).Cast<object>().ElementAt(int.Parse(words[1]))
+				var parts = text.Split(' ');
+				var list = parts.Length == 2 ? target.GetType().GetProperty(parts[0], BindingFlags.Instance | BindingFlags.Public) : null;
+				object value = list != null && typeof(IEnumerable).IsAssignableFrom(list.PropertyType) ? ((IEnumerable)list.GetValue(target, null)).Cast<object>().ElementAt(int.Parse(parts[1]))
 					: type.IsEnum ? Enum.Parse(type, text, true) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 				property.SetValue(target, value, null);
 				return;

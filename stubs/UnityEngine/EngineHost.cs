@@ -80,18 +80,18 @@ namespace UnityEngine
             EasyTouch.RemoveAllHandlers();
         }
 
-        // Awake comes at once on an active object, else when the object becomes active.
         internal static void Added(MonoBehaviour behaviour)
         {
             behaviours.Add(behaviour);
             if (behaviour.gameObject.activeInHierarchy) Awaken(behaviour);
         }
 
-        internal static void Activated()
+        /// <summary>Awake for the behaviours an inactive object got, once it is active.</summary>
+        internal static void Activated(GameObject gameObject)
         {
             foreach (MonoBehaviour behaviour in behaviours.ToArray())
             {
-                if (!behaviour.awoken && !behaviour.isDestroyed && behaviour.gameObject.activeInHierarchy) Awaken(behaviour);
+                if (!behaviour.awoken && behaviour.gameObject.activeInHierarchy) Awaken(behaviour);
             }
         }
 

@@ -76,7 +76,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool started;
-
         internal bool awoken;
 
         public bool useGUILayout { get; set; } = true;
@@ -109,6 +108,7 @@ namespace UnityEngine
         {
             MonoBehaviour copy = (MonoBehaviour)base.CloneFor(owner);
             copy.started = false;
+            copy.awoken = false;
             return copy;
         }
     }

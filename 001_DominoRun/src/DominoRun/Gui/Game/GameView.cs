@@ -209,6 +209,7 @@ namespace DominoRun.Gui.Game {
             base.OnNavigatingTo(navigationContext);
 
             AchievementsService.ActivateAchievementObserver(AchievementObserverNames.WorldComplete);
+            AchievementsService.AchievementUnlocked += AchievementsObserver_AchievementUnlocked;
 
             IsShowTutorialDialogButtonVisible = false;
 
@@ -222,6 +223,7 @@ namespace DominoRun.Gui.Game {
             base.OnNavigatingFrom(navigationContext);
 
             AchievementsService.DeactivateAchievementObserver(AchievementObserverNames.WorldComplete);
+            AchievementsService.AchievementUnlocked -= AchievementsObserver_AchievementUnlocked;
 
             HighlightManager.Clear();
 
@@ -511,6 +513,7 @@ namespace DominoRun.Gui.Game {
 
         #region Achievements
         void AchievementsObserver_AchievementUnlocked(Achievement achievement) {
+            _recentAchievementsCache.Add(new AchievementContainer(Localization, "AchievementType." + achievement.GetAchievementType(), achievement));
             UpdateRecentAchievements(0);
         }
 

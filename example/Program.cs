@@ -18,6 +18,7 @@ using Taldaza.Unity;
 using Taldaza.Unity.Gui.Noesis;
 using Taldaza.Unity.Gui.Noesis.Services.DisplayService;
 using Taldaza.Unity.Gui.Noesis.Services.NavigationService;
+using Taldaza.Unity.Parallax;
 using UnityEngine;
 
 namespace DominoRun.Example
@@ -44,6 +45,11 @@ namespace DominoRun.Example
 			var gui = new UnityEngine.GameObject("Gui");
 			gui.AddComponent<NoesisGUIPanel>()._xamlFile = "Assets/[Gui]/Root.xaml";
 			gui.AddComponent<GuiBehaviour>().RootViewModelObject = new UnityEngine.Object { name = "RootViewModel" };
+			// The parallax background follows the camera; its reference is set before it wakes.
+			var parallax = new UnityEngine.GameObject("ParallaxManager");
+			parallax.SetActive(false);
+			parallax.AddComponent<ParallaxManager>().Ref = Camera.main.gameObject;
+			parallax.SetActive(true);
 			new UnityEngine.GameObject("GameManager").AddComponent<GameManager>();
 
 			_displayService = Singleton<ServiceManager>.Instance.Resolve<IGuiDisplayService>();
@@ -236,12 +242,7 @@ namespace DominoRun.Example
 				}
 				else if (value is IEnumerable && !(value is string))
 				{
-					var items = ((IEnumerable)value).Cast<object>().ToList();
-					Console.WriteLine("  " + property.Name + ": " + items.Count + " items");
-					for (int i = 0; i < items.Count; i++)
-					{
-						Console.WriteLine("    [" + i + "] " + Describe(items[i]));
-					}
+					ShowList(property.Name, (IEnumerable)value);
 				}
 				else if (value != null && IsOwnType(value.GetType()) && !IsSimple(value.GetType()))
 				{
@@ -250,6 +251,39 @@ namespace DominoRun.Example
 				else
 				{
 					Console.WriteLine("  " + property.Name + " = " + Format(value));
+				}
+			}
+
+			// The lists that controls inside the view hold (the statistics and achievements lists).
+			foreach (var control in Descendants((Visual)top).OfType<UserControl>().Where(c => !(c is GuiUserControl)))
+			{
+				foreach (var property in control.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+					.Where(p => p.DeclaringType.Namespace != "Noesis" && p.PropertyType != typeof(string) && typeof(IEnumerable).IsAssignableFrom(p.PropertyType)))
+				{
+					ShowList(control.Name + "." + property.Name, (IEnumerable)property.GetValue(control, null));
+				}
+			}
+		}
+
+		private static void ShowList(string name, IEnumerable list)
+		{
+			var items = list.Cast<object>().ToList();
+			Console.WriteLine("  " + name + ": " + items.Count + " items");
+			for (int i = 0; i < items.Count; i++)
+			{
+				Console.WriteLine("    [" + i + "] " + Describe(items[i]));
+			}
+		}
+
+		private static IEnumerable<Visual> Descendants(Visual visual)
+		{
+			for (int i = 0; i < VisualTreeHelper.GetChildrenCount(visual); i++)
+			{
+				var child = VisualTreeHelper.GetChild(visual, i);
+				yield return child;
+				foreach (var descendant in Descendants(child))
+				{
+					yield return descendant;
 				}
 			}
 		}
@@ -332,8 +366,12 @@ namespace DominoRun.Example
 					continue;
 				}
 
+				// "LIST INDEX" chooses an item of the list property LIST (a selection box).
 				var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-				object value = type.IsEnum ? Enum.Parse(type, text, true) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+				var parts = text.Split(' ');
+				var list = parts.Length == 2 ? target.GetType().GetProperty(parts[0], BindingFlags.Instance | BindingFlags.Public) : null;
+				object value = list != null && typeof(IEnumerable).IsAssignableFrom(list.PropertyType) ? ((IEnumerable)list.GetValue(target, null)).Cast<object>().ElementAt(int.Parse(parts[1]))
+					: type.IsEnum ? Enum.Parse(type, text, true) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 				property.SetValue(target, value, null);
 				return;
 			}

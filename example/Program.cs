@@ -324,8 +324,13 @@ namespace DominoRun.Example
 		{
 			foreach (var target in Targets)
 			{
-				var property = target.GetType().GetProperty(commandName, BindingFlags.Instance | BindingFlags.Public);
-				var command = property != null ? property.GetValue(target, null) : null;
+				// A dotted name reaches a command of an object the view holds (HelpOverlayManager.ShowHelpCommand).
+				object command = target;
+				foreach (var name in commandName.Split('.'))
+				{
+					var property = command != null ? command.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public) : null;
+					command = property != null ? property.GetValue(command, null) : null;
+				}
 				if (command == null || !CommandType.IsInstanceOfType(command))
 				{
 					continue;

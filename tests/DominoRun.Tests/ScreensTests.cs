@@ -96,6 +96,17 @@ namespace DominoRun.Tests
         }
 
         [Fact]
+        public void HelpOverlayOpensOverTheGameAndCloses()
+        {
+            string screen = Screen("click PlayCommand", "click GoToLevelSelectionCommand Worlds 0", "click PlayLevelCommand Levels 0",
+                "click PlayLevelCommand", "click HelpOverlayManager.ShowHelpCommand", "show", "key Escape", "show");
+
+            Assert.Contains("dialogs: HelpOverlayDialog", screen);
+            Assert.Contains("Text = Select a help topic.", screen);
+            Assert.Contains("page: Game\ndialogs: (none)", screen);
+        }
+
+        [Fact]
         public void DebugInfoOverlayOpensOnAltDI()
         {
             string screen = Screen("key LeftAlt D I", "show");

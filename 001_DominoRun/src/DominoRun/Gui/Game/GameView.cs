@@ -209,6 +209,7 @@ namespace DominoRun.Gui.Game {
             base.OnNavigatingTo(navigationContext);
 
             AchievementsService.ActivateAchievementObserver(AchievementObserverNames.WorldComplete);
+            AchievementsService.AchievementUnlocked += AchievementsObserver_AchievementUnlocked;
 
             IsShowTutorialDialogButtonVisible = false;
 
@@ -222,6 +223,7 @@ namespace DominoRun.Gui.Game {
             base.OnNavigatingFrom(navigationContext);
 
             AchievementsService.DeactivateAchievementObserver(AchievementObserverNames.WorldComplete);
+            AchievementsService.AchievementUnlocked -= AchievementsObserver_AchievementUnlocked;
 
             HighlightManager.Clear();
 
@@ -511,6 +513,7 @@ namespace DominoRun.Gui.Game {
 
         #region Achievements
         void AchievementsObserver_AchievementUnlocked(Achievement achievement) {
+            _recentAchievementsCache.Add(new AchievementContainer(Localization, "AchievementType." + achievement.GetAchievementType(), achievement));
             UpdateRecentAchievements(0);
         }
 
@@ -624,11 +627,11 @@ namespace DominoRun.Gui.Game {
             // check if we have an autostart tutorial, otherwise this step was already completed
             else if (_autostartTutorial != null) {
                 // check if autostart tutorial is the normal level tutorial
-                if (tutorialManager.Tutorial != null && _autostartTutorial == tutorialManager.Tutorial.TutorialData) {
+                if (tutorialManager.Tutorial != null && _autostartTutorial.ID == tutorialManager.Tutorial.TutorialData.ID) {
                     StartTutorial(tutorialManager.Tutorial);
                 }
                 // check if autostart tutorial is the level solution tutorial
-                else if (tutorialManager.LevelSolution != null && _autostartTutorial == tutorialManager.LevelSolution.TutorialData) {
+                else if (tutorialManager.LevelSolution != null && _autostartTutorial.ID == tutorialManager.LevelSolution.TutorialData.ID) {
                     StartTutorial(tutorialManager.LevelSolution);
                 }
 

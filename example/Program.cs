@@ -363,9 +363,17 @@ namespace DominoRun.Example
 
 		private static void Set(string propertyName, string text)
 		{
-			foreach (var target in Targets)
+			foreach (var view in Targets)
 			{
-				var property = target.GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public);
+				// A dotted name reaches a property of an object the view holds (Toolbox.SelectedTool).
+				object target = view;
+				var names = propertyName.Split('.');
+				foreach (var name in names.Take(names.Length - 1))
+				{
+					var holder = target != null ? target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public) : null;
+					target = holder != null ? holder.GetValue(target, null) : null;
+				}
+				var property = target != null ? target.GetType().GetProperty(names.Last(), BindingFlags.Instance | BindingFlags.Public) : null;
 				if (property == null || !property.CanWrite)
 				{
 					continue;
@@ -390,7 +398,7 @@ namespace DominoRun.Example
 		/// <summary>
 		/// A touch at the centre of the game field tile given by the two numbers at words[index]:
 		/// its screen position through the camera, and the object with a collider standing on the
-		/// tile that a pick at that point finds (the one nearest the centre, then nearest the camera).
+		/// tile that a pick at that point finds (the one in front, then the one nearest the centre).
 		/// </summary>
 		private static Gesture GestureAt(string[] words, int index)
 		{
@@ -403,7 +411,8 @@ namespace DominoRun.Example
 				.Where(c => c.enabled && c.gameObject.activeInHierarchy)
 				.Select(c => c.gameObject)
 				.Where(g => Mathf.FloorToInt(g.transform.position.x / tileSize.Width) == x && Mathf.FloorToInt(g.transform.position.y / tileSize.Height) == y)
-				.OrderBy(g => Math.Abs(g.transform.position.y - centre.y))
+				.OrderBy(g => g.transform.position.z)
+				.ThenBy(g => Math.Abs(g.transform.position.y - centre.y))
 				.ThenBy(g => Vector3.Distance(g.transform.position, Camera.main.transform.position))
 				.FirstOrDefault();
 

@@ -279,6 +279,8 @@ namespace DominoRun.Gui.LevelDesigner
             this.IncreaseGameFieldHeight = new RelayCommand(OnIncreaseGameFieldHeightCommand, OnCanIncreaseGameFieldHeightCommand);
 
             UndoRedoManager = new UndoRedoOperationManager();
+            UndoRedoManager.OnExecute += operation => ResetMovesAndTimes();
+            UndoRedoManager.OnRevert += operation => ResetMovesAndTimes();
             this.Toolbox = new Toolbox(this, this.Localization, this.UndoRedoManager);
             this.Toolbox.ToolUsed += Toolbox_ToolUsed;
 

@@ -164,13 +164,21 @@ namespace DominoRun.Example
 		/// </summary>
 		private static void RunUntilIdle()
 		{
+			bool wasIdle = false;
 			for (int i = 0; i < MaxFramesPerAction && !EngineHost.QuitRequested; i++)
 			{
 				RunFrame();
-				if (!_navigationService.IsInTransition && EngineHost.CoroutineCount <= _idleCoroutines && _context.IsIdle)
+				// Idle after two frames in a row: the second may run work queued by the first (dispatchers).
+				bool isIdle = !_navigationService.IsInTransition && EngineHost.CoroutineCount <= _idleCoroutines && _context.IsIdle;
+				if (isIdle && wasIdle)
 				{
-					RunFrame();
 					return;
+				}
+				wasIdle = isIdle;
+				// A web call is answered in real time: while one is open, frames keep the engine's pace.
+				if (!_context.IsIdle)
+				{
+					Thread.Sleep(16);
 				}
 			}
 		}

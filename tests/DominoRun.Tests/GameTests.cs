@@ -125,9 +125,10 @@ namespace DominoRun.Tests
         public void TheTutorialRunsToItsEndAndTheLevelSolutionStartsFromTheGameMenu()
         {
             string folder = ExampleProgram.NewDataFolder();
-            var run = ExampleProgram.Run(folder, Play(0, new[] { "key Escape", "click StartLevelSolutionCommand", "show", "click CloseCommand", "swipe 1 0 Right" },
+            var run = ExampleProgram.Run(folder, Play(0, new[] { "key Escape", "click StartLevelSolutionCommand", "show", "click CloseCommand", "swipe 1 0 Left", "swipe 1 0 Right" },
                 WinLevel1.Skip(2).ToArray(), new[] { "click NextLevelCommand", "show" }, WinLevel2, new[] { "show" }));
 
+            // The solution lets the selected block be pushed only to the right.
             string solution = After(run.Screen, "click StartLevelSolutionCommand");
             Assert.Contains("Header = Level solution", solution);
             Assert.Contains("TutorialText = Push the highlighted block to the right.", solution);

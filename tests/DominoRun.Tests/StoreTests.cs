@@ -35,7 +35,10 @@ namespace DominoRun.Tests
             using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "DominoRun.sqlite")))
             {
                 connection.Open();
-                return Convert.ToString(new SQLiteCommand(sql, connection).ExecuteScalar(), CultureInfo.InvariantCulture);
+                using (var command = new SQLiteCommand(sql, connection))
+                {
+                    return Convert.ToString(command.ExecuteScalar(), CultureInfo.InvariantCulture);
+                }
             }
         }
 

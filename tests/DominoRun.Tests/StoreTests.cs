@@ -125,7 +125,7 @@ namespace DominoRun.Tests
             }).ToArray());
 
             Assert.Contains("Message = Restore your earlier purchases?", After(run.Screen, "click RestoreTransactionsCommand"));
-            Assert.Contains("Title = Restore purchases", After(run.Screen, "click ButtonCommand Buttons 0"));
+            Assert.Contains("Message = The restore is complete", After(run.Screen, "click ButtonCommand Buttons 0"));
             Assert.DoesNotContain("AlreadyBought=True", After(run.Screen, "click CloseCommand"));
             Assert.Equal("0", Query(folder, "SELECT COUNT(*) FROM StoreItems WHERE AlreadyBought <> 0"));
         }

@@ -139,6 +139,14 @@ namespace DominoRun.Tests
                 // A duplicate of a unique column fails; the next write on the same session works.
                 Assert.True(session.AddOrUpdate(new Record { OrderID = 5 }));
                 Assert.False(session.AddOrUpdate(new Record { OrderID = 5 }));
+
+                // A commit refused while another session reads is rolled back.
+                using (ISession other = orm.SessionManager.OpenSession())
+                using (IDataReader reading = other.ExecuteReader("SELECT * FROM Records"))
+                {
+                    reading.Read();
+                    session.AddRange(new[] { new Record { OrderID = 7 } });
+                }
                 Assert.True(session.AddOrUpdate(new Record { OrderID = 6 }));
             }
             Assert.Equal(2, Count(orm, "Records"));

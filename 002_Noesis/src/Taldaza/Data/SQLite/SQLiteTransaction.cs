@@ -1,7 +1,8 @@
 /*
  * Issues BEGIN on the connection when constructed and ends the transaction with COMMIT or
- * ROLLBACK, each run as its own command. Connection is cleared after either ending, whether or not
- * the statement succeeded, so a later Commit or Rollback has no connection to use.
+ * ROLLBACK, each run as its own command. Connection is cleared once the transaction has ended: after
+ * a ROLLBACK (whether or not it succeeded) or a successful COMMIT. A failed COMMIT leaves the
+ * transaction open, so it can still be rolled back.
  */
 using System;
 
@@ -58,16 +59,11 @@ namespace Taldaza.Data.SQLite
 					command.CommandText = "COMMIT";
 					command.ExecuteNonQuery();
 				}
+				Connection = null;
 			}
 			catch (SQLiteException)
 			{
 				throw;
-			}
-			finally
-			{
-				// Runs even when COMMIT throws, so a failed commit also leaves the transaction
-				// without a connection.
-				Connection = null;
 			}
 		}
 

@@ -135,22 +135,23 @@ namespace Noesis
         }
     }
 
-    public class UIElementCollection : Collection<UIElement>
+    /// <summary>A collection whose items have its owner as their tree parent.</summary>
+    public class VisualChildCollection<T> : Collection<T>
     {
         private readonly Visual _owner;
 
-        internal UIElementCollection(Visual owner)
+        internal VisualChildCollection(Visual owner)
         {
             _owner = owner;
         }
 
-        protected override void InsertItem(int index, UIElement item)
+        protected override void InsertItem(int index, T item)
         {
             base.InsertItem(index, item);
             _owner.Adopt(item);
         }
 
-        protected override void SetItem(int index, UIElement item)
+        protected override void SetItem(int index, T item)
         {
             _owner.Release(this[index]);
             base.SetItem(index, item);
@@ -167,6 +168,13 @@ namespace Noesis
         {
             foreach (var item in this) _owner.Release(item);
             base.ClearItems();
+        }
+    }
+
+    public class UIElementCollection : VisualChildCollection<UIElement>
+    {
+        internal UIElementCollection(Visual owner) : base(owner)
+        {
         }
     }
 
@@ -429,38 +437,10 @@ namespace Noesis
         }
     }
 
-    public class ItemCollection : Collection<object>
+    public class ItemCollection : VisualChildCollection<object>
     {
-        private readonly Visual _owner;
-
-        internal ItemCollection(Visual owner)
+        internal ItemCollection(Visual owner) : base(owner)
         {
-            _owner = owner;
-        }
-
-        protected override void InsertItem(int index, object item)
-        {
-            base.InsertItem(index, item);
-            _owner.Adopt(item);
-        }
-
-        protected override void SetItem(int index, object item)
-        {
-            _owner.Release(this[index]);
-            base.SetItem(index, item);
-            _owner.Adopt(item);
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            _owner.Release(this[index]);
-            base.RemoveItem(index);
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (var item in this) _owner.Release(item);
-            base.ClearItems();
         }
     }
 

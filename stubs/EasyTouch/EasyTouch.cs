@@ -42,9 +42,7 @@ public class EasyTouch
         SwipeEnd,
         DragStart,
         Drag,
-        DragEnd,
-        Pinch,
-        PinchEnd
+        DragEnd
     }
 
     public delegate void GestureHandler(Gesture gesture);
@@ -65,7 +63,7 @@ public class EasyTouch
     /// <summary>The host's side: raises one gesture event.</summary>
     public static void Raise(GestureEvent gestureEvent, Gesture gesture)
     {
-        GestureHandler[] handlers = { On_TouchStart, On_TouchUp, On_SwipeStart, On_Swipe, On_SwipeEnd, On_DragStart, On_Drag, On_DragEnd, On_Pinch, On_PinchEnd };
+        GestureHandler[] handlers = { On_TouchStart, On_TouchUp, On_SwipeStart, On_Swipe, On_SwipeEnd, On_DragStart, On_Drag, On_DragEnd };
         GestureHandler handler = handlers[(int)gestureEvent];
         if (handler != null) handler(gesture);
     }

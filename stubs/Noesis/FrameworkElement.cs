@@ -59,7 +59,6 @@ namespace Noesis
         }
 
         public string Name { get; set; }
-        public object Tag { get; set; }
         public float Width { get; set; }
         public float Height { get; set; }
 
@@ -121,13 +120,6 @@ namespace Noesis
             object appValue;
             var appResources = NoesisGUISystem.ApplicationResources;
             return appResources != null && appResources.TryGet(key, out appValue) ? appValue : null;
-        }
-
-        public object FindResource(object key)
-        {
-            var value = TryFindResource(key);
-            if (value == null) throw new KeyNotFoundException("Resource not found: " + key);
-            return value;
         }
 
         public void BringIntoView()
@@ -197,10 +189,6 @@ namespace Noesis
     {
     }
 
-    public class StackPanel : Panel
-    {
-    }
-
     public class Canvas : Panel
     {
     }
@@ -226,10 +214,6 @@ namespace Noesis
         }
     }
 
-    public class Border : Decorator
-    {
-    }
-
     public class Viewbox : Decorator
     {
     }
@@ -237,11 +221,6 @@ namespace Noesis
     public class TextBlock : FrameworkElement
     {
         public string Text { get; set; }
-    }
-
-    public class Image : FrameworkElement
-    {
-        public ImageSource Source { get; set; }
     }
 
     public class Control : FrameworkElement
@@ -308,41 +287,13 @@ namespace Noesis
 
     public class ButtonBase : ContentControl
     {
-        public System.Windows.Input.ICommand Command { get; set; }
-        public object CommandParameter { get; set; }
-
         public event EventHandler<RoutedEventArgs> Click;
-    }
-
-    public class Button : ButtonBase
-    {
-    }
-
-    public class ToggleButton : ButtonBase
-    {
-        public bool? IsChecked { get; set; }
-    }
-
-    public class CheckBox : ToggleButton
-    {
-    }
-
-    public class RangeBase : Control
-    {
-        public float Minimum { get; set; }
-        public float Maximum { get; set; }
-        public float Value { get; set; }
-    }
-
-    public class Slider : RangeBase
-    {
     }
 
     public class ScrollViewer : ContentControl
     {
         public float HorizontalOffset { get; private set; }
         public float VerticalOffset { get; private set; }
-        public float ScrollableWidth { get; set; }
         public float ScrollableHeight { get; set; }
 
         public event EventHandler<ScrollChangedEventArgs> ScrollChanged;
@@ -426,7 +377,6 @@ namespace Noesis
             Items = new ItemCollection(this);
         }
 
-        public System.Collections.IEnumerable ItemsSource { get; set; }
         public ItemCollection Items { get; private set; }
 
         public ItemContainerGenerator ItemContainerGenerator { get { return _generator; } }
@@ -478,11 +428,6 @@ namespace Noesis
         public static Visual GetChild(Visual reference, int childIndex)
         {
             return reference.TreeChildren().ElementAtOrDefault(childIndex);
-        }
-
-        public static Visual GetParent(Visual reference)
-        {
-            return reference.TreeParent;
         }
 
         /// <summary>Nothing is drawn headless, so nothing is hit.</summary>

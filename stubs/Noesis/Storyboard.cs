@@ -55,10 +55,6 @@ namespace Noesis
         public static readonly DependencyProperty TargetProperty =
             DependencyProperty.RegisterAttached("Target", typeof(object), typeof(Storyboard), new PropertyMetadata(null));
 
-        /// <summary>Attached: the name of the element a timeline animates.</summary>
-        public static readonly DependencyProperty TargetNameProperty =
-            DependencyProperty.RegisterAttached("TargetName", typeof(string), typeof(Storyboard), new PropertyMetadata(null));
-
         /// <summary>Attached: the path of the animated property.</summary>
         public static readonly DependencyProperty TargetPropertyProperty =
             DependencyProperty.RegisterAttached("TargetProperty", typeof(PropertyPath), typeof(Storyboard), new PropertyMetadata(null));

@@ -18,7 +18,7 @@
 //   A malformed value of these types is an error; attributes that name nothing (events, Margin...)
 //   and values of other types are ignored.
 // - An attached attribute Owner.Property sets Owner's dependency property field PropertyProperty
-//   (Storyboard.TargetName, local:Localization.Text); unknown ones (Grid.Row) are ignored.
+//   (local:Localization.Text); unknown ones (Grid.Row) are ignored.
 // - Markup extensions: {StaticResource K} and {DynamicResource K} take K from the resources of the
 //   elements being built, then the application resources (ignored when not found or of another
 //   type); {x:Null} is null; others ({Binding ...}, {TemplateBinding ...}) are ignored.

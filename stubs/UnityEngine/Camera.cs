@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public float nearClipPlane { get; set; } = 0.3f;
 
-        public float farClipPlane { get; set; } = 1000f;
-
         public float aspect { get { return _aspect ?? (float)Screen.width / Screen.height; } set { _aspect = value; } }
 
         public int pixelWidth { get { return Screen.width; } }

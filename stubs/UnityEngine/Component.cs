@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Component and UnityEngine.Behaviour (Unity engine): parts attached to
 // a GameObject; their lookups go through the GameObject.
-using System;
 
 namespace UnityEngine
 {
@@ -10,19 +9,11 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
 
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
         // A field-by-field copy for Instantiate, attached to the copied GameObject.
         internal virtual Component CloneFor(GameObject owner)

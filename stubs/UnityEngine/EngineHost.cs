@@ -22,12 +22,6 @@ namespace UnityEngine
         /// <summary>Coroutines not yet ended (a coroutine that loops for ever always counts).</summary>
         public static int CoroutineCount { get { return coroutines.Count; } }
 
-        /// <summary>True while behaviours wait for Start, objects for destruction or coroutines for frames.</summary>
-        public static bool HasPendingWork
-        {
-            get { return coroutines.Count > 0 || destroyQueue.Count > 0 || behaviours.Exists(b => !b.started && b.isActiveAndEnabled); }
-        }
-
         public static void RunFrame()
         {
             StartNewBehaviours();
@@ -45,10 +39,6 @@ namespace UnityEngine
 
         /// <summary>Keys held down together during the next frame.</summary>
         public static void HoldKeys(params KeyCode[] keys) { Input.held.UnionWith(keys); }
-
-        public static void SetMousePosition(Vector3 position) { Input.mousePosition = position; }
-
-        public static void SetScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
 
         /// <summary>Sends OnCollisionEnter to both objects, each told about the other.</summary>
         public static void ReportContact(GameObject a, GameObject b) { Contact(a, b, "OnCollisionEnter"); }
@@ -75,7 +65,6 @@ namespace UnityEngine
             PlayerPrefs.Unload();
             Input.Reset();
             Time.Reset();
-            Screen.Reset();
             QualitySettings.Reset();
             EasyTouch.RemoveAllHandlers();
         }

@@ -8,12 +8,7 @@ namespace UnityEngine
 {
     public enum PrimitiveType
     {
-        Sphere,
-        Capsule,
-        Cylinder,
-        Cube,
-        Plane,
-        Quad
+        Cube
     }
 
     public sealed class GameObject : Object
@@ -32,15 +27,11 @@ namespace UnityEngine
 
         public Transform transform { get { return (Transform)components[0]; } }
 
-        public GameObject gameObject { get { return this; } }
-
         public string tag { get; set; } = "Untagged";
 
         public int layer { get; set; }
 
         public bool isStatic { get; set; }
-
-        public bool activeSelf { get { return _activeSelf; } }
 
         public bool activeInHierarchy
         {

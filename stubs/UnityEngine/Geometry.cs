@@ -28,9 +28,6 @@ namespace UnityEngine
             _distance = -Vector3.Dot(_normal, inPoint);
         }
 
-        public Vector3 normal { get { return _normal; } }
-        public float distance { get { return _distance; } }
-
         // Distance along the ray to the plane; false when parallel or behind the ray's origin.
         public bool Raycast(Ray ray, out float enter)
         {

@@ -1,12 +1,11 @@
-// Stand-in for UnityEngine.Input and UnityEngine.KeyCode (Unity engine): the keys and mouse
-// position that the host (EngineHost) sets for a frame.
+// Stand-in for UnityEngine.Input and UnityEngine.KeyCode (Unity engine): the keys that the host
+// (EngineHost) holds for a frame; there is no mouse, so its position stays at the origin.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum KeyCode
     {
-        None,
         Escape,
         B,
         D,
@@ -26,7 +25,7 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> heldBefore = new HashSet<KeyCode>();
 
-        public static Vector3 mousePosition { get; internal set; }
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
 
@@ -44,7 +43,6 @@ namespace UnityEngine
         {
             held.Clear();
             heldBefore.Clear();
-            mousePosition = Vector3.zero;
         }
     }
 }

@@ -2,17 +2,14 @@
 // its shape module), AssetBundle, WWW (no downloads here: it reports an error), the attributes
 // SerializeField and AddComponentMenu, and Random and TouchPhase (named in aliases only).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        private readonly Dictionary<string, int> _integers = new Dictionary<string, int>();
-
-        public void SetInteger(string name, int value) { _integers[name] = value; }
-
-        public int GetInteger(string name) { int value; _integers.TryGetValue(name, out value); return value; }
+        public void SetInteger(string name, int value)
+        {
+        }
     }
 
     public enum ParticleSystemShapeType

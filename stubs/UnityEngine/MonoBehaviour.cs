@@ -89,21 +89,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            EngineHost.StopCoroutines(c => ReferenceEquals(c.owner, this) && c.routine == routine);
-        }
-
-        public void StopCoroutine(Coroutine coroutine)
-        {
-            EngineHost.StopCoroutines(c => c == coroutine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            EngineHost.StopCoroutines(c => ReferenceEquals(c.owner, this));
-        }
-
         internal override Component CloneFor(GameObject owner)
         {
             MonoBehaviour copy = (MonoBehaviour)base.CloneFor(owner);

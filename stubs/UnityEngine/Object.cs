@@ -25,10 +25,6 @@ namespace UnityEngine
             }
         }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-        }
-
         // The live components of type T on the GameObjects of the scene.
         public static T[] FindObjectsOfType<T>() where T : Object
         {

@@ -8,15 +8,12 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0,
         FreezePositionX = 2,
         FreezePositionY = 4,
         FreezePositionZ = 8,
         FreezeRotationX = 16,
         FreezeRotationY = 32,
         FreezeRotationZ = 64,
-        FreezePosition = 14,
-        FreezeRotation = 112,
         FreezeAll = 126
     }
 
@@ -28,10 +25,6 @@ namespace UnityEngine
 
         public bool isKinematic { get; set; }
 
-        public bool useGravity { get; set; } = true;
-
-        public float mass { get; set; } = 1f;
-
         public RigidbodyConstraints constraints { get; set; }
 
         // Nothing moves here unless given a velocity.
@@ -41,15 +34,11 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-
-        public bool isTrigger { get; set; }
     }
 
     public class BoxCollider : Collider
     {
         public Vector3 size { get; set; } = Vector3.one;
-
-        public Vector3 center { get; set; }
     }
 
     public class CapsuleCollider : Collider
@@ -65,9 +54,5 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
 
         public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
-
-        public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
-
-        public Vector3 relativeVelocity { get { return Vector3.zero; } }
     }
 }

@@ -25,8 +25,6 @@ namespace UnityEngine
     {
         private Material _material;
 
-        public bool enabled { get; set; } = true;
-
         public Material sharedMaterial { get; set; }
 
         // The renderer's own material: a copy of the shared one (or a blank one) made on first use.

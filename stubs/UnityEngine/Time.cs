@@ -13,8 +13,6 @@ namespace UnityEngine
 
         public static float deltaTime { get { return FrameTime * timeScale; } }
 
-        public static float unscaledDeltaTime { get { return FrameTime; } }
-
         public static float fixedDeltaTime { get { return FrameTime; } }
 
         public static float time { get; private set; }

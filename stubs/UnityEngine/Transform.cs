@@ -1,11 +1,10 @@
 // Stand-in for UnityEngine.Transform (Unity engine): position, rotation and scale relative to the
 // parent; world values are the parent's transform applied to the local ones.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         private Transform _parent;
         internal readonly List<Transform> children = new List<Transform>();
@@ -40,8 +39,6 @@ namespace UnityEngine
             if ((object)value != null) value.children.Add(this);
         }
 
-        public Transform root { get { return (object)_parent == null ? this : _parent.root; } }
-
         public Vector3 position
         {
             get { return (object)_parent == null ? localPosition : _parent.TransformPoint(localPosition); }
@@ -54,18 +51,12 @@ namespace UnityEngine
             set { localRotation = (object)_parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
         public Vector3 lossyScale
         {
             get { return (object)_parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
         }
-
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 point)
         {
@@ -81,8 +72,6 @@ namespace UnityEngine
         }
 
         private static float Divide(float a, float b) { return b == 0f ? 0f : a / b; }
-
-        public void Translate(Vector3 translation) { position = position + rotation * translation; }
 
         public int childCount { get { return children.Count; } }
 
@@ -106,8 +95,6 @@ namespace UnityEngine
         }
 
         public Transform FindChild(string name) { return Find(name); }
-
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         internal void CopyLocal(Transform source, Transform parent)
         {

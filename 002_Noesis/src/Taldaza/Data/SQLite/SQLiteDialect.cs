@@ -20,17 +20,11 @@ namespace Taldaza.Data.SQLite
 			return statement;
 		}
 
+		/// <summary>
+		/// No method has an SQL form: the project's queries compare members only.
+		/// </summary>
 		public override string GetFormatStringForMethod(Type declaringType, string methodName)
 		{
-			if (declaringType != typeof(string)) return null;
-
-			switch (methodName)
-			{
-				case "Contains": return " LIKE '%{0}%'";
-				case "StartsWith": return " LIKE '{0}%'";
-				case "EndsWith": return " LIKE '%{0}'";
-			}
-
 			return null;
 		}
 

@@ -63,9 +63,6 @@ namespace Taldaza.Data.SQLite.Interop
 		[DllImport(Library, EntryPoint = "sqlite3_column_blob")]
 		public static extern IntPtr ColumnBlob(IntPtr stmt, int index);
 
-		[DllImport(Library, EntryPoint = "sqlite3_column_text")]
-		public static extern IntPtr ColumnText(IntPtr stmt, int index);
-
 		[DllImport(Library, EntryPoint = "sqlite3_column_text16")]
 		public static extern IntPtr ColumnText16(IntPtr stmt, int index);
 

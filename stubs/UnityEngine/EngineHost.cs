@@ -14,7 +14,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
-        private static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>Set by Application.Quit().</summary>
         public static bool QuitRequested { get; internal set; }
@@ -142,7 +142,7 @@ namespace UnityEngine
         private static void Send(MonoBehaviour behaviour, string message, object argument)
         {
             Type type = behaviour.GetType();
-            string key = type.AssemblyQualifiedName + ":" + message;
+            (Type, string) key = (type, message);
             MethodInfo method;
             if (!messages.TryGetValue(key, out method))
             {

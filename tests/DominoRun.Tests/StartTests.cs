@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using Taldaza.Data.SQLite;
 using Xunit;
@@ -42,6 +43,22 @@ namespace DominoRun.Tests
                 return (screen, log.Result);
             }
         }
+
+        /// <summary>
+        /// Runs one SQL statement on the game's database in the data folder and gives back its
+        /// first value as text.
+        /// </summary>
+        public static string Query(string dataFolder, string sql)
+        {
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(dataFolder, "DominoRun.sqlite")))
+            {
+                connection.Open();
+                using (var command = new SQLiteCommand(sql, connection))
+                {
+                    return Convert.ToString(command.ExecuteScalar(), CultureInfo.InvariantCulture);
+                }
+            }
+        }
     }
 
     public class StartTests
@@ -68,12 +85,8 @@ namespace DominoRun.Tests
 
             var first = ExampleProgram.Run(folder, "quit");
             Assert.Contains("Applying update 1.0", first.Log);
-            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "DominoRun.sqlite")))
-            {
-                connection.Open();
-                Assert.Equal("1.0", new SQLiteCommand("SELECT Value FROM Configuration WHERE Name = 'Version'", connection).ExecuteScalar());
-                Assert.NotEqual(0L, Convert.ToInt64(new SQLiteCommand("SELECT COUNT(*) FROM Levels", connection).ExecuteScalar()));
-            }
+            Assert.Equal("1.0", ExampleProgram.Query(folder, "SELECT Value FROM Configuration WHERE Name = 'Version'"));
+            Assert.NotEqual("0", ExampleProgram.Query(folder, "SELECT COUNT(*) FROM Levels"));
 
             var second = ExampleProgram.Run(folder, "quit");
             Assert.DoesNotContain("Applying update", second.Log);

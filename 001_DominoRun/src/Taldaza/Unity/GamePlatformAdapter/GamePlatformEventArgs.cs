@@ -13,29 +13,12 @@ namespace Taldaza.Unity.GamePlatformAdapter
 		public AuthenticationResult Result { get; private set; }
 	}
 
+	// Nothing reads what an unlock or a score submission answered.
 	public class AchievementUpdatedEventArgs : EventArgs
 	{
-		public AchievementUpdatedEventArgs(string achievementID, bool succeeded)
-		{
-			AchievementID = achievementID;
-			Succeeded = succeeded;
-		}
-
-		public string AchievementID { get; private set; }
-		public bool Succeeded { get; private set; }
 	}
 
 	public class LeaderboardSubmittedEventArgs : EventArgs
 	{
-		public LeaderboardSubmittedEventArgs(string leaderboardID, long score, bool succeeded)
-		{
-			LeaderboardID = leaderboardID;
-			Score = score;
-			Succeeded = succeeded;
-		}
-
-		public string LeaderboardID { get; private set; }
-		public long Score { get; private set; }
-		public bool Succeeded { get; private set; }
 	}
 }

@@ -53,7 +53,7 @@ namespace Taldaza.Unity.GamePlatformAdapter.Android
 		public void UnlockAchievement(string achievementID, Action<AchievementUpdatedEventArgs> callback)
 		{
 			Debug.Log("GamePlatform: UnlockAchievement " + achievementID + " (not signed in)");
-			var args = new AchievementUpdatedEventArgs(achievementID, false);
+			var args = new AchievementUpdatedEventArgs();
 			if (callback != null) callback(args);
 			if (AchievementUpdated != null) AchievementUpdated(this, args);
 		}
@@ -76,7 +76,7 @@ namespace Taldaza.Unity.GamePlatformAdapter.Android
 		public bool SubmitScore(string leaderboardID, long score, Action<LeaderboardSubmittedEventArgs> callback)
 		{
 			Debug.Log("GamePlatform: SubmitScore " + leaderboardID + " " + score + " (not signed in)");
-			var args = new LeaderboardSubmittedEventArgs(leaderboardID, score, false);
+			var args = new LeaderboardSubmittedEventArgs();
 			if (callback != null) callback(args);
 			if (LeaderboardSubmitted != null) LeaderboardSubmitted(this, args);
 			return false;

@@ -2,16 +2,10 @@ using System;
 
 namespace Taldaza.Unity.Services.Video
 {
+    /// <summary>
+    /// What IVideoService's ScreenSizeChanged hands on; nothing implements that service.
+    /// </summary>
     public class ScreenSizeChangedEventArgs : EventArgs
     {
-        public ScreenSizeChangedEventArgs(int width, int height)
-        {
-            Width = width;
-            Height = height;
-        }
-
-        public int Width { get; private set; }
-
-        public int Height { get; private set; }
     }
 }

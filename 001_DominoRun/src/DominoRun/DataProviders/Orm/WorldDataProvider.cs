@@ -82,11 +82,8 @@ namespace DominoRun.DataProviders.Orm
                                         .OrderBy(ld => ld.OrderID)
                                         .Take(1)
                                         .SingleOrDefault();
-                    if (firstLevel != null)
-                    {
-                        firstLevel.IsUnlocked = true;
-                        session.AddOrUpdate(firstLevel);
-                    }
+                    firstLevel.IsUnlocked = true;
+                    session.AddOrUpdate(firstLevel);
                 }
             }
         }

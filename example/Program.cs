@@ -187,11 +187,11 @@ namespace DominoRun.Example
 
 		#region Screen
 
-		private static void Dialog_IsDisplayedChanged(object sender, System.EventArgs e)
+		private static void Dialog_IsDisplayedChanged(object sender, IsDisplayedChangedEventArgs e)
 		{
 			var dialog = (DisplayUserControl)sender;
 			_shownDialogs.Remove(dialog);
-			if (dialog.IsDisplayed)
+			if (e.IsDisplayed)
 			{
 				_shownDialogs.Add(dialog);
 			}
@@ -340,24 +340,13 @@ namespace DominoRun.Example
 		{
 			foreach (var target in Targets)
 			{
-				// A dotted name reaches a command of an object the view holds (HelpOverlayManager.ShowHelpCommand).
-				object command = target;
-				foreach (var name in commandName.Split('.'))
-				{
-					var property = command != null ? command.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public) : null;
-					command = property != null ? property.GetValue(command, null) : null;
-				}
+				object command = Follow(target, commandName.Split('.'));
 				if (command == null || !CommandType.IsInstanceOfType(command))
 				{
 					continue;
 				}
 
-				object argument = null;
-				if (listName != null)
-				{
-					var list = ((IEnumerable)target.GetType().GetProperty(listName).GetValue(target, null)).Cast<object>().ToList();
-					argument = list[index];
-				}
+				object argument = listName != null ? ((IEnumerable)Follow(target, new[] { listName })).Cast<object>().ElementAt(index) : null;
 
 				if (!(bool)CommandType.GetMethod("CanExecute").Invoke(command, new[] { argument }))
 				{
@@ -373,14 +362,8 @@ namespace DominoRun.Example
 		{
 			foreach (var view in Targets)
 			{
-				// A dotted name reaches a property of an object the view holds (Toolbox.SelectedTool).
-				object target = view;
 				var names = propertyName.Split('.');
-				foreach (var name in names.Take(names.Length - 1))
-				{
-					var holder = target != null ? target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public) : null;
-					target = holder != null ? holder.GetValue(target, null) : null;
-				}
+				object target = Follow(view, names.Take(names.Length - 1));
 				var property = target != null ? target.GetType().GetProperty(names.Last(), BindingFlags.Instance | BindingFlags.Public) : null;
 				if (property == null || !property.CanWrite)
 				{
@@ -397,6 +380,19 @@ namespace DominoRun.Example
 				return;
 			}
 			throw new InvalidOperationException("no property " + propertyName + " on the screen");
+		}
+
+		/// <summary>
+		/// What a dotted name (HelpOverlayManager.ShowHelpCommand) reaches from the target; null if nothing.
+		/// </summary>
+		private static object Follow(object target, IEnumerable<string> names)
+		{
+			foreach (var name in names)
+			{
+				var property = target != null ? target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public) : null;
+				target = property != null ? property.GetValue(target, null) : null;
+			}
+			return target;
 		}
 
 		#endregion

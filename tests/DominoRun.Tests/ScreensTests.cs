@@ -22,16 +22,6 @@ namespace DominoRun.Tests
         }
 
         [Fact]
-        public void QuitDialogQuitsOnYes()
-        {
-            string screen = Screen("key Escape", "show", "click ButtonCommand Buttons 0");
-
-            Assert.Contains("dialogs: MessageDialog", screen);
-            Assert.Contains("Title = Quit", screen);
-            Assert.Contains("The game has quit.", screen);
-        }
-
-        [Fact]
         public void WorldSelectionListsWorldsInOrderAndEntersOnlyUnlockedOnes()
         {
             var run = RunIn(ExampleProgram.NewDataFolder(), "click PlayCommand", "show", "click ShowLeaderboardCommand Worlds 0",

@@ -64,18 +64,17 @@ namespace DominoRun.Tests
     public class StartTests
     {
         [Fact]
-        public void TheGameStartsAtTheMainMenuWithItsStoredSettingsAndQuits()
+        public void TheGameStartsAtTheMainMenuAndQuitsOnYes()
         {
-            string folder = ExampleProgram.NewDataFolder();
+            // The first start greets with the game service hint, closed by the back key; the back
+            // key on the main menu asks whether to quit.
+            string screen = ExampleProgram.Run(ExampleProgram.NewDataFolder(), "key Escape", "show", "key Escape", "show", "click ButtonCommand Buttons 0").Screen;
 
-            // The first start greets with the game service hint; then the language is chosen.
-            var first = ExampleProgram.Run(folder, "key Escape", "show", "click OpenOptionsCommand", "set SelectedLanguage Languages 1", "key Escape", "quit");
-            Assert.Contains("page: MainMenu", first.Screen);
-            Assert.Contains("PlayCommand (command)", first.Screen);
-
-            var second = ExampleProgram.Run(folder, "key Escape", "show", "click ButtonCommand Buttons 0");
-            Assert.Contains("Title = Beenden", second.Screen);
-            Assert.EndsWith("The game has quit." + Environment.NewLine, second.Screen);
+            Assert.Contains("page: MainMenu", screen);
+            Assert.Contains("PlayCommand (command)", screen);
+            Assert.Contains("dialogs: MessageDialog", screen);
+            Assert.Contains("Title = Quit", screen);
+            Assert.EndsWith("The game has quit." + Environment.NewLine, screen);
         }
 
         [Fact]

@@ -30,7 +30,6 @@ namespace DominoRun.GameObjects
         public event Action<Block, BlockState> StateChanged;
         public event Action<Block, bool> SelectionChanged;
         public event Action<Block, Direction> Pushed;
-        public event Action<Block> BeforeFinished;
 
 
         public BlockType Type { get; protected set; }
@@ -269,17 +268,10 @@ namespace DominoRun.GameObjects
 
         protected virtual void HandleIdle()
         {
-            if (_toppleDirection == Direction.None)
+            if (_toppleDirection != Direction.None)
             {
-                return;
+                StartToppling(_toppleDirection);
             }
-
-            _tilt = 0f;
-            _stillTime = 0f;
-            _hasTargetContact = false;
-            FellFlat = false;
-
-            ToppleMode = UpdateTarget(_toppleDirection);
         }
 
         /// <summary>
@@ -406,11 +398,6 @@ namespace DominoRun.GameObjects
         protected void RaiseOnBeforeFinished()
         {
             PlaySound(SoundNames.BlockRest);
-
-            if (BeforeFinished != null)
-            {
-                BeforeFinished(this);
-            }
         }
 
 
@@ -471,13 +458,17 @@ namespace DominoRun.GameObjects
         private void RaiseUp()
         {
             Spin(FallingDirection);
+            StartToppling(FallingDirection);
+        }
 
+        private void StartToppling(Direction direction)
+        {
             _tilt = 0f;
             _stillTime = 0f;
             _hasTargetContact = false;
             FellFlat = false;
 
-            ToppleMode = UpdateTarget(FallingDirection);
+            ToppleMode = UpdateTarget(direction);
         }
 
         private void HandleDownwardsFailure()

@@ -71,9 +71,6 @@ namespace DominoRun
 		/// </summary>
 		public void Remove(BaseGameFieldTileAttachment attachment)
 		{
-			if (attachment == null)
-				return;
-
 			RemoveFromTile(attachment);
 
 			if (attachment is Block)

@@ -44,8 +44,7 @@ namespace DominoRun
 
 		public void Add(Block block)
 		{
-			if (!_blocks.Contains(block))
-				_blocks.Add(block);
+			_blocks.Add(block);
 		}
 
 		public void Remove(Block block)

@@ -79,7 +79,7 @@ namespace DominoRun.Tests
     public class AccountTests
     {
         /// <summary>From a first start to the account dialog: the two hint dialogs closed on the way.</summary>
-        public static readonly string[] FirstStart = { "click ButtonCommand Buttons 1", "click CloseCommand", "click OpenEditorCommand", "click CloseCommand", "click ManageAccountCommand" };
+        public static readonly string[] FirstStart = ExampleProgram.ToMainMenu.Concat(new[] { "click OpenEditorCommand", "click CloseCommand", "click ManageAccountCommand" }).ToArray();
 
         private static string Run(string folder, params string[] actions)
         {

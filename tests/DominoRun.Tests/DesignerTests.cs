@@ -1,8 +1,6 @@
-using System.Globalization;
-using System.IO;
 using System.Linq;
-using Taldaza.Data.SQLite;
 using Xunit;
+using static DominoRun.Tests.ExampleProgram;
 
 namespace DominoRun.Tests
 {
@@ -15,9 +13,7 @@ namespace DominoRun.Tests
     {
         // From the first start to a new level in the designer.
         private static readonly string[] ToNewLevel =
-        {
-            "click ButtonCommand Buttons 1", "click CloseCommand", "click OpenEditorCommand", "click CloseCommand", "click CreateLevelCommand", "click CloseCommand"
-        };
+            ToMainMenu.Concat(new[] { "click OpenEditorCommand", "click CloseCommand", "click CreateLevelCommand", "click CloseCommand" }).ToArray();
 
         // Platforms on tiles 0 to 3 of the bottom row (the platform tool is chosen first).
         private static readonly string[] Platforms = { "tap 0 0", "tap 1 0", "tap 2 0", "tap 3 0" };
@@ -28,23 +24,6 @@ namespace DominoRun.Tests
         private static string[] Script(params string[][] parts)
         {
             return ToNewLevel.Concat(parts.SelectMany(p => p)).ToArray();
-        }
-
-        private static string After(string screen, string action)
-        {
-            return screen.Substring(screen.LastIndexOf("> " + action));
-        }
-
-        private static string Query(string folder, string sql)
-        {
-            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "DominoRun.sqlite")))
-            {
-                connection.Open();
-                using (var command = new SQLiteCommand(sql, connection))
-                {
-                    return System.Convert.ToString(command.ExecuteScalar(), CultureInfo.InvariantCulture);
-                }
-            }
         }
 
         /// <summary>

@@ -1,10 +1,9 @@
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using DominoRun.Data;
-using Taldaza.Data.SQLite;
 using Xunit;
+using static DominoRun.Tests.ExampleProgram;
 
 namespace DominoRun.Tests
 {
@@ -15,10 +14,7 @@ namespace DominoRun.Tests
     public class GameTests
     {
         // From the first start to the level selection of the first world.
-        private static readonly string[] ToWorld1 =
-        {
-            "click ButtonCommand Buttons 1", "click CloseCommand", "click PlayCommand", "click GoToLevelSelectionCommand Worlds 0"
-        };
+        private static readonly string[] ToWorld1 = ToMainMenu.Concat(new[] { "click PlayCommand", "click GoToLevelSelectionCommand Worlds 0" }).ToArray();
 
         // Level 1: blocks on tiles 1 and 2, the finisher on 3, free platforms on 0 and 4.
         private static readonly string[] WinLevel1 = { "tap 1 0", "swipe 1 0 Right", "contact 1 0 2 0", "contact 2 0 3 0", "frames 300" };
@@ -37,23 +33,9 @@ namespace DominoRun.Tests
             return ToWorld1.Concat(new[] { "click PlayLevelCommand Levels " + level, "click PlayLevelCommand" }).Concat(parts.SelectMany(p => p)).ToArray();
         }
 
-        private static string After(string screen, string action)
-        {
-            return screen.Substring(screen.LastIndexOf("> " + action));
-        }
-
         private static float Value(string screen, string name)
         {
             return float.Parse(Regex.Match(screen, name + "=([0-9.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
-        }
-
-        private static string Query(string folder, string sql)
-        {
-            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "DominoRun.sqlite")))
-            {
-                connection.Open();
-                return System.Convert.ToString(new SQLiteCommand(sql, connection).ExecuteScalar(), CultureInfo.InvariantCulture);
-            }
         }
 
         [Fact]

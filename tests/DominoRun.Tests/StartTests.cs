@@ -14,6 +14,9 @@ namespace DominoRun.Tests
     /// </summary>
     public static class ExampleProgram
     {
+        /// <summary>From a first start to the main menu: the game service's sign-in declined, its answer closed.</summary>
+        public static readonly string[] ToMainMenu = { "click ButtonCommand Buttons 1", "click CloseCommand" };
+
         public static string NewDataFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "dominorun-" + Guid.NewGuid().ToString("N"));
@@ -58,6 +61,14 @@ namespace DominoRun.Tests
                     return Convert.ToString(command.ExecuteScalar(), CultureInfo.InvariantCulture);
                 }
             }
+        }
+
+        /// <summary>
+        /// What the program printed from the last time it echoed the action on.
+        /// </summary>
+        public static string After(string screen, string action)
+        {
+            return screen.Substring(screen.LastIndexOf("> " + action));
         }
     }
 

@@ -1,13 +1,12 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
-using Taldaza.Data.SQLite;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
+using static DominoRun.Tests.ExampleProgram;
 
 namespace DominoRun.Tests
 {
@@ -16,31 +15,12 @@ namespace DominoRun.Tests
     /// </summary>
     public class StoreTests
     {
-        private static readonly string[] ToMainMenu = { "click ButtonCommand Buttons 1", "click CloseCommand" };
-
         // The first level of the second world, with its game menu open; world 2 is unlocked beforehand
         // (after a first start that answered the main menu's hint).
         private static readonly string[] ToWorld2GameMenu =
         {
             "click PlayCommand", "click GoToLevelSelectionCommand Worlds 1", "click PlayLevelCommand Levels 0", "click PlayLevelCommand", "key Escape"
         };
-
-        private static string After(string screen, string action)
-        {
-            return screen.Substring(screen.LastIndexOf("> " + action));
-        }
-
-        private static string Query(string folder, string sql)
-        {
-            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "DominoRun.sqlite")))
-            {
-                connection.Open();
-                using (var command = new SQLiteCommand(sql, connection))
-                {
-                    return Convert.ToString(command.ExecuteScalar(), CultureInfo.InvariantCulture);
-                }
-            }
-        }
 
         private static string NewDataFolderWithWorld2Unlocked()
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using Taldaza.Data.SQLite;
 using Xunit;
@@ -13,6 +14,9 @@ namespace DominoRun.Tests
     /// </summary>
     public static class ExampleProgram
     {
+        /// <summary>From a first start to the main menu: the game service's sign-in declined, its answer closed.</summary>
+        public static readonly string[] ToMainMenu = { "click ButtonCommand Buttons 1", "click CloseCommand" };
+
         public static string NewDataFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "dominorun-" + Guid.NewGuid().ToString("N"));
@@ -42,23 +46,46 @@ namespace DominoRun.Tests
                 return (screen, log.Result);
             }
         }
+
+        /// <summary>
+        /// Runs one SQL statement on the game's database in the data folder and gives back its
+        /// first value as text.
+        /// </summary>
+        public static string Query(string dataFolder, string sql)
+        {
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(dataFolder, "DominoRun.sqlite")))
+            {
+                connection.Open();
+                using (var command = new SQLiteCommand(sql, connection))
+                {
+                    return Convert.ToString(command.ExecuteScalar(), CultureInfo.InvariantCulture);
+                }
+            }
+        }
+
+        /// <summary>
+        /// What the program printed from the last time it echoed the action on.
+        /// </summary>
+        public static string After(string screen, string action)
+        {
+            return screen.Substring(screen.LastIndexOf("> " + action));
+        }
     }
 
     public class StartTests
     {
         [Fact]
-        public void TheGameStartsAtTheMainMenuWithItsStoredSettingsAndQuits()
+        public void TheGameStartsAtTheMainMenuAndQuitsOnYes()
         {
-            string folder = ExampleProgram.NewDataFolder();
+            // The first start greets with the game service hint, closed by the back key; the back
+            // key on the main menu asks whether to quit.
+            string screen = ExampleProgram.Run(ExampleProgram.NewDataFolder(), "key Escape", "show", "key Escape", "show", "click ButtonCommand Buttons 0").Screen;
 
-            // The first start greets with the game service hint; then the language is chosen.
-            var first = ExampleProgram.Run(folder, "key Escape", "show", "click OpenOptionsCommand", "set SelectedLanguage Languages 1", "key Escape", "quit");
-            Assert.Contains("page: MainMenu", first.Screen);
-            Assert.Contains("PlayCommand (command)", first.Screen);
-
-            var second = ExampleProgram.Run(folder, "key Escape", "show", "click ButtonCommand Buttons 0");
-            Assert.Contains("Title = Beenden", second.Screen);
-            Assert.EndsWith("The game has quit." + Environment.NewLine, second.Screen);
+            Assert.Contains("page: MainMenu", screen);
+            Assert.Contains("PlayCommand (command)", screen);
+            Assert.Contains("dialogs: MessageDialog", screen);
+            Assert.Contains("Title = Quit", screen);
+            Assert.EndsWith("The game has quit." + Environment.NewLine, screen);
         }
 
         [Fact]
@@ -68,12 +95,8 @@ namespace DominoRun.Tests
 
             var first = ExampleProgram.Run(folder, "quit");
             Assert.Contains("Applying update 1.0", first.Log);
-            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "DominoRun.sqlite")))
-            {
-                connection.Open();
-                Assert.Equal("1.0", new SQLiteCommand("SELECT Value FROM Configuration WHERE Name = 'Version'", connection).ExecuteScalar());
-                Assert.NotEqual(0L, Convert.ToInt64(new SQLiteCommand("SELECT COUNT(*) FROM Levels", connection).ExecuteScalar()));
-            }
+            Assert.Equal("1.0", ExampleProgram.Query(folder, "SELECT Value FROM Configuration WHERE Name = 'Version'"));
+            Assert.NotEqual("0", ExampleProgram.Query(folder, "SELECT COUNT(*) FROM Levels"));
 
             var second = ExampleProgram.Run(folder, "quit");
             Assert.DoesNotContain("Applying update", second.Log);

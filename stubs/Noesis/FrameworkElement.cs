@@ -280,11 +280,6 @@ namespace Noesis
         }
     }
 
-    public class TextBox : Control
-    {
-        public string Text { get; set; }
-    }
-
     public class ButtonBase : ContentControl
     {
         public event EventHandler<RoutedEventArgs> Click;

@@ -101,17 +101,6 @@ namespace Noesis
         public virtual float Height { get { return 0f; } }
     }
 
-    /// <summary>An image named by path in XAML; no image is read headless, so it has no size.</summary>
-    public class BitmapImage : ImageSource
-    {
-        public BitmapImage(string uriSource)
-        {
-            UriSource = uriSource;
-        }
-
-        public string UriSource { get; private set; }
-    }
-
     public abstract class Transform : DependencyObject
     {
     }

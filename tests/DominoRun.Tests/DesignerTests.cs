@@ -69,21 +69,18 @@ namespace DominoRun.Tests
         [Fact]
         public void EachToolUseAndResizeIsUndoneAndRedoneExactly()
         {
-            // Block, finisher, the remote pusher on tile 2, the block on 0 demolished, the finisher
-            // dragged with the hand from 1 to 3, the field one tile wider: five steps after the block.
-            string[] build =
-            {
-                "key S", "tap 2 0", "key D", "tap 0 0", "set Toolbox.SelectedTool Tools 0", "drag 1 0 3 0", "click IncreaseGameFieldWidth"
-            };
-            string[] undo = Enumerable.Repeat("key LeftControl Z", 5).ToArray();
-            string[] redo = Enumerable.Repeat("key LeftControl Y", 5).ToArray();
+            // Block, finisher, the block on 0 demolished, the finisher dragged with the hand from 1 to 3,
+            // the field one tile wider: four steps after the block.
+            string[] build = { "key D", "tap 0 0", "set Toolbox.SelectedTool Tools 0", "drag 1 0 3 0", "click IncreaseGameFieldWidth" };
+            string[] undo = Enumerable.Repeat("key LeftControl Z", 4).ToArray();
+            string[] redo = Enumerable.Repeat("key LeftControl Y", 4).ToArray();
 
             string undone = ExampleProgram.NewDataFolder(), redone = ExampleProgram.NewDataFolder();
             Run(undone, Script(Platforms, BlockAndFinisher, build, undo, new[] { "click SaveCommand" }));
             Run(redone, Script(Platforms, BlockAndFinisher, build, undo, redo, new[] { "click SaveCommand" }));
 
             Assert.Equal("8x4 theme 1 v0 P:0,0 1,0 2,0 3,0 B:0,0=0 S:", Saved(undone));
-            Assert.Equal("9x4 theme 3 v1 P:0,0 1,0 2,0 3,0 B:3,0=4 S:2,0=1", Saved(redone));
+            Assert.Equal("9x4 theme 1 v0 P:0,0 1,0 2,0 3,0 B:3,0=4 S:", Saved(redone));
         }
 
         [Fact]

@@ -229,8 +229,10 @@ namespace DominoRun.Gui.LevelDesigner
                 _selectedTools[toolContainer.ToolCategory] = toolContainer;
                 Select(toolContainer.ToolCategory);
             }
-
-            SelectedTool = toolContainer;
+            else
+            {
+                SelectedTool = toolContainer;
+            }
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace DominoRun.GameObjects
                     Index nextIndex = GameFieldTile.Index.GetNext(FallingDirection);
                     GameFieldTile target = GameField.GetTile(nextIndex);
 
-                    if (target != null && !target.Blocks.HasBlock && target.SpecialObject == null)
+                    if (!target.Blocks.HasBlock && target.SpecialObject == null)
                     {
                         OnMoveTo(target);
                         IsUpsideDown = !IsUpsideDown;
@@ -58,7 +58,7 @@ namespace DominoRun.GameObjects
                     }
                     else
                     {
-                        if (target != null && target.Blocks.HasBlock && !target.Blocks.HasAnyState(BlockState.Resting)
+                        if (target.Blocks.HasBlock && !target.Blocks.HasAnyState(BlockState.Resting)
                             && !target.Blocks.IsSettledForWin && !target.Blocks.IsAnyBlocking)
                         {
                             return;

@@ -59,7 +59,6 @@ namespace Noesis
         }
 
         public string Name { get; set; }
-        public object Tag { get; set; }
         public float Width { get; set; }
         public float Height { get; set; }
 
@@ -123,34 +122,28 @@ namespace Noesis
             return appResources != null && appResources.TryGet(key, out appValue) ? appValue : null;
         }
 
-        public object FindResource(object key)
-        {
-            var value = TryFindResource(key);
-            if (value == null) throw new KeyNotFoundException("Resource not found: " + key);
-            return value;
-        }
-
         public void BringIntoView()
         {
         }
     }
 
-    public class UIElementCollection : Collection<UIElement>
+    /// <summary>A collection whose items have its owner as their tree parent.</summary>
+    public class VisualChildCollection<T> : Collection<T>
     {
         private readonly Visual _owner;
 
-        internal UIElementCollection(Visual owner)
+        internal VisualChildCollection(Visual owner)
         {
             _owner = owner;
         }
 
-        protected override void InsertItem(int index, UIElement item)
+        protected override void InsertItem(int index, T item)
         {
             base.InsertItem(index, item);
             _owner.Adopt(item);
         }
 
-        protected override void SetItem(int index, UIElement item)
+        protected override void SetItem(int index, T item)
         {
             _owner.Release(this[index]);
             base.SetItem(index, item);
@@ -170,6 +163,13 @@ namespace Noesis
         }
     }
 
+    public class UIElementCollection : VisualChildCollection<UIElement>
+    {
+        internal UIElementCollection(Visual owner) : base(owner)
+        {
+        }
+    }
+
     public class Panel : FrameworkElement
     {
         public Panel()
@@ -186,10 +186,6 @@ namespace Noesis
     }
 
     public class Grid : Panel
-    {
-    }
-
-    public class StackPanel : Panel
     {
     }
 
@@ -218,10 +214,6 @@ namespace Noesis
         }
     }
 
-    public class Border : Decorator
-    {
-    }
-
     public class Viewbox : Decorator
     {
     }
@@ -229,11 +221,6 @@ namespace Noesis
     public class TextBlock : FrameworkElement
     {
         public string Text { get; set; }
-    }
-
-    public class Image : FrameworkElement
-    {
-        public ImageSource Source { get; set; }
     }
 
     public class Control : FrameworkElement
@@ -300,41 +287,13 @@ namespace Noesis
 
     public class ButtonBase : ContentControl
     {
-        public System.Windows.Input.ICommand Command { get; set; }
-        public object CommandParameter { get; set; }
-
         public event EventHandler<RoutedEventArgs> Click;
-    }
-
-    public class Button : ButtonBase
-    {
-    }
-
-    public class ToggleButton : ButtonBase
-    {
-        public bool? IsChecked { get; set; }
-    }
-
-    public class CheckBox : ToggleButton
-    {
-    }
-
-    public class RangeBase : Control
-    {
-        public float Minimum { get; set; }
-        public float Maximum { get; set; }
-        public float Value { get; set; }
-    }
-
-    public class Slider : RangeBase
-    {
     }
 
     public class ScrollViewer : ContentControl
     {
         public float HorizontalOffset { get; private set; }
         public float VerticalOffset { get; private set; }
-        public float ScrollableWidth { get; set; }
         public float ScrollableHeight { get; set; }
 
         public event EventHandler<ScrollChangedEventArgs> ScrollChanged;
@@ -418,7 +377,6 @@ namespace Noesis
             Items = new ItemCollection(this);
         }
 
-        public System.Collections.IEnumerable ItemsSource { get; set; }
         public ItemCollection Items { get; private set; }
 
         public ItemContainerGenerator ItemContainerGenerator { get { return _generator; } }
@@ -429,38 +387,10 @@ namespace Noesis
         }
     }
 
-    public class ItemCollection : Collection<object>
+    public class ItemCollection : VisualChildCollection<object>
     {
-        private readonly Visual _owner;
-
-        internal ItemCollection(Visual owner)
+        internal ItemCollection(Visual owner) : base(owner)
         {
-            _owner = owner;
-        }
-
-        protected override void InsertItem(int index, object item)
-        {
-            base.InsertItem(index, item);
-            _owner.Adopt(item);
-        }
-
-        protected override void SetItem(int index, object item)
-        {
-            _owner.Release(this[index]);
-            base.SetItem(index, item);
-            _owner.Adopt(item);
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            _owner.Release(this[index]);
-            base.RemoveItem(index);
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (var item in this) _owner.Release(item);
-            base.ClearItems();
         }
     }
 
@@ -498,11 +428,6 @@ namespace Noesis
         public static Visual GetChild(Visual reference, int childIndex)
         {
             return reference.TreeChildren().ElementAtOrDefault(childIndex);
-        }
-
-        public static Visual GetParent(Visual reference)
-        {
-            return reference.TreeParent;
         }
 
         /// <summary>Nothing is drawn headless, so nothing is hit.</summary>

@@ -14,19 +14,13 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
-        private static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>Set by Application.Quit().</summary>
         public static bool QuitRequested { get; internal set; }
 
         /// <summary>Coroutines not yet ended (a coroutine that loops for ever always counts).</summary>
         public static int CoroutineCount { get { return coroutines.Count; } }
-
-        /// <summary>True while behaviours wait for Start, objects for destruction or coroutines for frames.</summary>
-        public static bool HasPendingWork
-        {
-            get { return coroutines.Count > 0 || destroyQueue.Count > 0 || behaviours.Exists(b => !b.started && b.isActiveAndEnabled); }
-        }
 
         public static void RunFrame()
         {
@@ -45,10 +39,6 @@ namespace UnityEngine
 
         /// <summary>Keys held down together during the next frame.</summary>
         public static void HoldKeys(params KeyCode[] keys) { Input.held.UnionWith(keys); }
-
-        public static void SetMousePosition(Vector3 position) { Input.mousePosition = position; }
-
-        public static void SetScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
 
         /// <summary>Sends OnCollisionEnter to both objects, each told about the other.</summary>
         public static void ReportContact(GameObject a, GameObject b) { Contact(a, b, "OnCollisionEnter"); }
@@ -75,7 +65,6 @@ namespace UnityEngine
             PlayerPrefs.Unload();
             Input.Reset();
             Time.Reset();
-            Screen.Reset();
             QualitySettings.Reset();
             EasyTouch.RemoveAllHandlers();
         }
@@ -153,7 +142,7 @@ namespace UnityEngine
         private static void Send(MonoBehaviour behaviour, string message, object argument)
         {
             Type type = behaviour.GetType();
-            string key = type.AssemblyQualifiedName + ":" + message;
+            (Type, string) key = (type, message);
             MethodInfo method;
             if (!messages.TryGetValue(key, out method))
             {

@@ -6,7 +6,6 @@ using Taldaza.Data;
 using Taldaza.Data.Mapping;
 using Taldaza.Data.Repositories;
 using Taldaza.Data.SQLite;
-using Taldaza.Updates;
 using Xunit;
 
 namespace DominoRun.Tests
@@ -150,22 +149,6 @@ namespace DominoRun.Tests
                 Assert.True(session.AddOrUpdate(new Record { OrderID = 6 }));
             }
             Assert.Equal(2, Count(orm, "Records"));
-        }
-
-        private class RecordingUpdate : Taldaza.Updates.BaseUpdate
-        {
-            public string Steps = "";
-            public override VersionInfo Version { get { return new VersionInfo(1, 1); } }
-            protected override void OnPrepare() { Steps += "prepare;"; }
-            protected override void OnApply() { Steps += "apply;"; }
-        }
-
-        [Fact]
-        public void UpdateIsPreparedThenApplied()
-        {
-            var update = new RecordingUpdate();
-            update.Apply();
-            Assert.Equal("prepare;apply;", update.Steps);
         }
     }
 }

@@ -35,6 +35,8 @@ namespace DominoRun.Tests
                 RedirectStandardError = true
             };
             start.Environment["UNITY_PERSISTENT_DATA_PATH"] = dataFolder;
+            // The game's web calls go to this machine, where no server answers unless a test starts one.
+            start.Environment["DOMINORUN_SERVER_ADDRESS"] = Environment.GetEnvironmentVariable("DOMINORUN_SERVER_ADDRESS") ?? "http://127.0.0.1:9";
 
             using (var process = Process.Start(start))
             {

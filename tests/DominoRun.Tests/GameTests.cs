@@ -104,18 +104,20 @@ namespace DominoRun.Tests
         }
 
         [Fact]
-        public void TheTutorialRunsToItsEndAndTheLevelSolutionStartsFromTheGameMenu()
+        public void TheTutorialOfALevelFromTheLevelSelectionRunsToItsEndAndTheLevelSolutionStartsFromTheGameMenu()
         {
             string folder = ExampleProgram.NewDataFolder();
             var run = ExampleProgram.Run(folder, Play(0, new[] { "key Escape", "click StartLevelSolutionCommand", "show", "click CloseCommand", "swipe 1 0 Left", "swipe 1 0 Right" },
-                WinLevel1.Skip(2).ToArray(), new[] { "click NextLevelCommand", "show" }, WinLevel2, new[] { "show" }));
+                WinLevel1.Skip(2).ToArray(), new[] { "click GoToMenuCommand", "click PlayLevelCommand Levels 1", "click PlayLevelCommand", "show" }, WinLevel2, new[] { "show" }));
 
             // The solution lets the selected block be pushed only to the right.
             string solution = After(run.Screen, "click StartLevelSolutionCommand");
             Assert.Contains("Header = Level solution", solution);
             Assert.Contains("TutorialText = Push the highlighted block to the right.", solution);
 
-            Assert.Contains("TutorialText = Move the last block into the gap.", After(run.Screen, "click NextLevelCommand"));
+            // Opened from the level selection, the tutorial's hint is the top dialog, above the darkening screen that closes under it.
+            Assert.Contains("dialogs: TutorialDialog\nTutorialDialog:", After(run.Screen, "click PlayLevelCommand Levels 1"));
+            Assert.Contains("TutorialText = Move the last block into the gap.", After(run.Screen, "click PlayLevelCommand Levels 1"));
             Assert.Contains("dialogs: GameWonDialog", After(run.Screen, "frames 300\n> show"));
             Assert.Equal("2", Query(folder, "SELECT COUNT(*) FROM Tutorials WHERE WasCompleted = 1 AND ID IN (1, 2)"));
         }

@@ -304,7 +304,12 @@ namespace Taldaza.Unity.Gui.Noesis.Services.DisplayService
             {
                 _visibleDisplayEntries.Remove(displayEntry);
 
-                if (displayEntry.IsModal) _modalDisplayEntries.Pop();
+                if (displayEntry.IsModal)
+                {
+                    var others = _modalDisplayEntries.Where(de => de != displayEntry).Reverse().ToList();
+                    _modalDisplayEntries.Clear();
+                    others.ForEach(_modalDisplayEntries.Push);
+                }
 
                 if (displayEntry.DialogCloseCallback != null)
                     displayEntry.DialogCloseCallback(displayEntry.DialogResult);

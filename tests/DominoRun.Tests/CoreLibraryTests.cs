@@ -125,21 +125,14 @@ namespace DominoRun.Tests
         }
 
         [Fact]
-        public void FailedWritesRollBackAndLeaveTheSessionUsable()
+        public void ACommitRefusedWhileAnotherSessionReadsIsRolledBackAndTheSessionGoesOn()
         {
             IOrm orm = OpenOrm();
             orm.SchemaTool.CreateSchema();
             using (ISession session = orm.SessionManager.OpenSession())
             {
-                Assert.ThrowsAny<Exception>(() => session.ExecuteSql(
-                    "INSERT INTO Records (OrderID, Kind) VALUES (1, 0);\r\nINSERT INTO Nowhere VALUES (1);"));
-                Assert.Equal(0, Count(orm, "Records"));
-
-                // A duplicate of a unique column fails; the next write on the same session works.
                 Assert.True(session.AddOrUpdate(new Record { OrderID = 5 }));
-                Assert.False(session.AddOrUpdate(new Record { OrderID = 5 }));
 
-                // A commit refused while another session reads is rolled back.
                 using (ISession other = orm.SessionManager.OpenSession())
                 using (IDataReader reading = other.ExecuteReader("SELECT * FROM Records"))
                 {

@@ -153,10 +153,10 @@ namespace DominoRun.Tests
         }
 
         [Fact]
-        public void TheLastFractionOfASecondIsPricedLikeTheSecondItBelongsTo()
+        public void EachSecondOverTheAimTimeCostsPointsAndTheLastFractionItsShare()
         {
-            // 12.5 s over the aim: 6 s at -150, 4 s at -100, 2 s at -50, and half a second at -50.
-            Assert.Equal(5000 - 900 - 400 - 100 - 25, ScoreCalculator.CalculateScore(10f, 22.5f, 0, 0));
+            // 12.5 s over the aim: 6 s at -150, 4 s at -100, 2 s at -50, and the half second's share of -150.
+            Assert.Equal(5000 - 900 - 400 - 100 - 75, ScoreCalculator.CalculateScore(10f, 22.5f, 0, 0));
         }
     }
 }

@@ -34,6 +34,17 @@ namespace DominoRun.Tests
         }
 
         [Fact]
+        public void UnlockAllWorldsUnlocksTheLockedWorldsAndTheirFirstLevels()
+        {
+            string folder = ExampleProgram.NewDataFolder();
+            string screen = RunIn(folder, "click PlayCommand", "click UnlockAllWorldsCommand", "click GoToLevelSelectionCommand Worlds 1", "show").Screen;
+
+            Assert.Contains("page: LevelSelection", screen);
+            Assert.Equal("3", ExampleProgram.Query(folder, "SELECT COUNT(*) FROM Worlds WHERE IsUnlocked = 1 AND ID IN (2, 3, 4)"));
+            Assert.Equal("3", ExampleProgram.Query(folder, "SELECT COUNT(*) FROM Levels WHERE IsUnlocked = 1 AND ID IN (4, 6, 8)"));
+        }
+
+        [Fact]
         public void LevelSelectionPlaysALevelThroughTheDialogAndGoesBack()
         {
             string screen = Screen("click PlayCommand", "click GoToLevelSelectionCommand Worlds 0", "key Escape", "show",

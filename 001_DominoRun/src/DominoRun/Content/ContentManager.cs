@@ -131,10 +131,12 @@ namespace DominoRun.Content
             WorldContent worldContent = null;
 
             // check floors
-            foreach (PlatformTileData p in levelContent.PlatformTiles.Take(1))
+            foreach (BlockData p in levelContent.Blocks.DistinctBy(p => p.Type))
             {
-                // Platform tiles carry no type: each is a Standard one, so one lookup covers all.
-                if (_platformTileWorldRelationship.TryGetValue(PlatformTileType.Standard, out worldContent))
+                // DistinctBy limits each type to one lookup, however many copies the level places.
+                // Each block Type is cast to PlatformTileType before the lookup, so matching uses
+                // the enum's numeric value.
+                if (_platformTileWorldRelationship.TryGetValue((PlatformTileType)p.Type, out worldContent))
                 {
                     if (minWorldContent == null || worldContent.WorldID > minWorldContent.WorldID)
                     {

@@ -118,7 +118,7 @@ namespace DominoRun.Data
             // Time fast-forward:
             var res = deltaTimeFrag - deltaTime;
             if (res > float.Epsilon && res < 1) {
-                score += GetTimeScoreFragment(deltaTimeFrag, 1 - res, isTimeLess);
+                score += GetTimeScoreFragment(1 - res, isTimeLess);
             }
 
             if (score < 0) {
@@ -164,14 +164,14 @@ namespace DominoRun.Data
             return entry != null ? entry.ScorePoints : 0;
         }
 
-        private static int GetTimeScoreFragment(float deltaTime, float fragment, bool isLess)
+        private static int GetTimeScoreFragment(float deltaTime, bool isLess)
         {
             var entry = _times.FirstOrDefault(m => m.IsLess == isLess && deltaTime > m.GreaterThan);
             if (entry == null) {
                 return 0;
             }
 
-            return (int)Math.Round((double) entry.ScorePoints * fragment, 0);
+            return (int)Math.Round((double) entry.ScorePoints * deltaTime, 0);
         }
 
         #endregion

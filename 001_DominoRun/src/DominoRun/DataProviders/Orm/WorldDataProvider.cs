@@ -69,7 +69,7 @@ namespace DominoRun.DataProviders.Orm
             using (var session = OpenSession())
             {
                 var lockedWorlds = session.Query<WorldData>()
-                    .Where(wd => !wd.IsUnlocked && (wd.WorldType == (int)WorldType.Free || wd.WorldType == (int)WorldType.Standard || wd.WorldType == (int)WorldType.Paid))
+                    .Where(wd => wd.IsUnlocked == false && (wd.WorldType == (int)WorldType.Free || wd.WorldType == (int)WorldType.Standard || wd.WorldType == (int)WorldType.Paid))
                     .ToList();
 
                 foreach (var world in lockedWorlds)

@@ -15,8 +15,6 @@ namespace DominoRun.Gui.AccountManagement
     {
         private bool _isExecutingReset;
 
-        private bool _isClosing;
-
         private bool _isWaitingForResponse;
 
         private bool _isUserInputValid;
@@ -171,21 +169,6 @@ namespace DominoRun.Gui.AccountManagement
             Message = string.Empty;
 
             _isExecutingReset = false;
-        }
-
-        public override void OnClosing()
-        {
-            _isClosing = true;
-            base.OnClosing();
-        }
-
-        protected override void OnHideStoryboardCompleted()
-        {
-            // The hide storyboard also runs while another dialog is shown over this one: only a closing dialog is done then.
-            if (!_isClosing) return;
-
-            _isClosing = false;
-            base.OnHideStoryboardCompleted();
         }
 
         protected virtual void OnRegisterUserInput()

@@ -99,10 +99,6 @@ namespace Taldaza.Data.SQLite
 			if (_isDisposed)
 				return;
 
-			// A transaction left neither committed nor rolled back is rolled back.
-			if (disposing && Connection != null)
-				Rollback();
-
 			_isDisposed = true;
 		}
 	}

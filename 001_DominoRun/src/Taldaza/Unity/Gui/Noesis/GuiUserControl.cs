@@ -3,7 +3,7 @@
  * becomes its own DataContext (views expose their commands and properties themselves), resolves
  * the display, navigation, localization and audio services, and then runs OnBeginPostInit,
  * OnFetchStoryboards and OnEndPostInit. The show and hide storyboards are looked up by the names subclasses give;
- * when the hide storyboard completes the control is no longer displayed. Views that host dialogs
+ * when its own run of the hide storyboard completes the control is no longer displayed. Views that host dialogs
  * of their own register them like the root view model does, but place them themselves in
  * OnDisplayUserControlAdded.
  */
@@ -95,9 +95,14 @@ namespace Taldaza.Unity.Gui.Noesis
             if (ShowStoryboard != null)
                 ShowStoryboard.Completed += (sender, e) => OnShowStoryboardCompleted();
 
-            HideStoryboard = FetchStoryboard(HideStoryboardName);
-            if (HideStoryboard != null)
+            // The hide storyboard runs inside one of its own: a view that begins the found one itself (to hide a dialog
+            // while another is shown over it) doesn't end the display.
+            var hideStoryboard = FetchStoryboard(HideStoryboardName);
+            if (hideStoryboard != null)
+            {
+                HideStoryboard = new Storyboard { Children = { hideStoryboard } };
                 HideStoryboard.Completed += (sender, e) => OnHideStoryboardCompleted();
+            }
         }
 
         protected Storyboard FetchStoryboard(string name)

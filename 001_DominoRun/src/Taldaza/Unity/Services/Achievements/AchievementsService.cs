@@ -53,7 +53,7 @@ namespace Taldaza.Unity.Services.Achievements
 
         public void Update(float deltaTime)
         {
-            foreach (var item in _activeAchievementObservers.ToList())
+            foreach (var item in _activeAchievementObservers)
             {
                 item.Update(deltaTime);
             }
@@ -309,7 +309,7 @@ namespace Taldaza.Unity.Services.Achievements
                 container.HasChanged = true;
                 container.Data.CurrentValue = container.Data.MaxValue;
                 container.Data.IsUnlocked = true;
-                container.Data.UnlockTimestamp = DateTime.UtcNow.Ticks;
+                container.Data.UnlockTimestamp = DateTime.Now.Ticks;
 
                 // trigger event
                 RaiseAchievementUnlocked(container.Data);

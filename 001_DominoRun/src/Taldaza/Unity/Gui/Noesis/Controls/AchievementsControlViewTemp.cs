@@ -1,8 +1,9 @@
 /*
- * Lists the achievements by category with their progress, or "Unlocked" once unlocked.
+ * Lists the achievements by category with their progress, or the text under Achievement_Unlocked once unlocked.
  */
 using System.Collections.Generic;
 using Taldaza.Unity.Data;
+using Taldaza.Unity.Gui.Noesis.Services.LocalizationService;
 using Taldaza.Unity.Services.Achievements;
 
 namespace Taldaza.Unity.Gui.Noesis.Controls
@@ -26,7 +27,7 @@ namespace Taldaza.Unity.Gui.Noesis.Controls
 
         protected override string GetValue(Achievement item)
         {
-            return item.IsUnlocked ? "Unlocked" : item.CurrentValue + "/" + item.MaxValue;
+            return item.IsUnlocked ? Singleton<ServiceManager>.Instance.Resolve<ILocalizationService>().Localize("Achievement_Unlocked") : item.CurrentValue + "/" + item.MaxValue;
         }
     }
 }

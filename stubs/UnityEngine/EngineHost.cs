@@ -1,5 +1,6 @@
 // The host's side of the Unity engine stand-in (not part of the engine's API): the program that
-// plays the engine's part runs frames, reports contacts, sets input and screen size through it.
+// plays the engine's part runs frames, reports contacts, holds keys and starts anew (Reset) through
+// it. It keeps the scene's objects, behaviours and coroutines and sends the engine's messages to them.
 // Frame order: Start for new behaviours, FixedUpdate, Update, coroutines, LateUpdate, then the
 // objects destroyed during the frame go, and Time moves on by one frame (1/60 s times timeScale).
 using System;

@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using DominoRun.Gui;
+using Taldaza;
+using Taldaza.Unity.Gui.Noesis.Services.DisplayService;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -32,10 +36,11 @@ namespace DominoRun.Tests
         }
 
         /// <summary>
-        /// Runs the example program inside the test process, so that a test can set the billing
-        /// stand-in to paid; gives back what it printed.
+        /// Runs the example program inside the test process, so that a test can take a step of its
+        /// own between the actions (an Action among them, run when the program reads past it); gives
+        /// back what it printed.
         /// </summary>
-        private static string RunInProcess(string folder, params string[] actions)
+        private static string RunInProcess(string folder, params object[] actions)
         {
             string example = Path.Combine(Path.GetDirectoryName(typeof(StoreTests).Assembly.Location).Replace("tests/DominoRun.Tests", "example"), "example.dll");
             TextReader input = Console.In;
@@ -44,7 +49,7 @@ namespace DominoRun.Tests
             var screen = new StringWriter();
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", folder);
             EngineHost.Reset();
-            Console.SetIn(new StringReader(string.Join("\n", actions) + "\n"));
+            Console.SetIn(new ActionReader(actions));
             Console.SetOut(screen);
             try
             {
@@ -59,6 +64,38 @@ namespace DominoRun.Tests
                 Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
             }
             return screen.ToString();
+        }
+
+        /// <summary>
+        /// Standard input for RunInProcess: the actions one a line, and the test's steps run in between.
+        /// </summary>
+        private sealed class ActionReader : TextReader
+        {
+            private readonly Queue<object> _actions;
+
+            public ActionReader(object[] actions) { _actions = new Queue<object>(actions); }
+
+            public override string ReadLine()
+            {
+                while (_actions.Count > 0 && _actions.Peek() is Action step)
+                {
+                    _actions.Dequeue();
+                    step();
+                }
+                return _actions.Count > 0 ? (string)_actions.Dequeue() : null;
+            }
+        }
+
+        /// <summary>
+        /// What the billing service does after a payment for the product: it hands the purchase to
+        /// the game's store listener, the store dialog. The stand-in never does; only this test code.
+        /// </summary>
+        private static void AnswerPaid(string productId)
+        {
+            var store = (IStoreListener)Singleton<ServiceManager>.Instance.Resolve<IGuiDisplayService>().Get(ViewNames.Store);
+            const BindingFlags inner = BindingFlags.Instance | BindingFlags.NonPublic;
+            object product = Activator.CreateInstance(typeof(Product), inner, null, new object[] { new ProductDefinition(productId, ProductType.NonConsumable) }, null);
+            store.ProcessPurchase((PurchaseEventArgs)Activator.CreateInstance(typeof(PurchaseEventArgs), inner, null, new[] { product }, null));
         }
 
         [Fact]
@@ -114,21 +151,13 @@ namespace DominoRun.Tests
         public void APaidPurchaseIsStoredAsBoughtAndOwnsTheWorldsSolutionsFromTheNextStartOn()
         {
             string folder = NewDataFolderWithWorld2Unlocked();
-            UnityPurchasing.AnswerPaidForTests = true;
-            string paid;
-            try
-            {
-                paid = RunInProcess(folder, new[] { "click OpenStoreCommand", "click BuyStoreItemCommand StoreEntries 2", "click ButtonCommand Buttons 0", "show", "quit" });
-            }
-            finally
-            {
-                UnityPurchasing.AnswerPaidForTests = false;
-            }
+
+            string paid = RunInProcess(folder, "click OpenStoreCommand", (Action)(() => AnswerPaid("solutions_world_2")), "frames 60", "show", "quit");
 
             Assert.Contains("Message = The purchase succeeded.", After(paid, "show"));
             Assert.Equal("solutions_world_2", Query(folder, "SELECT AndroidID FROM StoreItems WHERE AlreadyBought <> 0"));
 
-            // The next start, unpaid again: the bought solution of world 2 is owned, no store is offered.
+            // The next start: the bought solution of world 2 is owned, no store is offered.
             var run = ExampleProgram.Run(folder, ToWorld2GameMenu.Concat(new[] { "click StartLevelSolutionCommand", "show" }).ToArray());
             Assert.Contains("Header = Level solution", After(run.Screen, "click StartLevelSolutionCommand"));
         }

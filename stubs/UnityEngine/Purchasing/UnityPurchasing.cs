@@ -2,8 +2,6 @@
 // service. It always answers unpaid: Initialize succeeds at once and lists the configured products
 // without receipts (and without store prices: the store is not there), every purchase ends in
 // OnPurchaseFailed, and a restore completes with nothing restored.
-// UnityPurchasing.AnswerPaidForTests makes purchases succeed instead. Only test code may set it:
-// nothing in the game, the example program or the other stand-ins does.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Purchasing.Extension;
@@ -83,7 +81,7 @@ namespace UnityEngine.Purchasing
 
         public ProductMetadata metadata { get; private set; }
 
-        public bool hasReceipt { get; internal set; }
+        public bool hasReceipt { get; private set; }
     }
 
     public class ProductCollection
@@ -130,9 +128,6 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        /// <summary>For tests only: purchases succeed and restores return what was bought.</summary>
-        public static bool AnswerPaidForTests { get; set; }
-
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             Store store = new Store(listener, builder.products.ConvertAll(d => new Product(d)).ToArray());
@@ -154,23 +149,13 @@ namespace UnityEngine.Purchasing
             public void InitiatePurchase(string productId)
             {
                 Product product = Array.Find(products.all, p => p.definition.id == productId);
-                if (product == null || !AnswerPaidForTests)
-                {
-                    _listener.OnPurchaseFailed(product, PurchaseFailureReason.PurchasingUnavailable);
-                    return;
-                }
-                product.hasReceipt = true;
-                _listener.ProcessPurchase(new PurchaseEventArgs(product));
+                _listener.OnPurchaseFailed(product, PurchaseFailureReason.PurchasingUnavailable);
             }
 
             public T GetExtension<T>() where T : IStoreExtension { return (T)(object)this; }
 
             public void RestoreTransactions(Action<bool> callback)
             {
-                foreach (Product product in products.all)
-                {
-                    if (AnswerPaidForTests && product.hasReceipt) _listener.ProcessPurchase(new PurchaseEventArgs(product));
-                }
                 callback(true);
             }
         }

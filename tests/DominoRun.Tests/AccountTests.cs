@@ -99,7 +99,10 @@ namespace DominoRun.Tests
                 Assert.Contains("Message = The activation key was sent.", first);
                 Assert.Equal(2, server.Mails("(alice): your activation key").Count);
 
-                // The next start logs in with the stored session.
+                // A start that can't reach the server keeps the stored session; the next start logs in with it.
+                string address = Environment.GetEnvironmentVariable("DOMINORUN_SERVER_ADDRESS");
+                using (new GameServer(start: false)) Run(folder, "click OpenEditorCommand", "click ManageAccountCommand");
+                Environment.SetEnvironmentVariable("DOMINORUN_SERVER_ADDRESS", address);
                 string second = Run(folder, "click OpenEditorCommand", "click ManageAccountCommand", "show", "click OpenActivationDialogCommand",
                     "set ActivationToken " + server.LastWord("alice"), "click ActivateCommand", "show");
                 Assert.Contains("AccountStateText = Waiting for activation", second);

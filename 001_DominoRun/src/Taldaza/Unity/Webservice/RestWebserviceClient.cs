@@ -14,7 +14,8 @@ namespace Taldaza.Unity.Webservice
 	/// Calls a JSON web service over HTTP. The answer is turned into the result type and handed to
 	/// the callback on the thread that made the call (the game's main thread, through its
 	/// synchronization context), either whole or as the result's public properties in declaration
-	/// order when the callback takes those. A failed call hands the callback failure values.
+	/// order when the callback takes those. A failed call hands the callback failure values; a
+	/// callback whose one value would be null has no result then and, as in WebserviceClient, is not called.
 	/// </summary>
 	public class RestWebserviceClient
 	{
@@ -63,6 +64,7 @@ namespace Taldaza.Unity.Webservice
 				{
 					UnityEngine.Debug.LogWarning("Webservice call " + request.RequestUri + " failed: " + ex.Message);
 					arguments = action.GetMethodInfo().GetParameters().Select(p => GetFailureValue(p.ParameterType)).ToArray();
+					if (arguments.Length == 1 && arguments[0] == null) { context?.OperationCompleted(); return; }
 				}
 
 				if (context != null)

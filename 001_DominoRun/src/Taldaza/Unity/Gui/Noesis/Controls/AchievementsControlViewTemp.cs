@@ -3,7 +3,6 @@
  */
 using System.Collections.Generic;
 using Taldaza.Unity.Data;
-using Taldaza.Unity.Gui.Noesis.Services.LocalizationService;
 using Taldaza.Unity.Services.Achievements;
 
 namespace Taldaza.Unity.Gui.Noesis.Controls
@@ -27,7 +26,7 @@ namespace Taldaza.Unity.Gui.Noesis.Controls
 
         protected override string GetValue(Achievement item)
         {
-            return item.IsUnlocked ? Singleton<ServiceManager>.Instance.Resolve<ILocalizationService>().Localize("Achievement_Unlocked") : item.CurrentValue + "/" + item.MaxValue;
+            return item.IsUnlocked ? Localization.Localize("Achievement_Unlocked") : item.CurrentValue + "/" + item.MaxValue;
         }
     }
 }

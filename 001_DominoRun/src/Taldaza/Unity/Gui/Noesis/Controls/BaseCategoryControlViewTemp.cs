@@ -28,9 +28,14 @@ namespace Taldaza.Unity.Gui.Noesis.Controls
 
         public ObservableCollection<CategoryItemEntry> Entries { get; private set; }
 
+        protected ILocalizationService Localization
+        {
+            get { return Singleton<ServiceManager>.Instance.Resolve<ILocalizationService>(); }
+        }
+
         public void Refresh()
         {
-            var localization = Singleton<ServiceManager>.Instance.Resolve<ILocalizationService>();
+            var localization = Localization;
 
             Entries.Clear();
             foreach (var category in GetCategories().OrderBy(c => c.OrderID))

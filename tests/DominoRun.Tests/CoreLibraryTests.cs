@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Taldaza;
@@ -122,6 +123,41 @@ namespace DominoRun.Tests
                 Assert.Throws<SQLiteException>(() => session.ExecuteNonQuery("SELEC 1"));
                 Assert.Throws<SQLiteException>(() => session.ExecuteScalar("SELECT * FROM Missing"));
             }
+        }
+
+        [Fact]
+        public void CommandRunsAgainAndItsReaderReadsEachRowOnceAtFullValue()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "driver-" + Guid.NewGuid().ToString("N") + ".sqlite");
+            var connection = new SQLiteConnection("Data Source=" + path + ".old");
+            connection.ConnectionString = "Data Source=" + path;
+            connection.Open();
+            var command = new SQLiteCommand("CREATE TABLE T (V INTEGER, B BLOB, D TEXT)", connection);
+            command.ExecuteNonQuery();
+            command.CommandText = "INSERT INTO T VALUES (5000000000, x'0102030405', '1.5')";
+            Assert.Equal(1, command.ExecuteNonQuery());
+            Assert.Equal(1, command.ExecuteNonQuery());
+            Assert.True(File.Exists(path) && !File.Exists(path + ".old"));
+
+            command.CommandText = "SELECT * FROM T";
+            var reader = (SQLiteDataReader)command.ExecuteReader();
+            Assert.Throws<IndexOutOfRangeException>(() => reader.GetOrdinal("D"));
+            Assert.True(reader.Read());
+            Assert.Equal(5000000000L, reader["V"]);
+            var chunk = new byte[2];
+            Assert.Equal(1, reader.GetBytes(1, 4, chunk, 0, 2));
+            Assert.Equal(new byte[] { 5, 0 }, chunk);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try { Assert.Equal(1.5m, reader.GetDecimal(2)); }
+            finally { CultureInfo.CurrentCulture = culture; }
+            command.Dispose();
+            Assert.True(reader.Read());
+            Assert.Equal(5000000000L, reader["V"]);
+            Assert.False(reader.Read());
+            Assert.False(reader.NextResult());
+            reader.Close();
+            connection.Close();
         }
 
         [Fact]

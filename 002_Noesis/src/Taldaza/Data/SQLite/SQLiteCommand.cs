@@ -15,7 +15,8 @@ namespace Taldaza.Data.SQLite
 	public class SQLiteCommand : IDisposable, IDbCommand
 	{
 		/// <summary>
-		/// Guards the reader hand-off in Dispose(bool) so it runs at most once.
+		/// Set once the statements are disposed; a hand-off to an open reader leaves it unset
+		/// until the reader's Close disposes the command.
 		/// </summary>
 		bool _isDisposed;
 		/// <summary>
@@ -196,16 +197,11 @@ namespace Taldaza.Data.SQLite
 		}
 
 		/// <summary>
-		/// Creates the single statement on first use; once a statement exists, every later call
-		/// returns null.
+		/// Creates a statement from the current CommandText for each execution, so the command
+		/// can run again, also after CommandText has changed.
 		/// </summary>
 		internal SQLiteStatement GetNextStatement()
 		{
-            if (_currentStatement != null)
-            {
-                return null;
-            }
-
             _currentStatement = new SQLiteStatement(SQLiteConnection, CommandText);
 		    // Prepare works on _currentStatement, so it must come after the assignment above.
 		    Prepare();
@@ -238,9 +234,9 @@ namespace Taldaza.Data.SQLite
 		}
 
 		/// <summary>
-		/// On explicit disposal a still-open reader is told to dispose this command when it closes.
-		/// The statements are disposed outside the guard, so every call, including the finalizer's,
-		/// disposes them.
+		/// On explicit disposal a still-open reader is told to dispose this command when it closes,
+		/// and the statements stay until then. Otherwise they are disposed outside the guard, so
+		/// every call, including the finalizer's, disposes them.
 		/// </summary>
 		void Dispose(bool disposing)
 		{
@@ -248,10 +244,11 @@ namespace Taldaza.Data.SQLite
 			{
 				if (disposing)
 				{
-					if (_reader != null)
+					if (_reader != null && !_reader.IsClosed)
 					{
 						_reader.DisposeCommand = true;
 						_reader = null;
+						return;
 					}
 				}
 				_isDisposed = true;

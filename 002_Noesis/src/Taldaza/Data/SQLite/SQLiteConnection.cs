@@ -26,7 +26,7 @@ namespace Taldaza.Data.SQLite
 
 			_connectionProperties = connectionProperties;
 			
-			// Database is set only in the constructors, and Open uses that value.
+			// Database is set here and by the ConnectionString setter, and Open uses that value.
 			Database = connectionProperties.DataSource;
 		}
 
@@ -77,11 +77,12 @@ namespace Taldaza.Data.SQLite
 			}
 			set
 			{
-                // New ConnectionProperties are parsed only when the text differs. Database keeps
-                // the value taken in the constructor.
+                // New ConnectionProperties are parsed only when the text differs, and Database
+                // follows their DataSource for the next Open.
                 if (value != _connectionProperties.ConnectionString)
                 {
                     _connectionProperties = new ConnectionProperties(value);
+                    Database = _connectionProperties.DataSource;
                 }
 			}
 		}

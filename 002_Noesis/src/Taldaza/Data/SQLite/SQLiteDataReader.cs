@@ -2,10 +2,10 @@
  * Steps a command's single prepared statement and reads the current row through native column
  * accessors. The first Read fetches the statement from the command. Each Read steps once and
  * refreshes FieldCount, then returns true for a row or records the change count when SQLite
- * reports Done; any other result throws with the SQL text attached. Typed getters check the index
- * against FieldCount, and some also check the column's storage class against a DbType. GetValue
- * maps a storage class to null, byte[], int, float or string. Close disposes the command only when
- * DisposeCommand is set.
+ * reports Done, after which Read returns false without stepping; any other result throws with
+ * the SQL text attached. Typed getters check the index against FieldCount, and some also check
+ * the column's storage class against a DbType. GetValue maps a storage class to null, byte[],
+ * long, float or string. Close disposes the command only when DisposeCommand is set.
  */
 using System;
 using System.Collections.Generic;
@@ -21,10 +21,15 @@ namespace Taldaza.Data.SQLite
 		SQLiteCommand _command;
 		SQLiteStatement _currentStatement;
 		/// <summary>
-		/// Name-to-ordinal map, built on the first GetOrdinal call from the column names at that
-		/// moment.
+		/// Name-to-ordinal map, built on the first GetOrdinal call that finds columns (after a
+		/// Read), from the column names at that moment.
 		/// </summary>
 		Dictionary<String, Int32> _fieldNameIndices;
+		/// <summary>
+		/// Set when a step returns Done, after which Read no longer steps: SQLite would reset the
+		/// statement and run it again.
+		/// </summary>
+		bool _isDone;
 
 		#region Constructors/Destructors
 
@@ -76,7 +81,7 @@ namespace Taldaza.Data.SQLite
 		{
 			get
 			{
-				throw new NotImplementedException();
+				return _command == null;
 			}
 		}
 
@@ -127,8 +132,8 @@ namespace Taldaza.Data.SQLite
 		}
 
 		/// <summary>
-		/// There is only one statement, so this just steps it again. ExecuteNonQuery relies on it
-		/// returning false at Done.
+		/// There is only one statement, so this just steps it again, and returns false once it
+		/// has reached Done. ExecuteNonQuery relies on it returning false at Done.
 		/// </summary>
 		public Boolean NextResult()
 		{
@@ -146,6 +151,11 @@ namespace Taldaza.Data.SQLite
 		        _currentStatement = _command.GetNextStatement();
 		    }
 
+		    if (_isDone)
+		    {
+		        return false;
+		    }
+
 		    Interop.Result result = _currentStatement.Step();
             // The column count is read after every step, including the one that returns Done.
             FieldCount = Interop.SQLiteInterop.ColumnCount(_currentStatement.Handle);
@@ -159,6 +169,7 @@ namespace Taldaza.Data.SQLite
                 // Changes gives the rows modified by the most recent completed statement on this
                 // connection.
                 RecordsAffected = Interop.SQLiteInterop.Changes(_connection.Handle);
+                _isDone = true;
                 returnValue = false;
             }
             else
@@ -183,7 +194,7 @@ namespace Taldaza.Data.SQLite
 
             // The column is read as a 32-bit integer. Convert.ToByte throws OverflowException
             // outside 0..255, for example on 300.
-            byte returnValue = Convert.ToByte(Interop.SQLiteInterop.ColumnInt(_command.CurrentStatement.Handle, i));
+            byte returnValue = Convert.ToByte(Interop.SQLiteInterop.ColumnInt(_currentStatement.Handle, i));
 			return returnValue;
 		}
 
@@ -191,14 +202,16 @@ namespace Taldaza.Data.SQLite
 		{
 			CheckValidFieldIndex(i);
 
-            // The whole blob size is always returned, so a call with a null buffer works as a size
-            // query.
+            // With a null buffer the whole blob size is returned, so the call works as a size
+            // query; with a buffer, at most the bytes left after fieldOffset are copied and counted.
             int sourceSize = Interop.SQLiteInterop.ColumnBytes(_currentStatement.Handle, i);
 
             if (buffer != null)
             {
+                length = (int)Math.Min(length, Math.Max(0, sourceSize - fieldOffset));
                 var sourcePointer = new IntPtr(Interop.SQLiteInterop.ColumnBlob(_currentStatement.Handle, i).ToInt64() + fieldOffset);
                 ConversionHelper.CopyBytes(sourcePointer, 0, buffer, bufferOffset, length);
+                return length;
             }
 
             return sourceSize;
@@ -270,10 +283,10 @@ namespace Taldaza.Data.SQLite
 		{
 			CheckValidFieldIndex(i);
 
-            // Decimal.Parse uses the current culture and throws FormatException on non-numeric
-            // text.
+            // SQLite writes numbers as text with a dot, so Decimal.Parse reads them invariantly; it
+            // throws FormatException on non-numeric text.
             String value = ConversionHelper.ToString(Interop.SQLiteInterop.ColumnText16(_currentStatement.Handle, i));
-			return Decimal.Parse(value);
+			return Decimal.Parse(value, CultureInfo.InvariantCulture);
 		}
 
 		public double GetDouble(int i)
@@ -357,7 +370,7 @@ namespace Taldaza.Data.SQLite
 
 		public int GetOrdinal(String name)
 		{
-			if (_fieldNameIndices == null)
+			if (_fieldNameIndices == null || _fieldNameIndices.Count == 0)
 			{
 				GenerateFieldNameIndices();
 			}
@@ -385,8 +398,8 @@ namespace Taldaza.Data.SQLite
 		{
 			CheckValidFieldIndex(i);
 
-            // Integer columns go through GetInt32, which passes its type check. Float columns come
-            // back as float, not double.
+            // Integer columns go through GetInt64, so values beyond 32 bits keep their width. Float
+            // columns come back as float, not double.
             SQLiteTypes type = Interop.SQLiteInterop.ColumnType(_currentStatement.Handle, i);
 
             if (type == SQLiteTypes.Null)
@@ -399,7 +412,7 @@ namespace Taldaza.Data.SQLite
             }
             else if (type == SQLiteTypes.Integer)
             {
-                return GetInt32(i);
+                return GetInt64(i);
             }
             else if (type == SQLiteTypes.Float)
             {

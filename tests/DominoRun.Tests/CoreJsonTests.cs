@@ -46,6 +46,10 @@ namespace DominoRun.Tests
 
             var blocks = (List<JsonBlock>)JsonManager.Deserialize(typeof(List<JsonBlock>), "[{\"X\":3,\"Y\":4}]");
             Assert.Equal(3, blocks.Single().X);
+
+            var tags = new List<string> { "t1", null };
+            Assert.Equal(tags, JsonManager.Deserialize<List<string>>(JsonManager.SerializeToString(tags)));
+            Assert.Equal("[{\"Codes\":[1,2]}]", JsonManager.SerializeToString(new[] { new { Codes = new[] { 1, 2 } } }));
         }
 
         [Fact]

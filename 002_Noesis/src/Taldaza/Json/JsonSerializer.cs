@@ -1,9 +1,9 @@
 /*
  * Builds a JSON tree from a live object by reflection. Serialize handles the top level: value
- * types and generic lists go straight to ConvertObjectToJsonNode. Other objects become a
+ * types, generic lists and arrays go straight to ConvertObjectToJsonNode. Other objects become a
  * JsonObject with one member per public property, named after the property.
  * ConvertObjectToJsonNode maps each value by its declared type. It recurses through Serialize for
- * nested classes and through ConvertListToJsonArray for list elements.
+ * nested classes and through ConvertListToJsonArray for list and array elements.
  */
 using System;
 using System.Collections;
@@ -44,7 +44,7 @@ namespace Taldaza.Json
                 return ConvertObjectToJsonNode(instance, instance.GetType());
             }
 
-            if (type.IsGenericType())
+            if (type.IsGenericType() || type.IsArray)
             {
                 if (type.GetInterfaces().Any(i => i.IsGenericType() && i.GetGenericTypeDefinition() == typeof(IList<>)))
                 {
@@ -114,6 +114,11 @@ namespace Taldaza.Json
 
             if (type.IsClass())
             {
+                if (type.IsArray)
+                {
+                    return ConvertListToJsonArray((IList)value, type.GetElementType());
+                }
+
                 if (type.IsGenericType())
                 {
                     if (type.GetInterfaces().Any(i => i.IsGenericType() && i.GetGenericTypeDefinition() == typeof(IList<>)))
@@ -121,7 +126,8 @@ namespace Taldaza.Json
                         var list = value as IList;
 
                         // Each list element is serialized by its own runtime type, so a List<int>
-                        // yields value nodes and a list of objects yields nested JsonObjects.
+                        // yields value nodes and a list of objects yields nested JsonObjects; a null
+                        // element, which has none, yields a null value.
                         return ConvertListToJsonArray(list, type.GetGenericTypeArguments()[0]);
                     }
                 }
@@ -140,7 +146,7 @@ namespace Taldaza.Json
 
             foreach (object item in list)
             {
-                JsonNode jsonNode = ConvertObjectToJsonNode(item, item.GetType());
+                JsonNode jsonNode = ConvertObjectToJsonNode(item, item != null ? item.GetType() : type);
 
                 jsonArray.Add(jsonNode);
             }

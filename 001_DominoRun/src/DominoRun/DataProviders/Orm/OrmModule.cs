@@ -53,6 +53,7 @@ namespace DominoRun.DataProviders.Orm
             Singleton<ServiceManager>.Instance.Unregister<IWorldDataProvider>();
             Singleton<ServiceManager>.Instance.Unregister<ILevelDataProvider>();
             Singleton<ServiceManager>.Instance.Unregister<IThemesDataProvider>();
+            Singleton<ServiceManager>.Instance.Unregister<IThemeDetailsDataProvider>();
             Singleton<ServiceManager>.Instance.Unregister<IBlockDataProvider>();
             Singleton<ServiceManager>.Instance.Unregister<IPlatformTilesDataProvider>();
             Singleton<ServiceManager>.Instance.Unregister<ISpecialObjectsDataProvider>();

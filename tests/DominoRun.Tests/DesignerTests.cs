@@ -115,6 +115,14 @@ namespace DominoRun.Tests
         }
 
         [Fact]
+        public void ASaveIsRefusedWhileTheLevelIsTestPlayed()
+        {
+            string screen = ExampleProgram.Run(ExampleProgram.NewDataFolder(), Script(Platforms, BlockAndFinisher, new[] { "click PlayLevelCommand", "drag 0 0 2 0", "click SaveCommand" })).Screen;
+
+            Assert.Contains("error: SaveCommand cannot run now", screen);
+        }
+
+        [Fact]
         public void PlayWithoutOneFinisherAndAnOverlongNameAreRefused()
         {
             string screen = Run(ExampleProgram.NewDataFolder(), Script(Platforms, new[]

@@ -690,7 +690,7 @@ namespace DominoRun.Gui.LevelDesigner
 
         private bool OnCanSaveCommand(object obj)
         {
-            return this.LevelHasChanged;
+            return this.CanSave;
         }
 
         private void OnDecreaseGameFieldWidthCommand(object obj)

@@ -99,13 +99,16 @@ namespace DominoRun.Tests
                 Assert.Contains("Message = The activation key was sent.", first);
                 Assert.Equal(2, server.Mails("(alice): your activation key").Count);
 
-                // A start that can't reach the server keeps the stored session; the next start logs in with it.
+                // A start that can't reach the server keeps the stored session and sends no key; the next start logs in with it and refuses a wrong key.
                 string address = Environment.GetEnvironmentVariable("DOMINORUN_SERVER_ADDRESS");
-                using (new GameServer(start: false)) Run(folder, "click OpenEditorCommand", "click ManageAccountCommand");
+                using (new GameServer(start: false))
+                    Assert.Contains("Message = The activation key could not be sent.", Run(folder, "click OpenEditorCommand", "click ManageAccountCommand",
+                        "click OpenActivationDialogCommand", "click ResendActivationKeyCommand", "show"));
                 Environment.SetEnvironmentVariable("DOMINORUN_SERVER_ADDRESS", address);
                 string second = Run(folder, "click OpenEditorCommand", "click ManageAccountCommand", "show", "click OpenActivationDialogCommand",
-                    "set ActivationToken " + server.LastWord("alice"), "click ActivateCommand", "show");
+                    "set ActivationToken WRONG1", "click ActivateCommand", "show", "set ActivationToken " + server.LastWord("alice"), "click ActivateCommand", "show");
                 Assert.Contains("AccountStateText = Waiting for activation", second);
+                Assert.Contains("Message = Your account could not be activated.", second);
                 Assert.Contains("AccountStateText = Active", second);
             }
         }

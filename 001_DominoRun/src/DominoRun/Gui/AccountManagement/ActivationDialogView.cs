@@ -98,6 +98,10 @@ namespace DominoRun.Gui.AccountManagement
                     SingletonBehaviour<DominoRun.AccountManagement.AccountManager>.Instance.PerformFetchUserdetails();
                 });
             }
+            else
+            {
+                Message = Localization.Localize("AccountManagement_Activation_Message_ActivationFailed");
+            }
 
             IsWaitingForResponse = false;
         }
@@ -114,7 +118,7 @@ namespace DominoRun.Gui.AccountManagement
 
         private void OnHandleResendActivationKeyResult(bool result)
         {
-            Message = Localization.Localize("AccountManagement_Activation_Message_ActivationKeySent");
+            Message = Localization.Localize(result ? "AccountManagement_Activation_Message_ActivationKeySent" : "AccountManagement_Activation_Message_ResendActivationKeyFailed");
         }
 
         private void OnActivateCommand(object obj)

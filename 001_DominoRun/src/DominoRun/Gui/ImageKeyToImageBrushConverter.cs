@@ -12,7 +12,7 @@ namespace DominoRun.Gui
     {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            var key = value.ToString();
+            var key = value != null ? value.ToString() : null;
             var prefix = parameter as string;
 
             if(string.IsNullOrEmpty(key))

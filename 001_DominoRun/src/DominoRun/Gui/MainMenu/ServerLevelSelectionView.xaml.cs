@@ -243,12 +243,12 @@ namespace DominoRun.Gui.MainMenu
             levelContainer.IsDownloading = true;
             _serverDataProvider.GetCompleteLevelByID(serverLevelData =>
             {
-                if (HandleLevelDownloaded(serverLevelData))
+                if (serverLevelData != null && HandleLevelDownloaded(serverLevelData))
                 {
-                    levelContainer.IsDownloading = false;
                     levelContainer.IsInLocalDB = true;
                 }
 
+                levelContainer.IsDownloading = false;
                 IsReady = true; 
             }, levelContainer.Level.ID);
         }

@@ -139,11 +139,12 @@ namespace DominoRun.Tests
             Assert.Equal(1, command.ExecuteNonQuery());
             Assert.True(File.Exists(path) && !File.Exists(path + ".old"));
 
-            command.CommandText = "SELECT * FROM T";
+            command.CommandText = "SELECT *, 0.1 AS V FROM T";
             var reader = (SQLiteDataReader)command.ExecuteReader();
             Assert.Throws<IndexOutOfRangeException>(() => reader.GetOrdinal("D"));
             Assert.True(reader.Read());
             Assert.Equal(5000000000L, reader["V"]);
+            Assert.Equal(0.1, reader[3]);
             var chunk = new byte[2];
             Assert.Equal(1, reader.GetBytes(1, 4, chunk, 0, 2));
             Assert.Equal(new byte[] { 5, 0 }, chunk);

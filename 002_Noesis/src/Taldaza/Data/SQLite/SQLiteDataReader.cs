@@ -5,7 +5,7 @@
  * reports Done, after which Read returns false without stepping; any other result throws with
  * the SQL text attached. Typed getters check the index against FieldCount, and some also check
  * the column's storage class against a DbType. GetValue maps a storage class to null, byte[],
- * long, float or string. Close disposes the command only when DisposeCommand is set.
+ * long, double or string. Close disposes the command only when DisposeCommand is set.
  */
 using System;
 using System.Collections.Generic;
@@ -398,8 +398,8 @@ namespace Taldaza.Data.SQLite
 		{
 			CheckValidFieldIndex(i);
 
-            // Integer columns go through GetInt64, so values beyond 32 bits keep their width. Float
-            // columns come back as float, not double.
+            // Integer columns go through GetInt64 and float columns through GetDouble, so values
+            // keep their full width.
             SQLiteTypes type = Interop.SQLiteInterop.ColumnType(_currentStatement.Handle, i);
 
             if (type == SQLiteTypes.Null)
@@ -416,7 +416,7 @@ namespace Taldaza.Data.SQLite
             }
             else if (type == SQLiteTypes.Float)
             {
-                return GetFloat(i);
+                return GetDouble(i);
             }
             else
             {
@@ -543,11 +543,13 @@ namespace Taldaza.Data.SQLite
 				_fieldNameIndices = new Dictionary<string, int>();
 			}
 
-            // Dictionary.Add throws ArgumentException on duplicate column names, such as two
-            // columns both named id.
+            // Of duplicate column names, such as two columns both named id, the first one wins.
             for (int i = 0; i < FieldCount; i++)
             {
-                _fieldNameIndices.Add(GetName(i), i);
+                if (!_fieldNameIndices.ContainsKey(GetName(i)))
+                {
+                    _fieldNameIndices.Add(GetName(i), i);
+                }
             }
 		}
 

@@ -43,8 +43,8 @@ namespace Taldaza.Json
 
         private JsonNode Parse()
         {
-            // Reads a fresh token; ParseObject uses this for member values, while ParseArray
-            // already holds its token and calls Parse(token) directly.
+            // Reads a fresh token for the top-level value, while ParseObject and ParseArray
+            // already hold their token and call Parse(token) directly.
             TokenType token = GetNextToken();
                 
             return Parse(token);
@@ -131,10 +131,17 @@ namespace Taldaza.Json
                             throw new InvalidFormatException("Parsing object: Expected colon but found '" + _stringReader.GetCurrentChar() + "'");
                         }
 
-                        // Consumes the colon before Parse() reads the member value.
+                        // Consumes the colon before the member value is read; a token that cannot
+                        // start a value, such as '}' or ',', means the value is missing.
                         _stringReader.SkipCurrentChar();
 
-                        JsonNode jsonNode = Parse();
+                        token = GetNextToken();
+                        if (token == TokenType.None || token == TokenType.CurlyClose || token == TokenType.SquareClose || token == TokenType.Comma || token == TokenType.Colon)
+                        {
+                            throw new InvalidFormatException("Parsing object: Expected a value for '" + key + "'");
+                        }
+
+                        JsonNode jsonNode = Parse(token);
 
                         jsonObject[key] = jsonNode;
 

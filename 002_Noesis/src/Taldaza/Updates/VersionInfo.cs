@@ -48,10 +48,10 @@ namespace Taldaza.Updates
 			// The constructors chain, so the four-part one runs the major and minor checks first,
 			// then revision, then build, and each check runs before its part is stored.
 			if (major < 0) {
-				throw new ArgumentNullException("major");
+				throw new ArgumentOutOfRangeException("major");
 			}
 			if (minor < 0) {
-				throw new ArgumentNullException("minor");
+				throw new ArgumentOutOfRangeException("minor");
 			}
 			
 			Major = major;
@@ -67,7 +67,7 @@ namespace Taldaza.Updates
 		public VersionInfo(int major, int minor, int revision) : this(major, minor)
 		{
 			if (revision < 0) {
-				throw new ArgumentNullException("revision");
+				throw new ArgumentOutOfRangeException("revision");
 			}
 			
 			Revision = revision;
@@ -83,7 +83,7 @@ namespace Taldaza.Updates
 		public VersionInfo(int major, int minor, int revision, int build) : this(major, minor, revision)
 		{
 			if (build < 0) {
-				throw new ArgumentNullException("build");
+				throw new ArgumentOutOfRangeException("build");
 			}
 			
 			Build = build;

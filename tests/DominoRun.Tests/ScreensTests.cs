@@ -1,3 +1,6 @@
+using System;
+using Taldaza.Unity.Gui.Noesis;
+using Taldaza.Unity.Gui.Noesis.Services.DisplayService;
 using Xunit;
 
 namespace DominoRun.Tests
@@ -113,6 +116,39 @@ namespace DominoRun.Tests
             string screen = Screen("key LeftAlt D I", "show");
 
             Assert.Contains("dialogs: DebugInfo", screen);
+        }
+
+        private sealed class SelfClosingEntry : IGuiDisplayEntry
+        {
+            public BaseGuiDisplayService<SelfClosingEntry> Service;
+            public event EventHandler<IsDisplayedChangedEventArgs> IsDisplayedChanged { add { } remove { } }
+            public string Key { get { return "SelfClosing"; } }
+            public bool IsDisplayed { get; private set; }
+            public void OnShowing(GuiDisplayContext guiDisplayContext) { IsDisplayed = true; }
+            public void OnShown(GuiDisplayContext guiDisplayContext) { }
+            public void OnClosing() { }
+            public void OnClosed() { IsDisplayed = false; }
+            public void OnUpdate(float deltaTime) { Service.Close(this); }
+            public void OnHandleInput() { Service.Close(this); }
+        }
+
+        private sealed class DisplayService : BaseGuiDisplayService<SelfClosingEntry>
+        {
+        }
+
+        [Fact]
+        public void AnEntryMayCloseItselfInItsUpdateOrInputHandling()
+        {
+            var service = new DisplayService();
+            var entry = new SelfClosingEntry { Service = service };
+
+            service.Show(entry);
+            service.Update(0.1f);
+            Assert.False(entry.IsDisplayed);
+
+            service.Show(entry);
+            service.HandleInput();
+            Assert.False(entry.IsDisplayed);
         }
     }
 }

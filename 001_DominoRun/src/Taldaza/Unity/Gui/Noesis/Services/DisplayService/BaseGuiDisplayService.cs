@@ -190,7 +190,7 @@ namespace Taldaza.Unity.Gui.Noesis.Services.DisplayService
 
         public void Update(float deltaTime)
         {
-            foreach (var displayEntry in _visibleDisplayEntries)
+            foreach (var displayEntry in _visibleDisplayEntries.ToList())
                 displayEntry.GuiDisplayEntry.OnUpdate(deltaTime);
         }
 
@@ -210,7 +210,7 @@ namespace Taldaza.Unity.Gui.Noesis.Services.DisplayService
             }
             else
             {
-                foreach (var displayEntry in _visibleDisplayEntries)
+                foreach (var displayEntry in _visibleDisplayEntries.ToList())
                     displayEntry.GuiDisplayEntry.OnHandleInput();
             }
         }

@@ -52,7 +52,7 @@ namespace Taldaza.Unity.Parallax
 				return new Vector3(max.x - min.x, max.y - min.y, 1);
 			}
 			
-			distance = ((distance / Mathf.Cos(Camera.main.transform.rotation.x))*1.05f);
+			distance = ((distance / Mathf.Cos(Camera.main.transform.rotation.eulerAngles.x * Mathf.Deg2Rad))*1.05f);
 			
 			var height = distance * 2 * Mathf.Tan(camera.fieldOfView * 0.5f * Mathf.Deg2Rad);
 			var width = height * contentRatio;

@@ -63,6 +63,7 @@ namespace Taldaza.Unity.Parallax
 			if (parallaxLayer == null)
 			{
 				parallaxLayer = CreateLayer(layer);
+				_layers.Add(parallaxLayer);
 				Add(parallaxLayer);
 			}
 			return parallaxLayer;

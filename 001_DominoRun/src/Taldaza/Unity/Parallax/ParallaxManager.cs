@@ -134,7 +134,7 @@ namespace Taldaza.Unity.Parallax
 
 			if (Camera.transform.position != _previousCameraPosition)
 			{
-				var dist = Mathf.Tan(Camera.transform.rotation.x) * Camera.transform.position.z;
+				var dist = Mathf.Tan(Camera.transform.rotation.eulerAngles.x * Mathf.Deg2Rad) * Camera.transform.position.z;
 				gameObject.transform.position = new Vector3(Camera.transform.position.x, Camera.transform.position.y + 3 * dist, gameObject.transform.position.z);
 				_previousCameraPosition = Camera.transform.position;
 			}
@@ -155,7 +155,7 @@ namespace Taldaza.Unity.Parallax
 
 		public void ResetPositions()
 		{
-			var dist = Mathf.Tan(Camera.transform.rotation.x) * Camera.transform.position.z;
+			var dist = Mathf.Tan(Camera.transform.rotation.eulerAngles.x * Mathf.Deg2Rad) * Camera.transform.position.z;
 			gameObject.transform.position = new Vector3(Camera.transform.position.x, Camera.transform.position.y + 3 * dist, gameObject.transform.position.z);
 			_previousCameraPosition = Camera.transform.position;
 

@@ -45,7 +45,7 @@ namespace Taldaza.Unity.Parallax
 				DuplicateSurface(surface, SurfacePosition.CenterLeft);
 				DuplicateSurface(surface, SurfacePosition.CenterRight);
 			}
-			else if (wrapMode == WrapMode.Vertical || wrapMode == WrapMode.Both)
+			if (wrapMode == WrapMode.Vertical || wrapMode == WrapMode.Both)
 			{
 				DuplicateSurface(surface, SurfacePosition.Top);
 				DuplicateSurface(surface, SurfacePosition.Bottom);
@@ -53,8 +53,10 @@ namespace Taldaza.Unity.Parallax
 
 			if (wrapMode == WrapMode.Both)
 			{
-				DuplicateSurface(surface, SurfacePosition.CenterLeft);
-				DuplicateSurface(surface, SurfacePosition.CenterRight);
+				DuplicateSurface(surface, SurfacePosition.TopLeft);
+				DuplicateSurface(surface, SurfacePosition.TopRight);
+				DuplicateSurface(surface, SurfacePosition.BottomLeft);
+				DuplicateSurface(surface, SurfacePosition.BottomRight);
 			}
 		}
 
@@ -109,7 +111,7 @@ namespace Taldaza.Unity.Parallax
 		{
 			if (surfacePosition == SurfacePosition.TopLeft)
 			{
-				return new Vector3(-size.x, -size.y);
+				return new Vector3(-size.x, size.y);
 			}
 
 			if (surfacePosition == SurfacePosition.Top)
@@ -119,7 +121,7 @@ namespace Taldaza.Unity.Parallax
 
 			if (surfacePosition == SurfacePosition.TopRight)
 			{
-				return new Vector3(size.x, -size.y);
+				return new Vector3(size.x, size.y);
 			}
 
 			if (surfacePosition == SurfacePosition.CenterLeft)
@@ -134,7 +136,7 @@ namespace Taldaza.Unity.Parallax
 
 			if (surfacePosition == SurfacePosition.BottomLeft)
 			{
-				return new Vector3(-size.x, size.y);
+				return new Vector3(-size.x, -size.y);
 			}
 
 			if (surfacePosition == SurfacePosition.Bottom)
@@ -144,7 +146,7 @@ namespace Taldaza.Unity.Parallax
 
 			if (surfacePosition == SurfacePosition.BottomRight)
 			{
-				return new Vector3(size.x, size.y);
+				return new Vector3(size.x, -size.y);
 			}
 
 			return Vector3.zero;

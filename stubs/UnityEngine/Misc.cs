@@ -1,5 +1,5 @@
 // Stand-in for the remaining Unity engine types the project names: Animator, ParticleSystem (with
-// its shape module), AssetBundle, WWW (no downloads here: it reports an error), the attributes
+// its shape module), AssetBundle, WWW (no downloads here: it is done at once and reports an error), the attributes
 // SerializeField and AddComponentMenu, and Random and TouchPhase (named in aliases only).
 using System;
 
@@ -59,6 +59,8 @@ namespace UnityEngine
     public class WWW : IDisposable
     {
         public WWW(string url) { error = "No downloads in this build: " + url; }
+
+        public bool isDone { get { return true; } }
 
         public string error { get; private set; }
 

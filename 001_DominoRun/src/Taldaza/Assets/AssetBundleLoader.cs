@@ -108,10 +108,12 @@ namespace Taldaza.Assets
 			string key = url + version;
 
 			WWW web = new WWW(url);
+			while(!web.isDone) { }
 			if(web.error != null)
 			{
 				Debug.LogError(web.error);
 				web.Dispose();
+				return;
 			}
 			AssetBundle bundle = web.assetBundle;
 			web.Dispose();
@@ -144,11 +146,13 @@ namespace Taldaza.Assets
 			{
 				// Start a download of the given URL
 				WWW web = new WWW(url);
+				while (!web.isDone) { }
 
 				if (web.error != null)
 				{
 					Debug.LogError(web.error);
 					web.Dispose();
+					return retVal;
 				}
 
 				bundle = web.assetBundle;

@@ -104,6 +104,7 @@ namespace Taldaza.Unity.Webservice {
 		}
 		
 		public void CallWebservice(HttpWebRequest httpWebRequest, MethodBase method, int ignoreParameter, Action<WebserviceCallState> webserviceCallStateAction, Delegate del, params object[] args) {
+			CallWebservice(httpWebRequest, method.Name, method, ignoreParameter, null, webserviceCallStateAction, del, args);
 		}
 		
 		public void CallWebservice(HttpWebRequest httpWebRequest, string webserviceMethodName, MethodBase method, int ignoreParameter, Type resultType, Action<WebserviceCallState> webserviceCallStateAction, Delegate action, params object[] args) {
@@ -147,7 +148,7 @@ namespace Taldaza.Unity.Webservice {
 					string namespaceName = null;
 					string namespacePrefix = null;
 					
-					if (args.Length > paramIndex) {
+					if (args.Length > paramIndex && args[paramIndex] != null) {
 						serializedValue = args[paramIndex].ToString();
 						paramTypeString = args[paramIndex].GetType().ToString();
 					}
@@ -172,7 +173,7 @@ namespace Taldaza.Unity.Webservice {
 						serializedParam = serializedParam.Replace(paramNameOnly, paramName);
 						soapMessage += serializedParam;
 					} else {
-						soapMessage += string.Format("<{0}> i:nil=\"true\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\">", paramName);
+						soapMessage += string.Format("<{0} i:nil=\"true\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\" />", paramName);
 					}
 				
 					paramIndex++;
@@ -236,7 +237,7 @@ namespace Taldaza.Unity.Webservice {
 			}
 			
 			Delegate d = state.ExternalDelegate;
-			if ((from p in d.GetMethodInfo().GetParameters() where result.GetType().IsSubclassOf(p.ParameterType) select p).Count() > 0) {
+			if ((from p in d.GetMethodInfo().GetParameters() where p.ParameterType.IsAssignableFrom(result.GetType()) select p).Count() > 0) {
 				d.DynamicInvoke(result);
 			} else {
 				PropertyInfo[] propertyInfos = ReflectionHelper.GetPublicProperties(state.ResultType);

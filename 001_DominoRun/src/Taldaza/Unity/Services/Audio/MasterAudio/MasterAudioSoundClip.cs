@@ -13,7 +13,7 @@ namespace Taldaza.Unity.Services.Audio.MasterAudio
 
         public void Stop()
         {
-            _playSoundResult.ActingVariation.Stop(true);
+            if (_playSoundResult != null) _playSoundResult.ActingVariation.Stop(true);
         }
     }
 }

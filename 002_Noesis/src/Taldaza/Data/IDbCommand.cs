@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Taldaza.Data
 {
@@ -8,6 +9,7 @@ namespace Taldaza.Data
 	public interface IDbCommand : IDisposable
 	{
 		string CommandText { get; set; }
+		IList<object> Parameters { get; }
 		int ExecuteNonQuery();
 		IDataReader ExecuteReader();
 		object ExecuteScalar();

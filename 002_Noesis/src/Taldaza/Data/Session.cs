@@ -515,6 +515,7 @@ namespace Taldaza.Data
 				{
 					string sql = SqlBuilder.SqlUpdateBuilder.CreateUpdateSql<T>(tableMapping, entity);
 					cmd.CommandText = LastSqlStatement = sql;
+					cmd.Parameters.Add(tableMapping.PrimaryKey.GetValue(entity));
 					r = cmd.ExecuteNonQuery() > 0;
 				}
 
@@ -549,6 +550,7 @@ namespace Taldaza.Data
 				{
 					string sql = SqlBuilder.SqlDeleteBuilder.CreateDeleteSql<T>(tableMapping, entity);
 					cmd.CommandText = LastSqlStatement = sql;
+					cmd.Parameters.Add(tableMapping.PrimaryKey.GetValue(entity));
 					r = cmd.ExecuteNonQuery() > 0;
 				}
 

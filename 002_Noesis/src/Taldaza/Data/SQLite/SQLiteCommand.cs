@@ -2,8 +2,8 @@
  * Runs one SQL text against a SQLiteConnection and hands back readers, affected-row counts or a
  * single value. Every execute path builds a SQLiteDataReader over this command. On its first Read
  * the reader calls GetNextStatement, which compiles CommandText into one SQLiteStatement, prepares
- * it and records it for disposal. ExecuteNonQuery steps that statement to the end, and
- * ExecuteScalar reads only its first row. A reader returned by ExecuteReader stays linked to the
+ * it, binds the command's Parameters and records it for disposal. ExecuteNonQuery steps that
+ * statement to the end, and ExecuteScalar reads only its first row. A reader returned by ExecuteReader stays linked to the
  * command, so disposing the command while that reader is open moves the command's own disposal to
  * the reader's Close.
  */
@@ -42,6 +42,7 @@ namespace Taldaza.Data.SQLite
 			this.CommandText = commandText;
 			this.Connection = connection;
 			this.Transaction = transaction;
+			this.Parameters = new List<object>();
 		}
 
 		~SQLiteCommand()
@@ -57,6 +58,15 @@ namespace Taldaza.Data.SQLite
 		{
 			get;
 			set;
+		}
+
+		/// <summary>
+		/// Values bound in order to the statement's ? placeholders when it is prepared.
+		/// </summary>
+		public IList<object> Parameters
+		{
+			get;
+			private set;
 		}
 
 		public Int32 CommandTimeout
@@ -209,6 +219,11 @@ namespace Taldaza.Data.SQLite
             _currentStatement = new SQLiteStatement(SQLiteConnection, CommandText);
 		    // Prepare works on _currentStatement, so it must come after the assignment above.
 		    Prepare();
+
+		    for (int i = 0; i < Parameters.Count; i++)
+		    {
+		        _currentStatement.BindParameter(i + 1, Parameters[i]);
+		    }
 
 		    if (_statements == null)
 		    {

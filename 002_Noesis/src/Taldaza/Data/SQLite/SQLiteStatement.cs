@@ -41,8 +41,18 @@ namespace Taldaza.Data.SQLite
 		public int CurrentStep { get; private set; }
 
 
-		public void BindParameter(int index)
+		/// <summary>
+		/// Binds the value to the ?-placeholder at the 1-based index: null as NULL, int and long as
+		/// integers, anything else as its text.
+		/// </summary>
+		public void BindParameter(int index, object value)
 		{
+			Result result = value == null ? SQLiteInterop.BindNull(Handle, index)
+				: value is long || value is int ? SQLiteInterop.BindInt64(Handle, index, Convert.ToInt64(value))
+				: SQLiteInterop.BindText(Handle, index, value.ToString(), -1, new IntPtr(-1));
+
+			if (result != Result.Ok)
+				throw new SQLiteException(result, SQLiteInterop.GetErrorMessage(_connection.Handle));
 		}
 		
 		public Result Prepare()

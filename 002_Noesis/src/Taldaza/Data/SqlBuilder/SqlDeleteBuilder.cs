@@ -17,12 +17,12 @@ namespace Taldaza.Data.SqlBuilder {
         #region methods
 
         /// <summary>
-        /// The key value's string form is appended unquoted, e.g. table Item with key Id of 5 gives
-        /// DELETE FROM Item WHERE Id=5;.
+        /// The key value is a parameter for the caller to bind, e.g. table Item with key Id gives
+        /// DELETE FROM Item WHERE Id=?;.
         /// </summary>
         public static string CreateDeleteSql<T>(ITableMapping tableMapping, T entity) {
             string query = "DELETE FROM " + tableMapping.TableName +
-                                   " WHERE " + tableMapping.PrimaryKey.Name + "=" + tableMapping.PrimaryKey.GetValue(entity) + ";";
+                                   " WHERE " + tableMapping.PrimaryKey.Name + "=?;";
 
             return query;
         }

@@ -20,8 +20,8 @@ namespace Taldaza.Data.SqlBuilder {
         public static string CreateUpdateSql<T>(ITableMapping tableMapping, T entity) {
             string values = string.Empty;
 
-            // The key value's string form is appended unquoted, as in the delete builder.
-            string where = "WHERE " + tableMapping.PrimaryKey.Name + "=" + tableMapping.PrimaryKey.GetValue(entity);
+            // The key value is a parameter for the caller to bind, as in the delete builder.
+            string where = "WHERE " + tableMapping.PrimaryKey.Name + "=?";
 
             foreach (Column column in tableMapping.Columns) {
                 if (column.IsPrimaryKey) {
@@ -53,8 +53,8 @@ namespace Taldaza.Data.SqlBuilder {
                 }
             }
 
-            // E.g. Item with Id 3, Name Bob, Active true gives UPDATE Item SET Name='Bob',
-            // Active=1 WHERE Id=3;.
+            // E.g. Item with Name Bob, Active true gives UPDATE Item SET Name='Bob', Active=1
+            // WHERE Id=?;.
             string query = "UPDATE " + tableMapping.TableName +
                                    " SET " + values + " " + where + ";";
 

@@ -39,6 +39,16 @@ namespace Taldaza.Data.SQLite.Interop
 		[DllImport(Library, EntryPoint = "sqlite3_finalize")]
 		public static extern Result Finalize(IntPtr stmt);
 
+		[DllImport(Library, EntryPoint = "sqlite3_bind_null")]
+		public static extern Result BindNull(IntPtr stmt, int index);
+
+		[DllImport(Library, EntryPoint = "sqlite3_bind_int64")]
+		public static extern Result BindInt64(IntPtr stmt, int index, long value);
+
+		// A destructor of -1 (SQLITE_TRANSIENT) makes SQLite copy the text before the call returns.
+		[DllImport(Library, EntryPoint = "sqlite3_bind_text")]
+		public static extern Result BindText(IntPtr stmt, int index, [MarshalAs(UnmanagedType.LPUTF8Str)] string value, int nBytes, IntPtr destructor);
+
 		[DllImport(Library, EntryPoint = "sqlite3_changes")]
 		public static extern int Changes(IntPtr db);
 

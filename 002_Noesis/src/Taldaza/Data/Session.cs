@@ -235,6 +235,7 @@ namespace Taldaza.Data
 			catch (Exception)
 			{
 				tr.Rollback();
+				n = 0;
 			}
 			finally
 			{
@@ -292,6 +293,7 @@ namespace Taldaza.Data
 			catch (Exception)
 			{
 				tr.Rollback();
+				n = 0;
 			}
 			finally
 			{
@@ -351,6 +353,7 @@ namespace Taldaza.Data
 			catch (Exception)
 			{
 				tr.Rollback();
+				n = 0;
 			}
 			finally
 			{
@@ -409,6 +412,7 @@ namespace Taldaza.Data
 			catch(Exception)
 			{
 				tr.Rollback();
+				n = 0;
 			}
 			finally
 			{
@@ -447,6 +451,7 @@ namespace Taldaza.Data
 				catch(Exception)
 				{
 					tr.Rollback();
+					n = 0;
 				}
 			}
 			return n;
@@ -489,6 +494,8 @@ namespace Taldaza.Data
 			}
 			catch (Exception)
 			{
+				if (!isNewTransaction) throw;
+				r = false;
 			}
 			finally
 			{
@@ -525,6 +532,8 @@ namespace Taldaza.Data
 			catch (Exception e)
 			{
 				Debug.Log("Exception: " + e.ToString());
+				if (!isNewTransaction) throw;
+				r = false;
 			}
 			finally
 			{
@@ -562,6 +571,8 @@ namespace Taldaza.Data
 			}
 			catch (Exception)
 			{
+				if (!isNewTransaction) throw;
+				r = false;
 			}
 			finally
 			{

@@ -98,16 +98,10 @@ namespace Taldaza.Data.Repositories
 
 		public IList<TEntity> GetAll(Expression<Func<TEntity, bool>> predicate)
 		{
-			try
+			using (ISession session = OpenSession())
 			{
-				using (ISession session = OpenSession())
-				{
-                    return GetAll(session, predicate);
-				}
+                return GetAll(session, predicate);
 			}
-			catch { }
-			
-			return new List<TEntity>();
 		}
 
 		/// <summary>

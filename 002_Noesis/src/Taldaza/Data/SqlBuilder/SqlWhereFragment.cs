@@ -63,14 +63,32 @@ namespace Taldaza.Data.SqlBuilder {
         }
 
         private object MakeValueSqlConform(object value, Type type) {
-            if (type == typeof(string)) {
+            if (value == null) {
+                value = "NULL";
+
+            } else if (type == typeof(string)) {
                 value = "'" + Convert.ToString(value).Replace("'", "''") + "'";
 
             } else if (type == typeof(bool)) {
                 value = (bool)value ? 1 : 0;
+
+            } else if (value is DateTime) {
+                // Stored as Ticks, as the insert and update builders write it.
+                value = ((DateTime)value).Ticks;
             }
 
             return value;
+        }
+
+        /// <summary>
+        /// Null is compared with IS or IS NOT, e.g. Name IS NULL, as = and &lt;&gt; never match a NULL.
+        /// </summary>
+        private string GetSqlOperator(ExpressionType nodeType, object value, bool reversed = false) {
+            if (value == null && (nodeType == ExpressionType.Equal || nodeType == ExpressionType.NotEqual)) {
+                return nodeType == ExpressionType.Equal ? " IS " : " IS NOT ";
+            }
+
+            return ExpressionHelper.GetSqlOperator(nodeType, reversed);
         }
 
         private string ProcessExpression(BinaryExpression expression) {
@@ -92,17 +110,17 @@ namespace Taldaza.Data.SqlBuilder {
                     if (ExpressionHelper.IsMemberExpression(expression.Left)) {
                         string member = ExpressionHelper.FindMemberName(expression.Left);
                         object value = ExpressionHelper.FindValue(expression.Right);
-                        result = member + ExpressionHelper.GetSqlOperator(expression.NodeType) + MakeValueSqlConform(value, expression.Right.Type);
+                        result = member + GetSqlOperator(expression.NodeType, value) + MakeValueSqlConform(value, expression.Right.Type);
 
                     } else if (ExpressionHelper.IsMemberExpression(expression.Right)) {
                         string member = ExpressionHelper.FindMemberName(expression.Right);
                         object value = ExpressionHelper.FindValue(expression.Left);
-                        result = member + ExpressionHelper.GetSqlOperator(expression.NodeType, true) + MakeValueSqlConform(value, expression.Left.Type);
+                        result = member + GetSqlOperator(expression.NodeType, value, true) + MakeValueSqlConform(value, expression.Left.Type);
 
                     } else if (ExpressionHelper.IsConversion(expression.Left.NodeType)) {
                         string member = ExpressionHelper.FindMemberName(expression.Left);
                         object value = ExpressionHelper.FindValue(expression.Right);
-                        result = member + ExpressionHelper.GetSqlOperator(expression.NodeType) + MakeValueSqlConform(value, expression.Right.Type);
+                        result = member + GetSqlOperator(expression.NodeType, value) + MakeValueSqlConform(value, expression.Right.Type);
                     }
                     break;
                 // logical operation expressions

@@ -56,8 +56,8 @@ namespace Taldaza.Data.SqlBuilder {
                     values += (val == null ? "null" : "'" + Encoding.UTF8.GetString(binaryData, 0, binaryData.Length).Replace("'", "''") + "'");
                 } else {
                     // Any other type uses ToString with commas turned into periods, so 2,5 from a
-                    // comma-decimal culture is written 2.5; null writes 0.
-                    values += (val == null ? "0" : val.ToString().Replace(',', '.'));
+                    // comma-decimal culture is written 2.5; null writes the null keyword.
+                    values += (val == null ? "null" : val.ToString().Replace(',', '.'));
                 }
             }
 

@@ -3,6 +3,7 @@
  * row by its primary key value.
  */
 using System;
+using System.Text;
 using Taldaza.Data.Mapping;
 
 namespace Taldaza.Data.SqlBuilder {
@@ -46,6 +47,10 @@ namespace Taldaza.Data.SqlBuilder {
                     values = values + "'" + val.ToString().Replace("'", "''") + "'";
                 } else if (column.PropertyType == typeof(DateTime)) {
                     values += ((DateTime)val).Ticks.ToString();
+                } else if (column.PropertyType == typeof(byte[])) {
+                    // Decoded as UTF-8 text and quoted as strings are, as the insert builder does.
+                    byte[] binaryData = (byte[])val;
+                    values = values + "'" + Encoding.UTF8.GetString(binaryData, 0, binaryData.Length).Replace("'", "''") + "'";
                 } else {
                     // Other types use ToString with commas turned into periods, e.g. 2,5 becomes
                     // 2.5.

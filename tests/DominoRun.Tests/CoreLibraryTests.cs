@@ -20,6 +20,8 @@ namespace DominoRun.Tests
         public long Stamp { get; set; }
         public DateTime Created { get; set; }
         public bool IsUnlocked { get; set; }
+        public int? Level { get; set; }
+        public byte[] Data { get; set; }
     }
 
     public class RecordMapping : TableMapping<Record>
@@ -137,11 +139,67 @@ namespace DominoRun.Tests
                 using (IDataReader reading = other.ExecuteReader("SELECT * FROM Records"))
                 {
                     reading.Read();
-                    session.AddRange(new[] { new Record { OrderID = 7 } });
+                    Assert.Equal(0, session.AddRange(new[] { new Record { OrderID = 7 } }));
+                    Assert.Equal(0, session.DeleteAll<Record>());
+                    using (ISession third = orm.SessionManager.OpenSession())
+                        Assert.False(third.AddOrUpdate(new Record { OrderID = 8 }));
                 }
                 Assert.True(session.AddOrUpdate(new Record { OrderID = 6 }));
             }
             Assert.Equal(2, Count(orm, "Records"));
+        }
+
+        [Fact]
+        public void ARangeWithAFailingStatementIsRolledBackAndCountsNothing()
+        {
+            IOrm orm = OpenOrm();
+            orm.SchemaTool.CreateSchema();
+            var provider = new RecordDataProvider();
+            // The second insert breaks the unique OrderID.
+            Assert.Equal(0, provider.AddOrUpdateRange(new[] { new Record { OrderID = 1 }, new Record { OrderID = 1 } }));
+            using (ISession session = orm.SessionManager.OpenSession())
+                Assert.Equal(0, session.AddRange(new[] { new Record { OrderID = 1 }, new Record { OrderID = 1 } }));
+            Assert.Equal(0, Count(orm, "Records"));
+
+            var a = new Record { OrderID = 1 };
+            var b = new Record { OrderID = 2 };
+            provider.AddOrUpdateRange(new[] { a, b });
+            a.OrderID = b.OrderID = 3;
+            using (ISession session = orm.SessionManager.OpenSession())
+            {
+                Assert.Equal(0, session.UpdateRange(new[] { a, b }));
+                // A trigger refuses to delete b, as a foreign key would.
+                session.ExecuteSql("CREATE TRIGGER Keep BEFORE DELETE ON Records WHEN old.OrderID = 2 BEGIN SELECT RAISE(ABORT, 'kept'); END;");
+                Assert.Equal(0, session.DeleteRange(new[] { a, b }));
+            }
+            Assert.Equal(new[] { 1, 2 }, provider.GetAll(r => r.OrderID, true).Select(r => r.OrderID));
+        }
+
+        [Fact]
+        public void QueriesMatchNullAndDatesAndFailLoudly()
+        {
+            IOrm orm = OpenOrm();
+            var provider = new RecordDataProvider();
+            // No table yet: the failed query is an error, not an empty list.
+            Assert.Throws<SQLiteException>(() => provider.GetAll(r => r.Kind == 1));
+
+            orm.SchemaTool.CreateSchema();
+            var old = new Record { OrderID = 1, Name = "", Created = new DateTime(2015, 1, 1) };
+            var recent = new Record { OrderID = 2, Name = null, Created = new DateTime(2016, 1, 1), Level = 4 };
+            provider.AddOrUpdateRange(new[] { old, recent });
+            var since = new DateTime(2015, 6, 1);
+            Assert.Equal(new[] { recent.ID }, provider.GetAll(r => r.Created > since).Select(r => r.ID));
+            Assert.Equal(new[] { recent.ID }, provider.GetAll(r => r.Name == null).Select(r => r.ID));
+            Assert.Equal(new[] { old.ID }, provider.GetAll(r => r.Name != null).Select(r => r.ID));
+            Assert.Null(provider.Get(r => r.ID == old.ID).Level);
+
+            // Byte arrays are written as the insert writes them.
+            var blob = new Record { OrderID = 3, Data = new byte[] { 65 } };
+            provider.AddOrUpdate(blob);
+            blob.Data = new byte[] { 66 };
+            Assert.True(provider.AddOrUpdate(blob));
+            using (ISession session = orm.SessionManager.OpenSession())
+                Assert.Equal("B", session.ExecuteScalar("SELECT Data FROM Records WHERE ID=" + blob.ID));
         }
     }
 }

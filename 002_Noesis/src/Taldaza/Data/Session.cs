@@ -235,6 +235,7 @@ namespace Taldaza.Data
 			catch (Exception)
 			{
 				tr.Rollback();
+				n = 0;
 			}
 			finally
 			{
@@ -292,6 +293,7 @@ namespace Taldaza.Data
 			catch (Exception)
 			{
 				tr.Rollback();
+				n = 0;
 			}
 			finally
 			{
@@ -351,6 +353,7 @@ namespace Taldaza.Data
 			catch (Exception)
 			{
 				tr.Rollback();
+				n = 0;
 			}
 			finally
 			{
@@ -409,6 +412,7 @@ namespace Taldaza.Data
 			catch(Exception)
 			{
 				tr.Rollback();
+				n = 0;
 			}
 			finally
 			{
@@ -447,6 +451,7 @@ namespace Taldaza.Data
 				catch(Exception)
 				{
 					tr.Rollback();
+					n = 0;
 				}
 			}
 			return n;
@@ -489,6 +494,8 @@ namespace Taldaza.Data
 			}
 			catch (Exception)
 			{
+				if (!isNewTransaction) throw;
+				r = false;
 			}
 			finally
 			{
@@ -515,6 +522,7 @@ namespace Taldaza.Data
 				{
 					string sql = SqlBuilder.SqlUpdateBuilder.CreateUpdateSql<T>(tableMapping, entity);
 					cmd.CommandText = LastSqlStatement = sql;
+					cmd.Parameters.Add(tableMapping.PrimaryKey.GetValue(entity));
 					r = cmd.ExecuteNonQuery() > 0;
 				}
 
@@ -524,6 +532,8 @@ namespace Taldaza.Data
 			catch (Exception e)
 			{
 				Debug.Log("Exception: " + e.ToString());
+				if (!isNewTransaction) throw;
+				r = false;
 			}
 			finally
 			{
@@ -549,6 +559,7 @@ namespace Taldaza.Data
 				{
 					string sql = SqlBuilder.SqlDeleteBuilder.CreateDeleteSql<T>(tableMapping, entity);
 					cmd.CommandText = LastSqlStatement = sql;
+					cmd.Parameters.Add(tableMapping.PrimaryKey.GetValue(entity));
 					r = cmd.ExecuteNonQuery() > 0;
 				}
 
@@ -560,6 +571,8 @@ namespace Taldaza.Data
 			}
 			catch (Exception)
 			{
+				if (!isNewTransaction) throw;
+				r = false;
 			}
 			finally
 			{

@@ -3,6 +3,7 @@
  * row by its primary key value.
  */
 using System;
+using System.Text;
 using Taldaza.Data.Mapping;
 
 namespace Taldaza.Data.SqlBuilder {
@@ -20,8 +21,8 @@ namespace Taldaza.Data.SqlBuilder {
         public static string CreateUpdateSql<T>(ITableMapping tableMapping, T entity) {
             string values = string.Empty;
 
-            // The key value's string form is appended unquoted, as in the delete builder.
-            string where = "WHERE " + tableMapping.PrimaryKey.Name + "=" + tableMapping.PrimaryKey.GetValue(entity);
+            // The key value is a parameter for the caller to bind, as in the delete builder.
+            string where = "WHERE " + tableMapping.PrimaryKey.Name + "=?";
 
             foreach (Column column in tableMapping.Columns) {
                 if (column.IsPrimaryKey) {
@@ -46,6 +47,10 @@ namespace Taldaza.Data.SqlBuilder {
                     values = values + "'" + val.ToString().Replace("'", "''") + "'";
                 } else if (column.PropertyType == typeof(DateTime)) {
                     values += ((DateTime)val).Ticks.ToString();
+                } else if (column.PropertyType == typeof(byte[])) {
+                    // Decoded as UTF-8 text and quoted as strings are, as the insert builder does.
+                    byte[] binaryData = (byte[])val;
+                    values = values + "'" + Encoding.UTF8.GetString(binaryData, 0, binaryData.Length).Replace("'", "''") + "'";
                 } else {
                     // Other types use ToString with commas turned into periods, e.g. 2,5 becomes
                     // 2.5.
@@ -53,8 +58,8 @@ namespace Taldaza.Data.SqlBuilder {
                 }
             }
 
-            // E.g. Item with Id 3, Name Bob, Active true gives UPDATE Item SET Name='Bob',
-            // Active=1 WHERE Id=3;.
+            // E.g. Item with Name Bob, Active true gives UPDATE Item SET Name='Bob', Active=1
+            // WHERE Id=?;.
             string query = "UPDATE " + tableMapping.TableName +
                                    " SET " + values + " " + where + ";";
 

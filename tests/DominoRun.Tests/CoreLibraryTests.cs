@@ -204,12 +204,15 @@ namespace DominoRun.Tests
             a.OrderID = b.OrderID = 3;
             using (ISession session = orm.SessionManager.OpenSession())
             {
+                // A single insert that fails is rolled back, and the session goes on.
+                Assert.False(session.AddOrUpdate(new Record { OrderID = 1 }));
+                Assert.True(session.AddOrUpdate(new Record { OrderID = 9 }));
                 Assert.Equal(0, session.UpdateRange(new[] { a, b }));
                 // A trigger refuses to delete b, as a foreign key would.
                 session.ExecuteSql("CREATE TRIGGER Keep BEFORE DELETE ON Records WHEN old.OrderID = 2 BEGIN SELECT RAISE(ABORT, 'kept'); END;");
                 Assert.Equal(0, session.DeleteRange(new[] { a, b }));
             }
-            Assert.Equal(new[] { 1, 2 }, provider.GetAll(r => r.OrderID, true).Select(r => r.OrderID));
+            Assert.Equal(new[] { 1, 2, 9 }, provider.GetAll(r => r.OrderID, true).Select(r => r.OrderID));
         }
 
         [Fact]

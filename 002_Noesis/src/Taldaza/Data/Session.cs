@@ -495,6 +495,7 @@ namespace Taldaza.Data
 			catch (Exception)
 			{
 				if (!isNewTransaction) throw;
+				if (transaction != null) transaction.Rollback();
 				r = false;
 			}
 			finally
@@ -533,6 +534,7 @@ namespace Taldaza.Data
 			{
 				Debug.Log("Exception: " + e.ToString());
 				if (!isNewTransaction) throw;
+				if (transaction != null) transaction.Rollback();
 				r = false;
 			}
 			finally
@@ -572,6 +574,7 @@ namespace Taldaza.Data
 			catch (Exception)
 			{
 				if (!isNewTransaction) throw;
+				if (transaction != null) transaction.Rollback();
 				r = false;
 			}
 			finally

@@ -145,7 +145,7 @@ namespace DominoRun.Game
             // normal one, and 800 or more the large one.
             if (Screen.width < 500)
             {
-                SingletonBehaviour<GuiBehaviour>.Instance.SetStyleFile("Assets/[Gui]/Shared/Styles//Mobile/DefinitionsSmall.xaml");
+                SingletonBehaviour<GuiBehaviour>.Instance.SetStyleFile("Assets/[Gui]/Shared/Styles/Mobile/DefinitionsSmall.xaml");
             }
             else if(Screen.width < 800)
             {

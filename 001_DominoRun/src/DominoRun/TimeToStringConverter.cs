@@ -9,8 +9,8 @@ namespace DominoRun
 
 		public static string ToTimeString(long secondsx1000)
 		{
-			var seconds = (int)secondsx1000 / 1000;
-			var milliseconds = (int)secondsx1000 % 1000;
+			var seconds = (int)(secondsx1000 / 1000);
+			var milliseconds = (int)(secondsx1000 % 1000);
 			var ts = new TimeSpan(0, 0, 0, seconds, milliseconds);
 
 			if (ts.Days > 0)

@@ -51,7 +51,7 @@ namespace DominoRun.GameObjects
 
         private void OnCollisionExit(Collision collision)
         {
-            if (_hadCollision)
+            if (_hadCollision && IsBlocking)
             {
                 IsBlocking = false;
 

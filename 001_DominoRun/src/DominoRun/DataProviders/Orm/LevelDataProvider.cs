@@ -73,10 +73,9 @@ namespace DominoRun.DataProviders.Orm
 
                 session.AddOrUpdate(level);
 
-                AddOrUpdateBasePositionData(session, level, isNewLevel, blocks);
-                AddOrUpdateBasePositionData(session, level, isNewLevel, platforms);
-                AddOrUpdateBasePositionData(session, level, isNewLevel, specialObjects);
-                isSuccessful = true;
+                isSuccessful = AddOrUpdateBasePositionData(session, level, isNewLevel, blocks);
+                isSuccessful &= AddOrUpdateBasePositionData(session, level, isNewLevel, platforms);
+                isSuccessful &= AddOrUpdateBasePositionData(session, level, isNewLevel, specialObjects);
             }
 
             return isSuccessful;

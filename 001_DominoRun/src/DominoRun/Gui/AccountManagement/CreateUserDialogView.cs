@@ -93,7 +93,7 @@ namespace DominoRun.Gui.AccountManagement
                     _emailConfirmation = value;
                     NotifyPropertyChanged("EmailConfirmation");
 
-                    HandleUserInputResult(AccountManagementInput.Email, UserInputValidator.CheckForValidEmail(value));
+                    HandleUserInputResult(AccountManagementInput.Email, UserInputValidator.CheckForValidEmail(Email));
 
                     HandleUserInputResult(AccountManagementInput.EmailConfirmation, UserInputValidator.CheckForIdenticalEmail(Email, value));
                 }
@@ -127,7 +127,7 @@ namespace DominoRun.Gui.AccountManagement
                     _passwordConfirmation = value;
                     NotifyPropertyChanged("PasswordConfirmation");
 
-                    HandleUserInputResult(AccountManagementInput.Password, UserInputValidator.CheckForValidPassword(value));
+                    HandleUserInputResult(AccountManagementInput.Password, UserInputValidator.CheckForValidPassword(Password));
                     
                     HandleUserInputResult(AccountManagementInput.PasswordConfirmation, UserInputValidator.CheckForIdenticalPasswords(Password, value));
                 }

@@ -254,8 +254,8 @@ namespace DominoRun.Gui.Game {
 
         public void RestartLevel() {
             Debug.Log("Restart Level");
-            GameField.Timer.Restart();
             StatisticsService.IncreaseValue(StatisticType.PlayTime, (long)(GameField.Timer.CurrentTime*1000));
+            GameField.Timer.Restart();
             StatisticsService.IncreaseValue(StatisticType.LevelsRestarted);
             ++NumberOfRestarts;
 

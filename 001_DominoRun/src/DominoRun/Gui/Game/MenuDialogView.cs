@@ -39,7 +39,7 @@ namespace DominoRun.Gui.Game
         {
             base.OnBeginPostInit();
 
-            StartTutorialCommand = new RelayCommand(OnStartTutorialCommand);
+            StartTutorialCommand = new RelayCommand(OnStartTutorialCommand, OnCanStartTutorialCommand);
         }
 
         #endregion

@@ -58,7 +58,10 @@ namespace DominoRun.Gui.LevelDesigner.Tools
             }
 
             bool usedTool = OnUse(gameField, gameFieldTile);
-            Toolbox.RaiseToolUsedEvent(gameField, gameFieldTile, this);
+            if (usedTool)
+            {
+                Toolbox.RaiseToolUsedEvent(gameField, gameFieldTile, this);
+            }
 
             return usedTool;
         }

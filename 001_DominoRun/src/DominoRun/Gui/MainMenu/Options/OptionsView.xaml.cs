@@ -428,6 +428,9 @@ namespace DominoRun.Gui.MainMenu.Options
             {
                 SelectedGuiAntiAliasingMode = GuiAntiAliasingModes.FirstOrDefault();
             } //if
+
+            // The stored settings loaded above are no change by the user
+            HaveGameOptionsChanged = HaveAudioOptionsChanged = HaveVideoOptionsChanged = false;
         } //OnShowing
 
         public override void OnClosing()

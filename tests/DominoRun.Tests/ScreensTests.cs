@@ -149,6 +149,10 @@ namespace DominoRun.Tests
             service.Show(entry);
             service.HandleInput();
             Assert.False(entry.IsDisplayed);
+
+            service.Register<SelfClosingEntry>("SelfClosing");
+            Assert.True(service.Toggle("SelfClosing"));
+            Assert.True(service.Get("SelfClosing").IsDisplayed);
         }
     }
 }

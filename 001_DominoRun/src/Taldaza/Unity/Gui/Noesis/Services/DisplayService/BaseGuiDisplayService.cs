@@ -173,7 +173,7 @@ namespace Taldaza.Unity.Gui.Noesis.Services.DisplayService
             if (displayEntry != null)
                 return Show(name, !displayEntry.IsDisplayed);
 
-            return false;
+            return Show(name);
         }
 
         public TEntry Get(string viewName)

@@ -154,5 +154,19 @@ namespace DominoRun.Tests
             Assert.True(service.Toggle("SelfClosing"));
             Assert.True(service.Get("SelfClosing").IsDisplayed);
         }
+
+        public class Point { public int X; }
+
+        private sealed class SoapClient : Taldaza.Unity.Webservice.WebserviceClient
+        {
+            public SoapClient() : base("http://127.0.0.1/", "IService") { }
+            public string Telegram(Point point) { return BuildSoapTelegram(System.Reflection.MethodBase.GetCurrentMethod(), Namespace, -1, point); }
+        }
+
+        [Fact]
+        public void ASoapTelegramWithAComplexArgumentIsWellFormedXml()
+        {
+            Assert.Contains("<X>3</X>", System.Xml.Linq.XDocument.Parse(new SoapClient().Telegram(new Point { X = 3 })).ToString());
+        }
     }
 }

@@ -2,6 +2,7 @@ namespace Taldaza.Unity.Webservice {
 	using System;
 	using System.IO;
 	using System.Linq;
+	using System.Xml;
 	using System.Xml.Serialization;
 	using System.Text;
 	using System.Reflection;
@@ -158,7 +159,7 @@ namespace Taldaza.Unity.Webservice {
 					} else if (serializedValue != null) { // complex type
 						XmlSerializer s = new XmlSerializer(args[paramIndex].GetType());
 						StringWriter sw = new StringWriter();
-						s.Serialize(sw, args[paramIndex], NamespaceDefinitions);
+						s.Serialize(XmlWriter.Create(sw, new XmlWriterSettings { OmitXmlDeclaration = true, Indent = true }), args[paramIndex], NamespaceDefinitions);
 
 						string serializedParam = sw.ToString();
 

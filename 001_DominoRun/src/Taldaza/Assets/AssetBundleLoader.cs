@@ -34,7 +34,7 @@ namespace Taldaza.Assets
 			/// <param name="bundle">Bundle.</param>
 			public void AddToAssetBundleCache(String key, UnityEngine.AssetBundle bundle)
 			{
-				if(!_bundleCache.ContainsKey(key))
+				if(bundle != null && !_bundleCache.ContainsKey(key))
 				{
 					_bundleCache.Add(key, bundle);
 				}

@@ -94,7 +94,9 @@ namespace Taldaza.Unity.Gui.Noesis.Services
 
         private static void TextPropertyChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
         {
-            LocalizeElement(dependencyObject, args.NewValue as string);
+            var text = args.NewValue as string;
+            if (!string.IsNullOrEmpty(text))
+                LocalizeElement(dependencyObject, text);
         }
 
         /// <summary>

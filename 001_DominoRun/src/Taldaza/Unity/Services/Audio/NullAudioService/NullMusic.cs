@@ -20,7 +20,7 @@ namespace Taldaza.Unity.Services.Audio.NullAudioService
 
         public bool IsPlaying { get { return State == MusicState.IsPlaying; } }
         public MusicState State { get; private set; }
-        public string Current { get { return string.Empty; } }
+        public string Current { get { return _lastName; } }
 
         #endregion Properties
 

@@ -164,14 +164,14 @@ namespace Taldaza.Unity.Webservice {
 						string serializedParam = sw.ToString();
 
 						int lastIndex = paramTypeString.LastIndexOf('.');
-						string paramNameOnly = paramTypeString;
+						string typeNameOnly = paramTypeString;
 						if (lastIndex >= 0) {
-							paramNameOnly = paramTypeString.Substring(lastIndex + 1);
+							typeNameOnly = paramTypeString.Substring(lastIndex + 1);
 							namespaceName = paramTypeString.Substring(0, lastIndex);
 							namespacePrefix = "d4p" + paramIndex;
 						}
 						
-						serializedParam = serializedParam.Replace(paramNameOnly, paramName);
+						serializedParam = serializedParam.Replace(typeNameOnly, paramName);
 						soapMessage += serializedParam;
 					} else {
 						soapMessage += string.Format("<{0} i:nil=\"true\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\" />", paramName);

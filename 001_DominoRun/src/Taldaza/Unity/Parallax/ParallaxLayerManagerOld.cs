@@ -36,9 +36,9 @@ namespace Taldaza.Unity.Parallax
 				layer++;
 			}
 
-			var parallaxLayer2 = CreateLayer(layer);
-			_layers.Add(parallaxLayer2);
-			return parallaxLayer2;
+			var newLayer = CreateLayer(layer);
+			_layers.Add(newLayer);
+			return newLayer;
 		}
 
 		public void ReIndex()

@@ -29,15 +29,15 @@ public class XScaleModifayer : MonoBehaviour
 
     public void Calculate()
     {
-        Rect initalbounds = PreviewScreenUtil.getObjectBounds(gameObject);
+        Rect initialBounds = PreviewScreenUtil.getObjectBounds(gameObject);
         // XMaxSize is a percent of screen width: 1000 px and 10 give 100 px, so a 50 px wide
         // object is scaled by 2.
-        float textureSizeInPixels = (Screen.width / 100f) * XMaxSize;
-        if (initalbounds.width < textureSizeInPixels && scaleDownOnly)
+        float targetWidthInPixels = (Screen.width / 100f) * XMaxSize;
+        if (initialBounds.width < targetWidthInPixels && scaleDownOnly)
         {
             return;
         }
-        var rescale = textureSizeInPixels / initalbounds.width;
+        var rescale = targetWidthInPixels / initialBounds.width;
         transform.localScale = transform.localScale * rescale;
     }
 }

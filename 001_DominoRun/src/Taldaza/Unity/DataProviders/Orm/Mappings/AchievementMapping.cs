@@ -11,9 +11,9 @@ namespace Taldaza.Unity.DataProviders.Orm.Mappings
             Auto();
 
             Name("Achievements");
-            SetPrimaryKey(stat => stat.ID, 0L);
+            SetPrimaryKey(achievement => achievement.ID, 0L);
 
-            Column(stat => stat.Type, type =>
+            Column(achievement => achievement.Type, type =>
             {
                 type.NotNullable();
                 type.Unique();

@@ -10,7 +10,7 @@ namespace Taldaza.Unity.DataProviders.Orm.Mappings
             Auto();
 
             Name("Configuration");
-            SetPrimaryKey(stat => stat.ID, 0L);
+            SetPrimaryKey(configuration => configuration.ID, 0L);
         }
     }
 }

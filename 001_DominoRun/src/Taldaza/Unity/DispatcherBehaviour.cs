@@ -13,7 +13,7 @@ namespace Taldaza.Unity
 
 		private void Start()
 		{
-			StartCoroutine(Executer());
+			StartCoroutine(ExecuteQueuedActions());
 		}
 
 		public void Call(Action action)
@@ -24,7 +24,7 @@ namespace Taldaza.Unity
 			}
 		}
 
-		private IEnumerator Executer()
+		private IEnumerator ExecuteQueuedActions()
 		{
 			while(true)
 			{

@@ -46,11 +46,11 @@ namespace Taldaza.Assets
 			/// <param name="key">Key.</param>
 			public void RemoveFromAssetBundleCache(String key)
 			{
-				AssetBundle bun = GetFromAssetBundleCache(key);
-				if(bun != null)
+				AssetBundle bundle = GetFromAssetBundleCache(key);
+				if(bundle != null)
 				{
 					_bundleCache.Remove(key);
-					bun.Unload(false);
+					bundle.Unload(false);
 				}
 			}
 
@@ -132,12 +132,12 @@ namespace Taldaza.Assets
 		/// <typeparam name="T">The type parameter.</typeparam>
 		public static T LoadBundle<T>(string url, int version, string assetName, string assetPath) where T: UnityEngine.Object
 		{
-			bool _useCache = true;
+			bool useCache = true;
 			T retVal = default(T);
 			string key = url + version;
 			AssetBundle bundle = null;
 
-			if (_useCache)
+			if (useCache)
 			{
 				bundle = globalAssetBundleCache.GetFromAssetBundleCache(key);
 			}
@@ -159,7 +159,7 @@ namespace Taldaza.Assets
 				web.Dispose();
 				web = null;
 
-				if (_useCache)
+				if (useCache)
 				{
 					globalAssetBundleCache.AddToAssetBundleCache(key, bundle);
 				}
@@ -183,7 +183,7 @@ namespace Taldaza.Assets
 			}
 
 			//--------------cleanup---------------
-			if (_useCache == false)
+			if (useCache == false)
 			{
 				bundle.Unload(false);
 			}

@@ -11,8 +11,8 @@ namespace DominoRun.AccountManagement
 {
 	public class AccountManager : DispatcherBehaviour<AccountManager>
 	{
-		private AccountData _acountData = new AccountData();
-		public AccountData AccountData { get { return _acountData; } }
+		private AccountData _accountData = new AccountData();
+		public AccountData AccountData { get { return _accountData; } }
 
 		public event Action PerformFetchUserdetailsRequested;
 
@@ -37,7 +37,7 @@ namespace DominoRun.AccountManagement
 		public void Awake()
 		{
 			// Seeds the session string from the one last saved in the stored GameData.
-			_acountData.SessionString = UnityStorageSingleton<GameData>.Instance.LastSessionString;
+			_accountData.SessionString = UnityStorageSingleton<GameData>.Instance.LastSessionString;
 		}
 	}
 }

@@ -77,13 +77,13 @@ namespace DominoRun.Achievements
 		protected override void OnActivate()
 		{
 			base.OnActivate();
-			_gameField.Logic.LevelWon += Logic_GameWon;
+			_gameField.Logic.LevelWon += Logic_LevelWon;
 		}
 
 		protected override void OnDeactivate()
 		{
 			base.OnDeactivate();
-			_gameField.Logic.LevelWon -= Logic_GameWon;
+			_gameField.Logic.LevelWon -= Logic_LevelWon;
 		}
 
 		private void RegisterWorldAchievement(int world, AchievementType achievementType, Medal medal)
@@ -137,7 +137,7 @@ namespace DominoRun.Achievements
 			}
 		}
 
-		void Logic_GameWon(object sender, LevelWonEventArgs e)
+		void Logic_LevelWon(object sender, LevelWonEventArgs e)
 		{
 			UpdateWorldAchievements(e.World, e.Medal);
 		}

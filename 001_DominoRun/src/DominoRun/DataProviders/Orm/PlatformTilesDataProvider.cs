@@ -30,9 +30,9 @@ namespace DominoRun.DataProviders.Orm
 
         public int DeleteByLevel(ISession session, LevelData level)
         {
-            var pttList = GetAll(session, p => p.LevelID == level.ID);
+            var platformTiles = GetAll(session, p => p.LevelID == level.ID);
 
-            return DeleteRange(session, pttList);
+            return DeleteRange(session, platformTiles);
         }
     }
 }

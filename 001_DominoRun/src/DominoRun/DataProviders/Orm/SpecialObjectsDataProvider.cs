@@ -30,8 +30,8 @@ namespace DominoRun.DataProviders.Orm
 
         public int DeleteByLevel(ISession session, LevelData level)
         {
-            var soList = GetAll(session, so => so.LevelID == level.ID);
-            return DeleteRange(session, soList);
+            var specialObjects = GetAll(session, so => so.LevelID == level.ID);
+            return DeleteRange(session, specialObjects);
         }
     }
 }

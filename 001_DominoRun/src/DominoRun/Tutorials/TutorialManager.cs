@@ -226,7 +226,7 @@ namespace DominoRun.Tutorials
 
 		private void Load(TutorialTrigger tutorialTrigger, TutorialStepData tutorialStepData, TutorialStepTime stepTime)
 		{
-			IList<TutorialConditionData> conditionsData = this._tutorialConditionsDataProvider.GetAll(tad => tad.TutorialStepID == tutorialStepData.ID && tad.StepTime == (int)stepTime);
+			IList<TutorialConditionData> conditionsData = this._tutorialConditionsDataProvider.GetAll(tcd => tcd.TutorialStepID == tutorialStepData.ID && tcd.StepTime == (int)stepTime);
 			foreach (TutorialConditionData conditionData in conditionsData)
 			{
 				BaseCondition condition = _conditionsFactory.Create(conditionData);

@@ -33,8 +33,7 @@ namespace DominoRun.Tutorials
         {
 			Debug.Log( "ShowHintAction.OnExecute()" );
 			var properties = this.GetProperties<Data.Embedded.ShowHintActionProperties>();
-			string text = properties.Text;
-			GameViewModel.ShowTutorialText( text );
+			GameViewModel.ShowTutorialText( properties.Text );
         }
 
         #endregion

@@ -97,11 +97,11 @@ namespace DominoRun.DataProviders.Orm
                 if (allLevels.Count > 0)
                 {
                     // NoMedals
-                    worldData.NoMedals = allLevels.Count(l => l.Medal == 0);
-                    worldData.BronzeMedals = allLevels.Count(l => l.Medal == 1);
-                    worldData.SilverMedals = allLevels.Count(l => l.Medal == 2);
-                    worldData.GoldMedals = allLevels.Count(l => l.Medal == 3);
-                    worldData.PlatinumMedals = allLevels.Count(l => l.Medal == 4);
+                    worldData.NoMedals = allLevels.Count(l => l.Medal == (int)Medal.None);
+                    worldData.BronzeMedals = allLevels.Count(l => l.Medal == (int)Medal.Bronze);
+                    worldData.SilverMedals = allLevels.Count(l => l.Medal == (int)Medal.Silver);
+                    worldData.GoldMedals = allLevels.Count(l => l.Medal == (int)Medal.Gold);
+                    worldData.PlatinumMedals = allLevels.Count(l => l.Medal == (int)Medal.Platinum);
 
                     worldData.Score = allLevels.Sum(l => l.Score);
 

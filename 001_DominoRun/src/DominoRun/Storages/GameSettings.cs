@@ -107,8 +107,8 @@ namespace DominoRun.Storages
             this.SoundVolume = GetValue(gs => gs.SoundVolume, 100);
             this.GuiVolume = GetValue(gs => gs.GuiVolume, 100);
             this.GraphicsQuality = GetValue(gs => gs.GraphicsQuality, QualitySettings.GetQualityLevel());
-            this.GuiAntiAliasingMode = GetValue(gs => gs.GuiAntiAliasingMode, 1);
-            this.GuiTesselationQuality = GetValue(gs => gs.GuiTesselationQuality, 2);
+            this.GuiAntiAliasingMode = GetValue(gs => gs.GuiAntiAliasingMode, (int)Noesis.AntialiasingMode.PPAA);
+            this.GuiTesselationQuality = GetValue(gs => gs.GuiTesselationQuality, (int)Noesis.TessellationQuality.High);
             this.ShowBackgroundParticles = GetValue(gs => gs.ShowBackgroundParticles, true);
             this.ShowGamefieldParticles = GetValue(gs => gs.ShowGamefieldParticles, true);
 

@@ -31,7 +31,7 @@ namespace DominoRun.Gui
     {
         #region Fields
 
-        private float _lostDelay;
+        private float _timeSinceLost;
 
         private bool _showObjectTooltip;
         private bool _showObjectDescriptionTooltip;
@@ -184,15 +184,15 @@ namespace DominoRun.Gui
 
             if (this.GameField.Logic.IsLose)
             {
-                if (_lostDelay >= DetermineLoseDelay())
+                if (_timeSinceLost >= DetermineLoseDelay())
                 {
-                    _lostDelay = -1f;
+                    _timeSinceLost = -1f;
                     OnLevelLost();
                     OnLevelFinished();
                 }
-                else if (_lostDelay >= 0f)
+                else if (_timeSinceLost >= 0f)
                 {
-                    _lostDelay += deltaTime;
+                    _timeSinceLost += deltaTime;
                 }
             }
 
@@ -371,7 +371,7 @@ namespace DominoRun.Gui
 
         private void GameFieldLogic_LevelLost(object sender, LevelLostEventArgs e)
         {
-            _lostDelay = 0f;
+            _timeSinceLost = 0f;
         }
 
         private void Interaction_GameObjectTouched(GameObject obj)

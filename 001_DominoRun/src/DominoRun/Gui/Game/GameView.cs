@@ -209,7 +209,7 @@ namespace DominoRun.Gui.Game {
             base.OnNavigatingTo(navigationContext);
 
             AchievementsService.ActivateAchievementObserver(AchievementObserverNames.WorldComplete);
-            AchievementsService.AchievementUnlocked += AchievementsObserver_AchievementUnlocked;
+            AchievementsService.AchievementUnlocked += AchievementsService_AchievementUnlocked;
 
             IsShowTutorialDialogButtonVisible = false;
 
@@ -223,7 +223,7 @@ namespace DominoRun.Gui.Game {
             base.OnNavigatingFrom(navigationContext);
 
             AchievementsService.DeactivateAchievementObserver(AchievementObserverNames.WorldComplete);
-            AchievementsService.AchievementUnlocked -= AchievementsObserver_AchievementUnlocked;
+            AchievementsService.AchievementUnlocked -= AchievementsService_AchievementUnlocked;
 
             HighlightManager.Clear();
 
@@ -512,7 +512,7 @@ namespace DominoRun.Gui.Game {
         #endregion
 
         #region Achievements
-        void AchievementsObserver_AchievementUnlocked(Achievement achievement) {
+        void AchievementsService_AchievementUnlocked(Achievement achievement) {
             _recentAchievementsCache.Add(new AchievementContainer(Localization, "AchievementType." + achievement.GetAchievementType(), achievement));
             UpdateRecentAchievements(0);
         }

@@ -37,7 +37,7 @@ namespace DominoRun.Gui.Game {
 
         TutorialData _autostartTutorial = null;
 
-        List<AchievementContainer> _recentAchievementsCache;
+        List<AchievementContainer> _queuedAchievements;
 
         #region Constructor
         public GameView() 
@@ -338,7 +338,7 @@ namespace DominoRun.Gui.Game {
 
             _mainGrid = FindName("MainGrid") as Panel;
 
-            _recentAchievementsCache = new List<AchievementContainer>();
+            _queuedAchievements = new List<AchievementContainer>();
             RecentAchievements = new ObservableCollection<AchievementContainer>();
 
 			ShowTutorialDialogCommand = new RelayCommand(OnShowTutorialDialogCommand, OnCanShowTutorialDialogCommand);
@@ -513,7 +513,7 @@ namespace DominoRun.Gui.Game {
 
         #region Achievements
         void AchievementsService_AchievementUnlocked(Achievement achievement) {
-            _recentAchievementsCache.Add(new AchievementContainer(Localization, "AchievementType." + achievement.GetAchievementType(), achievement));
+            _queuedAchievements.Add(new AchievementContainer(Localization, "AchievementType." + achievement.GetAchievementType(), achievement));
             UpdateRecentAchievements(0);
         }
 
@@ -526,12 +526,12 @@ namespace DominoRun.Gui.Game {
             RecentAchievements.RemoveRange(achievementsToRemove);
 
             while (RecentAchievements.Count < MaxRecentAchievements) {
-                if (_recentAchievementsCache.Count == 0) {
+                if (_queuedAchievements.Count == 0) {
                     break;
                 }
 
-                AchievementContainer recentAchievement = _recentAchievementsCache.FirstOrDefault();
-                _recentAchievementsCache.RemoveAt(0);
+                AchievementContainer recentAchievement = _queuedAchievements.FirstOrDefault();
+                _queuedAchievements.RemoveAt(0);
 
                 recentAchievement.DisplayDuration = RecentAchievementDuration;
                 RecentAchievements.Add(recentAchievement);

@@ -85,13 +85,13 @@ namespace DominoRun.Gui.Game
 				return;
 			}
 			
-			float tileTransform = Singleton<GameConfig>.Instance.TileSize.Width * 0.5f;
+			float tileWidthOffset = Singleton<GameConfig>.Instance.TileSize.Width * 0.5f;
 			float tileHeightOffset = Singleton<GameConfig>.Instance.BlockDimensions.y * 0.1f;
-			float blockHeightTransform = Singleton<GameConfig>.Instance.BlockDimensions.y * 0.5f;
+			float blockHeightOffset = Singleton<GameConfig>.Instance.BlockDimensions.y * 0.5f;
 			
-			Vector3 worldPointTop   = new Vector3(AttachedGameObject.transform.position.x,               AttachedGameObject.transform.position.y + blockHeightTransform, AttachedGameObject.transform.position.z);
-			Vector3 worldPointLeft  = new Vector3(AttachedGameObject.transform.position.x - tileTransform, AttachedGameObject.transform.position.y + tileHeightOffset,   AttachedGameObject.transform.position.z);
-			Vector3 worldPointRight = new Vector3(AttachedGameObject.transform.position.x + tileTransform, AttachedGameObject.transform.position.y + tileHeightOffset,   AttachedGameObject.transform.position.z);
+			Vector3 worldPointTop   = new Vector3(AttachedGameObject.transform.position.x,                   AttachedGameObject.transform.position.y + blockHeightOffset,  AttachedGameObject.transform.position.z);
+			Vector3 worldPointLeft  = new Vector3(AttachedGameObject.transform.position.x - tileWidthOffset, AttachedGameObject.transform.position.y + tileHeightOffset,   AttachedGameObject.transform.position.z);
+			Vector3 worldPointRight = new Vector3(AttachedGameObject.transform.position.x + tileWidthOffset, AttachedGameObject.transform.position.y + tileHeightOffset,   AttachedGameObject.transform.position.z);
 
 			Vector3 viewPortPointTop   = Camera.main.WorldToViewportPoint(worldPointTop);
 			Vector3 viewPortPointLeft  = Camera.main.WorldToViewportPoint(worldPointLeft);

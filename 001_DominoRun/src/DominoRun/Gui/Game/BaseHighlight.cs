@@ -87,8 +87,8 @@ namespace DominoRun.Gui.Game
 			Vector3 position = AttachedGameObject.transform.position;
 			Vector3 viewportPoint = Camera.main.WorldToViewportPoint(new Vector3(position.x, position.y + Singleton<GameConfig>.Instance.BlockDimensions.y * 0.5f, position.z));
 
-			PosX = Mathf.FloorToInt((float)Parent.ActualWidth * viewportPoint.x - (float)ContentControl.ActualWidth / 2f);
-			PosY = Mathf.FloorToInt((float)Parent.ActualHeight * (1.0f - viewportPoint.y) - (float)ContentControl.ActualHeight);
+			PosX = Mathf.FloorToInt(Parent.ActualWidth * viewportPoint.x - ContentControl.ActualWidth / 2f);
+			PosY = Mathf.FloorToInt(Parent.ActualHeight * (1.0f - viewportPoint.y) - ContentControl.ActualHeight);
 		}
 
 		protected ControlTemplate FindControlTemplate(string templateName)

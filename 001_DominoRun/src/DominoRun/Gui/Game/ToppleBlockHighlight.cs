@@ -97,26 +97,26 @@ namespace DominoRun.Gui.Game
 			Vector3 viewPortPointLeft  = Camera.main.WorldToViewportPoint(worldPointLeft);
 			Vector3 viewPortPointRight = Camera.main.WorldToViewportPoint(worldPointRight);
 			
-			PosX = Mathf.FloorToInt((float)((Noesis.FrameworkElement)Parent).ActualWidth  * viewPortPointTop.x - (float)ContentControl.ActualWidth / 2f); 
-			PosY = Mathf.FloorToInt((float)((Noesis.FrameworkElement)Parent).ActualHeight * (1.0f - viewPortPointTop.y) - 50f); 
+			PosX = Mathf.FloorToInt(Parent.ActualWidth  * viewPortPointTop.x - ContentControl.ActualWidth / 2f); 
+			PosY = Mathf.FloorToInt(Parent.ActualHeight * (1.0f - viewPortPointTop.y) - 50f); 
 
 			if(ContentControlLeft != null)
 			{
-				PosLeftX = Mathf.FloorToInt((float)((Noesis.FrameworkElement)Parent).ActualWidth  * viewPortPointLeft.x  - (float)ContentControlLeft.ActualWidth  / 2f); 
-				PosLeftY = Mathf.FloorToInt((float)((Noesis.FrameworkElement)Parent).ActualHeight * (1.0f - viewPortPointLeft.y)  - (float)ContentControlLeft.ActualHeight / 2f); 
+				PosLeftX = Mathf.FloorToInt(Parent.ActualWidth  * viewPortPointLeft.x  - ContentControlLeft.ActualWidth  / 2f); 
+				PosLeftY = Mathf.FloorToInt(Parent.ActualHeight * (1.0f - viewPortPointLeft.y)  - ContentControlLeft.ActualHeight / 2f); 
 			}
 			
 			if(ContentControlRight != null)
 			{
-				PosRightX = Mathf.FloorToInt((float)((Noesis.FrameworkElement)Parent).ActualWidth  * viewPortPointRight.x - (float)ContentControlRight.ActualWidth  / 2f); 
-				PosRightY = Mathf.FloorToInt((float)((Noesis.FrameworkElement)Parent).ActualHeight * (1.0f - viewPortPointRight.y) - (float)ContentControlRight.ActualHeight / 2f); 
+				PosRightX = Mathf.FloorToInt(Parent.ActualWidth  * viewPortPointRight.x - ContentControlRight.ActualWidth  / 2f); 
+				PosRightY = Mathf.FloorToInt(Parent.ActualHeight * (1.0f - viewPortPointRight.y) - ContentControlRight.ActualHeight / 2f); 
 			}
 		}
 		
 		private Vector3 UpdatePosition(Vector3 viewportPoint, ContentControl contentControl)
 		{
-			return new Vector3(Mathf.FloorToInt((float)((Noesis.FrameworkElement)Parent).ActualWidth * viewportPoint.x - (float)ContentControl.ActualWidth / 2f), 
-				               Mathf.FloorToInt((float)((Noesis.FrameworkElement)Parent).ActualHeight * (1.0f - viewportPoint.y))); 
+			return new Vector3(Mathf.FloorToInt(Parent.ActualWidth * viewportPoint.x - ContentControl.ActualWidth / 2f), 
+				               Mathf.FloorToInt(Parent.ActualHeight * (1.0f - viewportPoint.y))); 
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace DominoRun.Gui
     /// </summary>
     public class MedalsToImageConverter : IValueConverter
     {
-        private Dictionary<Medal, string> _dictionaries = new Dictionary<Medal, string>();
+        private Dictionary<Medal, string> _imageNames = new Dictionary<Medal, string>();
 
         public string ImagePath
         {
@@ -19,11 +19,11 @@ namespace DominoRun.Gui
 
         public MedalsToImageConverter()
         {
-            _dictionaries.Add(Medal.None, "Empty");
-            _dictionaries.Add(Medal.Bronze, "Star Bronze");
-            _dictionaries.Add(Medal.Silver, "Star Silver");
-            _dictionaries.Add(Medal.Gold, "Star Gold");
-            _dictionaries.Add(Medal.Platinum, "Star Platinum");
+            _imageNames.Add(Medal.None, "Empty");
+            _imageNames.Add(Medal.Bronze, "Star Bronze");
+            _imageNames.Add(Medal.Silver, "Star Silver");
+            _imageNames.Add(Medal.Gold, "Star Gold");
+            _imageNames.Add(Medal.Platinum, "Star Platinum");
         }
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
@@ -46,7 +46,7 @@ namespace DominoRun.Gui
 
         private string GetImageName(Medal medal)
         {
-            return _dictionaries[medal];
+            return _imageNames[medal];
         }
     }
 }

@@ -35,8 +35,7 @@ namespace DominoRun.Gui
             }
 
             var medalType = (Medal) medal;
-            var image = Taldaza.Unity.Gui.Noesis.TextureLoader.LoadTextureSourceFromResources(ImagePath + GetImageName(medalType));
-            return image;
+            return Taldaza.Unity.Gui.Noesis.TextureLoader.LoadTextureSourceFromResources(ImagePath + GetImageName(medalType));
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

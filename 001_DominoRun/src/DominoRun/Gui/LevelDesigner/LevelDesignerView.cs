@@ -211,8 +211,7 @@ namespace DominoRun.Gui.LevelDesigner
 
             if (Singleton<GameConfig>.Instance.CurrentLevel == null)
             {
-                var level = CreateNewLevelData();
-                Singleton<GameConfig>.Instance.CurrentLevel = level;
+                Singleton<GameConfig>.Instance.CurrentLevel = CreateNewLevelData();
             }
 
             LevelName = Singleton<GameConfig>.Instance.CurrentLevel.Name;

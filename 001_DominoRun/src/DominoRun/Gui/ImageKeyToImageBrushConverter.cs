@@ -56,7 +56,6 @@ namespace DominoRun.Gui
 
         private static ResourceDictionary AddToDictionary(string path)
         {
-            var uri = new Uri("DominoRun.Gui;component/Gui/" + path, UriKind.RelativeOrAbsolute);
             var resources = NoesisGUISystem.LoadXaml("Assets/[Gui]/" + path) as ResourceDictionary;
             _resources.MergedDictionaries.Add(resources);
 

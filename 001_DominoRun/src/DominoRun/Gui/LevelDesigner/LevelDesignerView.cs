@@ -446,7 +446,7 @@ namespace DominoRun.Gui.LevelDesigner
                 };
             this.LevelContent.Blocks.AddRange(blocks);
 
-            var specialObjecst = from s in this.GameField.SpecialObjects.Items
+            var specialObjects = from s in this.GameField.SpecialObjects.Items
                 select new SpecialObjectData
                 {
                     ID = 0,
@@ -456,7 +456,7 @@ namespace DominoRun.Gui.LevelDesigner
                     Type = (int)s.Type,
                     Properties = s.PropertiesString
                 };
-            this.LevelContent.SpecialObjects.AddRange(specialObjecst);
+            this.LevelContent.SpecialObjects.AddRange(specialObjects);
 
             this.LevelContent.Level.SizeX = this.GameFieldWidth;
             this.LevelContent.Level.SizeY = this.GameFieldHeight;

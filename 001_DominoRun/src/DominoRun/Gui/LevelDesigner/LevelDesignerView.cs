@@ -131,7 +131,7 @@ namespace DominoRun.Gui.LevelDesigner
 
         public bool CanDecreaseGameFieldHeight
         {
-            get { return !this.IsInPlayMode && this.GameFieldHeight > MinGamefieldHeight && this.GameFieldHeight > GetMinimumGamefieldHeight(); }
+            get { return !this.IsInPlayMode && this.GameFieldHeight > MinGamefieldHeight && this.GameFieldHeight > GetMinimumGameFieldHeight(); }
         }
 
         public bool CanIncreaseGameFieldHeight
@@ -184,7 +184,7 @@ namespace DominoRun.Gui.LevelDesigner
                 {
                     value = MathHelper.Clamp(value, MinGamefieldHeight, MaxGamefieldHeight);
 
-                    int minGamefieldHeight = GetMinimumGamefieldHeight();
+                    int minGamefieldHeight = GetMinimumGameFieldHeight();
                     if (minGamefieldHeight > 0)
                     {
                         value = MathHelper.Clamp(value, minGamefieldHeight, MaxGamefieldHeight);
@@ -524,7 +524,7 @@ namespace DominoRun.Gui.LevelDesigner
             return minWidth;
         }
 
-        private int GetMinimumGamefieldHeight()
+        private int GetMinimumGameFieldHeight()
         {
             if (this.GameField == null || this.GameField.Platforms == null || this.GameField.Platforms.Count == 0)
             {

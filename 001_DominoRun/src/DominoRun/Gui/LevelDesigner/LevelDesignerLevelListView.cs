@@ -136,7 +136,7 @@ namespace DominoRun.Gui.LevelDesigner
 
                 if (_scrollViewer != null)
                 {
-                    _scrollViewer.ScrollChanged += _scrollViewer_ScrollChanged;
+                    _scrollViewer.ScrollChanged += ScrollViewer_ScrollChanged;
                 }
             }
             
@@ -187,7 +187,7 @@ namespace DominoRun.Gui.LevelDesigner
 
         #region Private
 
-        private void _scrollViewer_ScrollChanged(object sender, ScrollChangedEventArgs e)
+        private void ScrollViewer_ScrollChanged(object sender, ScrollChangedEventArgs e)
         {
             float deltaHorizontalScrollOffset = _scrollViewer.HorizontalOffset - _oldHorizontalScrollOffset;
 

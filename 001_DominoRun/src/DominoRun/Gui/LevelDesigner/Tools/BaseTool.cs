@@ -67,7 +67,7 @@ namespace DominoRun.Gui.LevelDesigner.Tools
         }
 
         /// <summary>
-        /// Determines whether this tool specified game field.
+        /// Determines whether this tool can be used on the specified game field.
         /// </summary>
         /// <param name="gameField">The game field.</param>
         /// <param name="gameFieldTile">The game field tile.</param>
@@ -86,7 +86,7 @@ namespace DominoRun.Gui.LevelDesigner.Tools
         protected abstract bool OnUse(GameField gameField, GameFieldTile gameFieldTile);
 
         /// <summary>
-        /// Determines whether this tool specified game field.
+        /// Determines whether this tool can be used on the specified game field.
         /// </summary>
         /// <param name="gameField">The game field.</param>
         /// <param name="gameFieldTile">The game field tile.</param>

@@ -5,7 +5,7 @@ using UnityEngine;
 namespace DominoRun.Gui.LevelDesigner.Tools
 {
     /// <summary>
-    /// The demolish to to remove an object (block, special block, platform) from the field.
+    /// The demolish tool to remove an object (block, special block, platform) from the field.
     /// </summary>
     public class DemolishTool : BaseTool
     {
@@ -54,7 +54,7 @@ namespace DominoRun.Gui.LevelDesigner.Tools
         }
 
         /// <summary>
-        /// Determines whether this tool specified game field.
+        /// Determines whether this tool can be used on the specified game field.
         /// </summary>
         /// <param name="gameField">The game field.</param>
         /// <param name="gameFieldTile">The game field tile.</param>

@@ -29,7 +29,7 @@ namespace DominoRun.Gui.LevelDesigner.Tools
         }
 
         /// <summary>
-        /// Determines whether this tool specified game field.
+        /// Determines whether this tool can be used on the specified game field.
         /// </summary>
         /// <param name="gameField">The game field.</param>
         /// <param name="gameFieldTile">The game field tile.</param>

@@ -37,7 +37,7 @@ namespace DominoRun.Gui.Game {
 
         TutorialData _autostartTutorial = null;
 
-        List<AchievementContainer> _recentAchievementsCache;
+        List<AchievementContainer> _queuedAchievements;
 
         #region Constructor
         public GameView() 
@@ -209,7 +209,7 @@ namespace DominoRun.Gui.Game {
             base.OnNavigatingTo(navigationContext);
 
             AchievementsService.ActivateAchievementObserver(AchievementObserverNames.WorldComplete);
-            AchievementsService.AchievementUnlocked += AchievementsObserver_AchievementUnlocked;
+            AchievementsService.AchievementUnlocked += AchievementsService_AchievementUnlocked;
 
             IsShowTutorialDialogButtonVisible = false;
 
@@ -223,7 +223,7 @@ namespace DominoRun.Gui.Game {
             base.OnNavigatingFrom(navigationContext);
 
             AchievementsService.DeactivateAchievementObserver(AchievementObserverNames.WorldComplete);
-            AchievementsService.AchievementUnlocked -= AchievementsObserver_AchievementUnlocked;
+            AchievementsService.AchievementUnlocked -= AchievementsService_AchievementUnlocked;
 
             HighlightManager.Clear();
 
@@ -338,7 +338,7 @@ namespace DominoRun.Gui.Game {
 
             _mainGrid = FindName("MainGrid") as Panel;
 
-            _recentAchievementsCache = new List<AchievementContainer>();
+            _queuedAchievements = new List<AchievementContainer>();
             RecentAchievements = new ObservableCollection<AchievementContainer>();
 
 			ShowTutorialDialogCommand = new RelayCommand(OnShowTutorialDialogCommand, OnCanShowTutorialDialogCommand);
@@ -512,8 +512,8 @@ namespace DominoRun.Gui.Game {
         #endregion
 
         #region Achievements
-        void AchievementsObserver_AchievementUnlocked(Achievement achievement) {
-            _recentAchievementsCache.Add(new AchievementContainer(Localization, "AchievementType." + achievement.GetAchievementType(), achievement));
+        void AchievementsService_AchievementUnlocked(Achievement achievement) {
+            _queuedAchievements.Add(new AchievementContainer(Localization, "AchievementType." + achievement.GetAchievementType(), achievement));
             UpdateRecentAchievements(0);
         }
 
@@ -526,12 +526,12 @@ namespace DominoRun.Gui.Game {
             RecentAchievements.RemoveRange(achievementsToRemove);
 
             while (RecentAchievements.Count < MaxRecentAchievements) {
-                if (_recentAchievementsCache.Count == 0) {
+                if (_queuedAchievements.Count == 0) {
                     break;
                 }
 
-                AchievementContainer recentAchievement = _recentAchievementsCache.FirstOrDefault();
-                _recentAchievementsCache.RemoveAt(0);
+                AchievementContainer recentAchievement = _queuedAchievements.FirstOrDefault();
+                _queuedAchievements.RemoveAt(0);
 
                 recentAchievement.DisplayDuration = RecentAchievementDuration;
                 RecentAchievements.Add(recentAchievement);

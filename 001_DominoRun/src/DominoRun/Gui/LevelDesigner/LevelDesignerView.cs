@@ -131,7 +131,7 @@ namespace DominoRun.Gui.LevelDesigner
 
         public bool CanDecreaseGameFieldHeight
         {
-            get { return !this.IsInPlayMode && this.GameFieldHeight > MinGamefieldHeight && this.GameFieldHeight > GetMinimumGamefieldHeight(); }
+            get { return !this.IsInPlayMode && this.GameFieldHeight > MinGamefieldHeight && this.GameFieldHeight > GetMinimumGameFieldHeight(); }
         }
 
         public bool CanIncreaseGameFieldHeight
@@ -184,7 +184,7 @@ namespace DominoRun.Gui.LevelDesigner
                 {
                     value = MathHelper.Clamp(value, MinGamefieldHeight, MaxGamefieldHeight);
 
-                    int minGamefieldHeight = GetMinimumGamefieldHeight();
+                    int minGamefieldHeight = GetMinimumGameFieldHeight();
                     if (minGamefieldHeight > 0)
                     {
                         value = MathHelper.Clamp(value, minGamefieldHeight, MaxGamefieldHeight);
@@ -211,8 +211,7 @@ namespace DominoRun.Gui.LevelDesigner
 
             if (Singleton<GameConfig>.Instance.CurrentLevel == null)
             {
-                var level = CreateNewLevelData();
-                Singleton<GameConfig>.Instance.CurrentLevel = level;
+                Singleton<GameConfig>.Instance.CurrentLevel = CreateNewLevelData();
             }
 
             LevelName = Singleton<GameConfig>.Instance.CurrentLevel.Name;
@@ -447,7 +446,7 @@ namespace DominoRun.Gui.LevelDesigner
                 };
             this.LevelContent.Blocks.AddRange(blocks);
 
-            var specialObjecst = from s in this.GameField.SpecialObjects.Items
+            var specialObjects = from s in this.GameField.SpecialObjects.Items
                 select new SpecialObjectData
                 {
                     ID = 0,
@@ -457,7 +456,7 @@ namespace DominoRun.Gui.LevelDesigner
                     Type = (int)s.Type,
                     Properties = s.PropertiesString
                 };
-            this.LevelContent.SpecialObjects.AddRange(specialObjecst);
+            this.LevelContent.SpecialObjects.AddRange(specialObjects);
 
             this.LevelContent.Level.SizeX = this.GameFieldWidth;
             this.LevelContent.Level.SizeY = this.GameFieldHeight;
@@ -525,7 +524,7 @@ namespace DominoRun.Gui.LevelDesigner
             return minWidth;
         }
 
-        private int GetMinimumGamefieldHeight()
+        private int GetMinimumGameFieldHeight()
         {
             if (this.GameField == null || this.GameField.Platforms == null || this.GameField.Platforms.Count == 0)
             {

@@ -31,7 +31,7 @@ namespace Taldaza.Unity.Gui.Noesis.Controls
         
         public SlotManager(ItemSelectionWheelView itemSelectionWheel, Panel itemsHostPanel)
         {
-            ItemSelectionWeel = itemSelectionWheel;
+            ItemSelectionWheel = itemSelectionWheel;
             _panel = itemsHostPanel;
             NumberOfSlots = itemSelectionWheel.NumberOfDisplayedItems + 2;
             SetNumberOfDisplayedItems(itemSelectionWheel.NumberOfDisplayedItems);
@@ -41,7 +41,7 @@ namespace Taldaza.Unity.Gui.Noesis.Controls
 
         #region Properties
         
-        public ItemSelectionWheelView ItemSelectionWeel { get; private set; }
+        public ItemSelectionWheelView ItemSelectionWheel { get; private set; }
         public int SelectedIndex { get; private set; }
         public int NumberOfSlots { get; set; }
         public int CenterOrderID { get; private set; }
@@ -79,7 +79,7 @@ namespace Taldaza.Unity.Gui.Noesis.Controls
         public void SetSize(Size size)
         {
             _panelSize = size;
-            _itemSize = new Size(size.Width, size.Height / ItemSelectionWeel.NumberOfDisplayedItems);
+            _itemSize = new Size(size.Width, size.Height / ItemSelectionWheel.NumberOfDisplayedItems);
             _halfItemHeight = _itemSize.Height / 2f;
 
             foreach (Slot slot in _slots)
@@ -208,7 +208,7 @@ namespace Taldaza.Unity.Gui.Noesis.Controls
             {
                 Slot slot = new Slot(this, i);
                 _slots.Add(slot);
-                slot.ItemTemplate = ItemSelectionWeel.ItemTemplate;
+                slot.ItemTemplate = ItemSelectionWheel.ItemTemplate;
                 slot.OnAnimationCompleted += Slot_OnAnimationCompleted;
                 slot.MoveTo(slot.OrderID);
 
@@ -220,7 +220,7 @@ namespace Taldaza.Unity.Gui.Noesis.Controls
         {
             foreach (Slot slot in _slots)
             {
-                slot.ContentPresenter.ContentTemplate = ItemSelectionWeel.ItemTemplate;
+                slot.ContentPresenter.ContentTemplate = ItemSelectionWheel.ItemTemplate;
                 slot.OnAnimationCompleted -= Slot_OnAnimationCompleted;
                 _panel.Children.Remove(slot.ContentPresenter);
             }
@@ -237,10 +237,10 @@ namespace Taldaza.Unity.Gui.Noesis.Controls
                 int itemIndex = secondSlot.ItemIndex - 1;
                 if(itemIndex < 0)
                 {
-                    itemIndex = itemIndex + ItemSelectionWeel.ItemsCount;
+                    itemIndex = itemIndex + ItemSelectionWheel.ItemsCount;
                 }
 
-                firstSlot.Item = ItemSelectionWeel.GetItemFromIndex(itemIndex);
+                firstSlot.Item = ItemSelectionWheel.GetItemFromIndex(itemIndex);
                 firstSlot.ItemIndex = itemIndex;
             }
         }
@@ -252,12 +252,12 @@ namespace Taldaza.Unity.Gui.Noesis.Controls
             if (lastSlot != null && penultimateSlot != null)
             { 
                 int itemIndex = penultimateSlot.ItemIndex + 1;
-                if (itemIndex > ItemSelectionWeel.ItemsCount - 1)
+                if (itemIndex > ItemSelectionWheel.ItemsCount - 1)
                 {
-                    itemIndex = itemIndex - ItemSelectionWeel.ItemsCount;
+                    itemIndex = itemIndex - ItemSelectionWheel.ItemsCount;
                 }
 
-                lastSlot.Item = ItemSelectionWeel.GetItemFromIndex(itemIndex);
+                lastSlot.Item = ItemSelectionWheel.GetItemFromIndex(itemIndex);
                 lastSlot.ItemIndex = itemIndex;
             }
         }

@@ -10,12 +10,12 @@ namespace Taldaza.Unity.Gui.Noesis.Animations
 {
     public class DoubleAnimationBuilder : IDoubleAnimationBuilder
     {
-        private readonly IStoryboardBuilder _animationBuilder;
+        private readonly IStoryboardBuilder _storyboardBuilder;
         private readonly DoubleAnimation _doubleAnimation;
 
-        public DoubleAnimationBuilder(IStoryboardBuilder animationBuilder)
+        public DoubleAnimationBuilder(IStoryboardBuilder storyboardBuilder)
         {
-            _animationBuilder = animationBuilder;
+            _storyboardBuilder = storyboardBuilder;
             _doubleAnimation = new DoubleAnimation();
         }
 

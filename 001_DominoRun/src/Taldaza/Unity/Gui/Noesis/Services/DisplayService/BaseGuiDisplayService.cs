@@ -146,9 +146,9 @@ namespace Taldaza.Unity.Gui.Noesis.Services.DisplayService
 
             if (guiDisplayEntry.IsDisplayed == false) return false;
 
-            var gde = _visibleDisplayEntries.FirstOrDefault(de => de.GuiDisplayEntry == guiDisplayEntry);
+            var displayEntry = _visibleDisplayEntries.FirstOrDefault(de => de.GuiDisplayEntry == guiDisplayEntry);
 
-            if (gde != null) gde.DialogResult = dialogResult;
+            if (displayEntry != null) displayEntry.DialogResult = dialogResult;
 
             var guiDisplayEntryInternal = guiDisplayEntry as IGuiDisplayEntryInternal;
 

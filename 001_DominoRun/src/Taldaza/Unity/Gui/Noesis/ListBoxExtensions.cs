@@ -5,9 +5,9 @@ namespace Taldaza.Unity.Gui.Noesis
 {
     public static class ListBoxExtensions
     {
-        public static void ScrollIntoView(this ListBox itemsControl, object item, string itemsHostPanelName)
+        public static void ScrollIntoView(this ListBox listBox, object item, string itemsHostPanelName)
         {
-            var itemsHost = itemsControl.GetTemplateChild(itemsHostPanelName) as Panel;
+            var itemsHost = listBox.GetTemplateChild(itemsHostPanelName) as Panel;
 
             foreach (var listBoxItem in itemsHost.Children.Cast<ListBoxItem>())
                 if (listBoxItem != null && listBoxItem.DataContext == item)

@@ -4,7 +4,7 @@ namespace Taldaza.Unity.Services.Audio.NullAudioService
     {
         #region Members
 
-        private string _lastName = string.Empty;
+        private string _currentName = string.Empty;
 
         #endregion Members
 
@@ -20,7 +20,7 @@ namespace Taldaza.Unity.Services.Audio.NullAudioService
 
         public bool IsPlaying { get { return State == MusicState.IsPlaying; } }
         public MusicState State { get; private set; }
-        public string Current { get { return _lastName; } }
+        public string Current { get { return _currentName; } }
 
         #endregion Properties
 
@@ -45,7 +45,7 @@ namespace Taldaza.Unity.Services.Audio.NullAudioService
         {
             State = MusicState.IsPlaying;
 
-            _lastName = name;
+            _currentName = name;
         }
 
         public void Start()
@@ -57,12 +57,12 @@ namespace Taldaza.Unity.Services.Audio.NullAudioService
         {
             State = MusicState.IsPlaying;
 
-            _lastName = name;
+            _currentName = name;
         }
 
         public void Set(string name)
         {
-            _lastName = name;
+            _currentName = name;
         }
 
         public void Stop()

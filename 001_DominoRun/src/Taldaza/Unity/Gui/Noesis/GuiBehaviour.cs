@@ -166,12 +166,12 @@ namespace Taldaza.Unity.Gui.Noesis
                     if (rootViewModelType == null)
                         throw new InvalidOperationException(RootViewModelObject.name + " is an unknown type.");
 
-                    var rootViewModelObject = Activator.CreateInstance(rootViewModelType);
+                    var rootViewModelInstance = Activator.CreateInstance(rootViewModelType);
 
-                    if (rootViewModelObject == null)
+                    if (rootViewModelInstance == null)
                         throw new InvalidOperationException("Could not instantiate the following type: " + rootViewModelType.Name);
 
-                    RootViewModel = rootViewModelObject as BaseRootViewModel;
+                    RootViewModel = rootViewModelInstance as BaseRootViewModel;
                 }
 
                 if (RootViewModel == null)

@@ -104,10 +104,10 @@ namespace Taldaza.Unity.Gui.Noesis.Services.LocalizationService
         /// </summary>
         public void Add(string key, string resourceDictionaryPath, bool isDefault)
         {
-            var rs = NoesisGUISystem.LoadXaml(resourceDictionaryPath) as ResourceDictionary;
-            if (rs == null)
+            var resourceDictionary = NoesisGUISystem.LoadXaml(resourceDictionaryPath) as ResourceDictionary;
+            if (resourceDictionary == null)
                 throw new InvalidOperationException("Resource Dictionary could not be loaded.");
-            var localizationDictionary = new LocalizationDictionary(key, rs, isDefault);
+            var localizationDictionary = new LocalizationDictionary(key, resourceDictionary, isDefault);
             if (_dictionaries.Count == 0)
                 SelectedDictionary = localizationDictionary;
 

@@ -18,8 +18,7 @@ namespace Taldaza.Unity.Gui.Noesis.Animations
 
         public static IStoryboardBuilder Create()
         {
-            var builder = new StoryboardBuilder();
-            return builder;
+            return new StoryboardBuilder();
         }
 
         public IStoryboardBuilder AddDoubleAnimation(System.Action<IDoubleAnimationBuilder> action)

@@ -17,9 +17,7 @@ namespace Taldaza.Unity.Services.Audio.MasterAudio
         {
             PlaySoundResult playSoundResult = DarkTonic.MasterAudio.MasterAudio.PlaySound(name);
             
-            ISoundClip soundClip = new MasterAudioSoundClip(playSoundResult);
-
-            return soundClip;
+            return new MasterAudioSoundClip(playSoundResult);
         }
     }
 }

@@ -83,17 +83,16 @@ namespace Taldaza.Unity.Gui.Noesis.Services.DisplayService
         #region Methods
 
         /// <summary>
-        /// Both Close overloads cast GuiDisplayService to the generic service interface, so they
-        /// throw InvalidCastException if that service does not implement it.
+        /// Both Close overloads hand this entry to the display service to close.
         /// </summary>
         public void Close()
         {
-            ((IGuiDisplayService<DisplayUserControl>) GuiDisplayService).Close(this);
+            GuiDisplayService.Close(this);
         }
 
         public void Close(DialogResult dialogResult)
         {
-            ((IGuiDisplayService<DisplayUserControl>) GuiDisplayService).Close(this, dialogResult);
+            GuiDisplayService.Close(this, dialogResult);
         }
 
         #region IGuiDisplayEntry Members

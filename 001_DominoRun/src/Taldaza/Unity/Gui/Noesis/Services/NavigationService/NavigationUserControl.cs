@@ -29,12 +29,11 @@ namespace Taldaza.Unity.Gui.Noesis.Services.NavigationService
         #region Methods
 
         /// <summary>
-        /// Casts GuiNavigationService to the generic navigation interface, so a service that does
-        /// not implement it makes this throw InvalidCastException.
+        /// Asks the navigation service to go back to the previous page.
         /// </summary>
         public virtual void GoBack()
         {
-            ((INavigationService<NavigationUserControl>) GuiNavigationService).GoBack();
+            GuiNavigationService.GoBack();
         }
 
         #region INavigationEntry Members

@@ -364,7 +364,7 @@ namespace Taldaza.Data.SQLite
 			CheckValidFieldIndex(i);
 
             // Column names are read through the UTF-16 accessor.
-            String returnValue = ConversionHelper.ToString(Interop.SQLiteInterop.ColumnName16Internal(_currentStatement.Handle, i));
+            String returnValue = ConversionHelper.ToString(Interop.SQLiteInterop.ColumnName16(_currentStatement.Handle, i));
 			return returnValue;
 		}
 

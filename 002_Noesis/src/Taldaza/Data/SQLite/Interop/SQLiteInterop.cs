@@ -77,6 +77,6 @@ namespace Taldaza.Data.SQLite.Interop
 		public static extern IntPtr ColumnText16(IntPtr stmt, int index);
 
 		[DllImport(Library, EntryPoint = "sqlite3_column_name16")]
-		public static extern IntPtr ColumnName16Internal(IntPtr stmt, int index);
+		public static extern IntPtr ColumnName16(IntPtr stmt, int index);
 	}
 }

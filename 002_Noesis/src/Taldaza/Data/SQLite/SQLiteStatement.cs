@@ -18,7 +18,7 @@ namespace Taldaza.Data.SQLite
 		private SQLiteConnection _connection;
 		private string _query;
 
-		private IntPtr _resultHandle;
+		private IntPtr _handle;
 
 
 		public SQLiteStatement(SQLiteConnection connection, string query)
@@ -34,7 +34,7 @@ namespace Taldaza.Data.SQLite
 
 		public IntPtr Handle
 		{
-			get { return _resultHandle; }
+			get { return _handle; }
 		}
 
 		internal bool IsPrepared { get; private set; }
@@ -63,7 +63,7 @@ namespace Taldaza.Data.SQLite
 				_connection.Handle,
 				_query,
 				Encoding.UTF8.GetByteCount(_query),
-				out _resultHandle,
+				out _handle,
 				IntPtr.Zero);
 			
 			if (result != Result.Ok)
@@ -115,7 +115,7 @@ namespace Taldaza.Data.SQLite
 		}
 
 
-		private void Finalize2()
+		private void FinalizeStatement()
 		{
 			SQLiteInterop.Finalize(Handle);
 		}

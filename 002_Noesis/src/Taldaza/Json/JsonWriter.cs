@@ -48,9 +48,7 @@ namespace Taldaza.Json
             }
             else if (node.Type == ElementType.Object)
             {
-                // Overload resolution picks the private Write(JsonObject), not the public
-                // Write(JsonNode), so the builder is not reset mid-output.
-                Write(node.AsObject);
+                WriteToStringBuilder(node.AsObject);
             }
             
             // Checked apart from the chain above; a Value node never matches Array or Object, so
@@ -80,7 +78,7 @@ namespace Taldaza.Json
             _stringBuilder.Append(']');
         }
 
-        private void Write(JsonObject jsonObject)
+        private void WriteToStringBuilder(JsonObject jsonObject)
         {
             _stringBuilder.Append('{');
 

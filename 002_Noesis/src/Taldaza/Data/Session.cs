@@ -170,15 +170,15 @@ namespace Taldaza.Data
 			if (mapping == null) throw new MappingNotFoundException(typeof(T));
 			if (mapping.PrimaryKey == null) throw new Exception("Table mapping has no primary key set.");
 
-			object pv = mapping.PrimaryKey.GetValue(entity);
+			object primaryKeyValue = mapping.PrimaryKey.GetValue(entity);
 			// if there's no primary at all because the property is fresh, then this is suppose to be insert
-			if (pv == null) // is new entity
+			if (primaryKeyValue == null) // is new entity
 			{
 				return Add(mapping, entity, null);
 			}
 
 			// if primary is not null, but its the same as the column unsaved value, then this is suppose to be insert
-			if (mapping.PrimaryKey.UnsavedValue != null && pv.Equals(mapping.PrimaryKey.UnsavedValue))
+			if (mapping.PrimaryKey.UnsavedValue != null && primaryKeyValue.Equals(mapping.PrimaryKey.UnsavedValue))
 			{
 				return Add(mapping, entity, null);
 			}
@@ -212,16 +212,16 @@ namespace Taldaza.Data
 				tr = Connection.BeginTransaction();
 				foreach (T entity in entities)
 				{
-					object pv = mapping.PrimaryKey.GetValue(entity);
+					object primaryKeyValue = mapping.PrimaryKey.GetValue(entity);
 					// if there's no primary at all because the property is fresh, then this is suppose to be insert
-					if (pv == null) // is new entity
+					if (primaryKeyValue == null) // is new entity
 					{
 						n += Add(mapping, entity, tr) ? 1 : 0;
 						continue;
 					}
 
 					// if primary is not null, but its the same as the column unsaved value, then this is suppose to be insert
-					if (mapping.PrimaryKey.UnsavedValue != null && pv.Equals(mapping.PrimaryKey.UnsavedValue))
+					if (mapping.PrimaryKey.UnsavedValue != null && primaryKeyValue.Equals(mapping.PrimaryKey.UnsavedValue))
 					{
 						n += Add(mapping, entity, tr) ? 1 : 0;
 						continue;
@@ -484,8 +484,8 @@ namespace Taldaza.Data
 					{
 						string sql = "select last_insert_rowid();";
 						cmd.CommandText = LastSqlStatement = sql;
-						object rid = cmd.ExecuteScalar();
-						tableMapping.PrimaryKey.SetValue(entity, rid);
+						object rowId = cmd.ExecuteScalar();
+						tableMapping.PrimaryKey.SetValue(entity, rowId);
 					}
 				}
 

@@ -163,9 +163,7 @@ namespace Taldaza.Data.SQLite
 				throw new ArgumentException("isolationLevel");
 			}
 
-			var transaction = new SQLiteTransaction(this) { IsolationLevel = isolationLevel };
-
-			return transaction;
+			return new SQLiteTransaction(this) { IsolationLevel = isolationLevel };
 		}
 
 		public void ChangeDatabase(String databaseName)

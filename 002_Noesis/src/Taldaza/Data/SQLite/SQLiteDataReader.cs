@@ -137,8 +137,7 @@ namespace Taldaza.Data.SQLite
 		/// </summary>
 		public Boolean NextResult()
 		{
-			var returnValue = Read();
-			return returnValue;
+			return Read();
 		}
 
 		public Boolean Read()
@@ -184,8 +183,7 @@ namespace Taldaza.Data.SQLite
 		{
 			CheckValidFieldIndex(i);
 
-			var returnValue = Convert.ToBoolean(GetValue(i), CultureInfo.CurrentCulture);
-			return returnValue;
+			return Convert.ToBoolean(GetValue(i), CultureInfo.CurrentCulture);
 		}
 
 		public byte GetByte(int i)
@@ -194,8 +192,7 @@ namespace Taldaza.Data.SQLite
 
             // The column is read as a 32-bit integer. Convert.ToByte throws OverflowException
             // outside 0..255, for example on 300.
-            byte returnValue = Convert.ToByte(Interop.SQLiteInterop.ColumnInt(_currentStatement.Handle, i));
-			return returnValue;
+            return Convert.ToByte(Interop.SQLiteInterop.ColumnInt(_currentStatement.Handle, i));
 		}
 
 		public long GetBytes(int i, long fieldOffset, byte[] buffer, int bufferOffset, int length)
@@ -237,8 +234,7 @@ namespace Taldaza.Data.SQLite
 			CheckValidFieldIndex(i);
 
 			// The integer is taken as a UTF-16 code, for example 65 gives 'A'.
-			var result = Convert.ToChar(Interop.SQLiteInterop.ColumnInt(_currentStatement.Handle, i));
-			return result;
+			return Convert.ToChar(Interop.SQLiteInterop.ColumnInt(_currentStatement.Handle, i));
 		}
 
 		public long GetChars(int i, long fieldOffset, char[] buffer, int bufferOffset, int length)
@@ -337,8 +333,7 @@ namespace Taldaza.Data.SQLite
 			// -32768..32767.
 			CheckValidFieldType(i, DbType.Int16);
 
-            short returnValue = Convert.ToInt16(Interop.SQLiteInterop.ColumnInt(_currentStatement.Handle, i));
-			return returnValue;
+            return Convert.ToInt16(Interop.SQLiteInterop.ColumnInt(_currentStatement.Handle, i));
 		}
 
 		public Int32 GetInt32(int i)
@@ -346,8 +341,7 @@ namespace Taldaza.Data.SQLite
 			CheckValidFieldIndex(i);
 			CheckValidFieldType(i, DbType.Int32);
 
-		    Int32 returnValue = Interop.SQLiteInterop.ColumnInt(_currentStatement.Handle, i);
-			return returnValue;
+		    return Interop.SQLiteInterop.ColumnInt(_currentStatement.Handle, i);
 		}
 
 		public Int64 GetInt64(int i)
@@ -355,8 +349,7 @@ namespace Taldaza.Data.SQLite
 			CheckValidFieldIndex(i);
 			CheckValidFieldType(i, DbType.Int64);
 
-            Int64 returnValue = Interop.SQLiteInterop.ColumnInt64(_currentStatement.Handle, i);
-			return returnValue;
+            return Interop.SQLiteInterop.ColumnInt64(_currentStatement.Handle, i);
 		}
 
 		public String GetName(int i)
@@ -364,8 +357,7 @@ namespace Taldaza.Data.SQLite
 			CheckValidFieldIndex(i);
 
             // Column names are read through the UTF-16 accessor.
-            String returnValue = ConversionHelper.ToString(Interop.SQLiteInterop.ColumnName16(_currentStatement.Handle, i));
-			return returnValue;
+            return ConversionHelper.ToString(Interop.SQLiteInterop.ColumnName16(_currentStatement.Handle, i));
 		}
 
 		public int GetOrdinal(String name)
@@ -390,8 +382,7 @@ namespace Taldaza.Data.SQLite
 		{
 			CheckValidFieldIndex(i);
 
-            String returnValue = Interop.ConversionHelper.ToString(Interop.SQLiteInterop.ColumnText16(_currentStatement.Handle, i));
-			return returnValue;
+            return Interop.ConversionHelper.ToString(Interop.SQLiteInterop.ColumnText16(_currentStatement.Handle, i));
 		}
 
 		public object GetValue(int i)

@@ -109,7 +109,7 @@ namespace Taldaza.Data.SQLite
 			}
 
 			// Dispose unmanaged resources
-			Result result = SQLiteInterop.Finalize(Handle);
+			SQLiteInterop.Finalize(Handle);
 
 			_isDisposed = true;
 		}

@@ -21,10 +21,8 @@ namespace Taldaza.Data.SqlBuilder {
         /// DELETE FROM Item WHERE Id=?;.
         /// </summary>
         public static string CreateDeleteSql<T>(ITableMapping tableMapping, T entity) {
-            string query = "DELETE FROM " + tableMapping.TableName +
+            return "DELETE FROM " + tableMapping.TableName +
                                    " WHERE " + tableMapping.PrimaryKey.Name + "=?;";
-
-            return query;
         }
 
         /// <summary>

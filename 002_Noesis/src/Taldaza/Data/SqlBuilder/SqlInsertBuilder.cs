@@ -61,11 +61,9 @@ namespace Taldaza.Data.SqlBuilder {
                 }
             }
 
-            string query = "INSERT INTO " + tableMapping.TableName +
+            return "INSERT INTO " + tableMapping.TableName +
                                    " (" + columns + ")" +
                                    " VALUES (" + values + ");";
-
-            return query;
         }
 
         #endregion methods

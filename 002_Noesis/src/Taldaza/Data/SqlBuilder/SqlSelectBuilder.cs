@@ -27,10 +27,8 @@ namespace Taldaza.Data.SqlBuilder {
             string selectList = SqlBuilderHelper.GetSelectList(_tableMapping);
             // E.g. columns Id and Name on table Item give SELECT Id, Name FROM Item, with no WHERE
             // clause and no semicolon.
-            string query = "SELECT " + selectList +
+            return "SELECT " + selectList +
                                    " FROM " + _tableMapping.TableName;
-
-            return query;
         }
 
         /// <summary>
@@ -39,10 +37,8 @@ namespace Taldaza.Data.SqlBuilder {
         /// </summary>
         public string GetQuerySql(ITableMapping tableMapping) {
             string selectList = SqlBuilderHelper.GetSelectList(tableMapping);
-            string query = "SELECT " + selectList +
+            return "SELECT " + selectList +
                                    " FROM " + tableMapping.TableName;
-
-            return query;
         }
 
         public override string ToSql() {

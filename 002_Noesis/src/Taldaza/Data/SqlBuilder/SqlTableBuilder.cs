@@ -31,9 +31,7 @@ namespace Taldaza.Data.SqlBuilder {
             }
 
             // With no columns the list stays null and the text ends with " ();".
-            string ret = dialect.CreateTableString + " IF NOT EXISTS " + tableMapping.TableName + " (" + columns + ");";
-
-            return ret;
+            return dialect.CreateTableString + " IF NOT EXISTS " + tableMapping.TableName + " (" + columns + ");";
         }
 
         public static string GetDropTableSql(Dialect dialect, ITableMapping tableMapping) {
@@ -47,9 +45,7 @@ namespace Taldaza.Data.SqlBuilder {
 
             // Only the table name goes into the statement, which has no IF EXISTS and no trailing
             // semicolon.
-            string ret = "DROP TABLE " + tableMapping.TableName;
-
-            return ret;
+            return "DROP TABLE " + tableMapping.TableName;
         }
 
         #endregion methods

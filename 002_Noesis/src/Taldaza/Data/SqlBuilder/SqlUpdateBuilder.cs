@@ -60,10 +60,8 @@ namespace Taldaza.Data.SqlBuilder {
 
             // E.g. Item with Name Bob, Active true gives UPDATE Item SET Name='Bob', Active=1
             // WHERE Id=?;.
-            string query = "UPDATE " + tableMapping.TableName +
+            return "UPDATE " + tableMapping.TableName +
                                    " SET " + values + " " + where + ";";
-
-            return query;
         }
 
         #endregion methods

@@ -108,8 +108,7 @@ namespace Taldaza
             // unchanged to either branch.
             if (_comparer != null)
             {
-                var retVal = enumerable.OrderBy(_orderBy, _comparer, isAscending);
-                return retVal;
+                return enumerable.OrderBy(_orderBy, _comparer, isAscending);
             }
             else
             {
@@ -141,8 +140,7 @@ namespace Taldaza
             // is, so one object can sort in different directions in different places.
             if (_comparer != null)
             {
-                var retVal = enumerable.ThenBy(_orderBy, _comparer, isAscending);
-                return retVal;
+                return enumerable.ThenBy(_orderBy, _comparer, isAscending);
             }
             else
             {

@@ -141,9 +141,7 @@ namespace Taldaza.Json
                             throw new InvalidFormatException("Parsing object: Expected a value for '" + key + "'");
                         }
 
-                        JsonNode jsonNode = Parse(token);
-
-                        jsonObject[key] = jsonNode;
+                        jsonObject[key] = Parse(token);
 
                         break;
 
@@ -268,8 +266,7 @@ namespace Taldaza.Json
 
                         try
                         {
-                            char hex2 = (char)Convert.ToInt32(hex, 16);
-                            s.Append(hex2);
+                            s.Append((char)Convert.ToInt32(hex, 16));
                         }
                         catch (Exception e)
                         {

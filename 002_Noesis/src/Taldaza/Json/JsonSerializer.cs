@@ -146,9 +146,7 @@ namespace Taldaza.Json
 
             foreach (object item in list)
             {
-                JsonNode jsonNode = ConvertObjectToJsonNode(item, item != null ? item.GetType() : type);
-
-                jsonArray.Add(jsonNode);
+                jsonArray.Add(ConvertObjectToJsonNode(item, item != null ? item.GetType() : type));
             }
 
             return jsonArray;

@@ -176,7 +176,7 @@ namespace Taldaza.Updates
 			// This comparison uses the overloaded ==, which checks the reference first, so it does
 			// not call back into this method.
 			VersionInfo vi = obj as VersionInfo;
-			if (vi == (VersionInfo)null) {
+			if (vi == null) {
 				return false;
 			}
 			
@@ -216,7 +216,7 @@ namespace Taldaza.Updates
 			}
 			
 			VersionInfo vi = other as VersionInfo;
-			if (vi == (VersionInfo)null) {
+			if (vi == null) {
 				throw new ArgumentException("Argument must be of type VersionInfo", "other");
 			}
 				
@@ -235,7 +235,7 @@ namespace Taldaza.Updates
 		/// <returns>Value indicating the relative order of the objects being compared.</returns>
 		public int CompareTo(VersionInfo other)
 		{
-			if (other == (VersionInfo)null) {
+			if (other == null) {
 				return 1;
 			}
 			
@@ -271,7 +271,7 @@ namespace Taldaza.Updates
 		/// <param name="other">The VersionInfo to compare with the current object.</param>
 		public bool Equals(VersionInfo other)
 		{
-			if (other == (VersionInfo)null) {
+			if (other == null) {
 				return false;
 			}
 			
@@ -328,7 +328,7 @@ namespace Taldaza.Updates
 		{
 			// Only a null left operand throws. A null right operand goes to CompareTo, which ranks
 			// it below any version, so vi < null is false and vi > null is true.
-			if (vi1 == (VersionInfo)null) {
+			if (vi1 == null) {
 				throw new ArgumentNullException("vi1");
 			}
 			
@@ -337,7 +337,7 @@ namespace Taldaza.Updates
 		
 		public static bool operator <=(VersionInfo vi1, VersionInfo vi2)
 		{
-			if (vi1 == (VersionInfo)null) {
+			if (vi1 == null) {
 				throw new ArgumentNullException("vi1");
 			}
 			
@@ -358,7 +358,7 @@ namespace Taldaza.Updates
 		
 		public static bool operator >(VersionInfo vi1, VersionInfo vi2)
 		{
-			if (vi1 == (VersionInfo)null) {
+			if (vi1 == null) {
 				throw new ArgumentNullException("vi1");
 			}
 			
@@ -367,7 +367,7 @@ namespace Taldaza.Updates
 		
 		public static bool operator >=(VersionInfo vi1, VersionInfo vi2)
 		{
-			if (vi1 == (VersionInfo)null) {
+			if (vi1 == null) {
 				throw new ArgumentNullException("vi1");
 			}
 			

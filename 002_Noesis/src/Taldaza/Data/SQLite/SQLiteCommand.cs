@@ -30,11 +30,11 @@ namespace Taldaza.Data.SQLite
 
 		#region Constructors/Destructors
 
-		public SQLiteCommand(SQLiteConnection connection) : this((string)null, connection, (SQLiteTransaction)null)
+		public SQLiteCommand(SQLiteConnection connection) : this(null, connection, null)
 		{
 		}
 
-		public SQLiteCommand(string commandText, SQLiteConnection connection) : this(commandText, connection, (SQLiteTransaction)null)
+		public SQLiteCommand(string commandText, SQLiteConnection connection) : this(commandText, connection, null)
 		{
 		}
 

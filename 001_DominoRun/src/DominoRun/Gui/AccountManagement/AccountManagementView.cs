@@ -274,7 +274,7 @@ namespace DominoRun.Gui.AccountManagement
             this.FetchUserdetailsCommand = new RelayCommand(OnFetchUserdetailsCommand, OnCanFetchUserDetailsCommand);
             this.OpenActivationDialogCommand = new RelayCommand(OnOpenActivationDialog);
 
-            AccountManager.Instance.PerformFetchUserdetailsRequested += this.SharedAccountData_PerformFetchUserdetailsRequested;
+            AccountManager.Instance.PerformFetchUserdetailsRequested += this.AccountManager_PerformFetchUserdetailsRequested;
         }
 
         protected override void OnEndPostInit()
@@ -409,7 +409,7 @@ namespace DominoRun.Gui.AccountManagement
             this.ShowInnerDialog();
         }
 
-        private void SharedAccountData_PerformFetchUserdetailsRequested()
+        private void AccountManager_PerformFetchUserdetailsRequested()
         {
             this.PerformFetchUserdetails();
         }

@@ -85,7 +85,7 @@ namespace DominoRun.Gui.AccountManagement
             RecoverUserCommand = new RelayCommand(OnRecoverUserCommand);
             RecoverPasswordCommand = new RelayCommand(OnRecoverPasswordCommand);
 
-            SingletonBehaviour<DominoRun.AccountManagement.AccountManager>.Instance.AutoLoginRequested += SharedAccountData_AutoLoginRequested;
+            SingletonBehaviour<DominoRun.AccountManagement.AccountManager>.Instance.AutoLoginRequested += AccountManager_AutoLoginRequested;
         }
 
         protected override void OnFetchStoryboards()
@@ -190,7 +190,7 @@ namespace DominoRun.Gui.AccountManagement
             UpdateLoginMessage();
         }
 
-        private void SharedAccountData_AutoLoginRequested(string username, string password)
+        private void AccountManager_AutoLoginRequested(string username, string password)
         {
             Username = username;
             Password = password;

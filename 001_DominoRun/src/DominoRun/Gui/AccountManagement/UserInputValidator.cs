@@ -17,10 +17,10 @@ namespace DominoRun.Gui.AccountManagement
             if (email == null || email.Length < 8)
                 return AccountManagementMessage.EmailRequirements;
 
-            var index1 = email.IndexOf('@');
-            var index2 = email.LastIndexOf('.');
+            var atIndex = email.IndexOf('@');
+            var lastDotIndex = email.LastIndexOf('.');
 
-            if (index1 == -1 || index2 == -1 || index1 > index2)
+            if (atIndex == -1 || lastDotIndex == -1 || atIndex > lastDotIndex)
                 return AccountManagementMessage.EmailRequirements;
 
             return AccountManagementMessage.None;

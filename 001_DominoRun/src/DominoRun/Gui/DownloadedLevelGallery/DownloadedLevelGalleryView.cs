@@ -134,7 +134,7 @@ namespace DominoRun.Gui.DownloadedLevelGallery
             this._worldDataProvider = ServiceManager.Instance.Resolve<IWorldDataProvider>();
             this._themeDataProvider = ServiceManager.Instance.Resolve<IThemesDataProvider>();
 
-            this._downloadedLevelWorld = _worldDataProvider.GetAll(w => w.WorldType == 999).FirstOrDefault();
+            this._downloadedLevelWorld = _worldDataProvider.GetAll(w => w.WorldType == (int)WorldType.DownloadedUserContent).FirstOrDefault();
 
             this.Levels = new ObservableCollection<UserLevelContainer>();
 

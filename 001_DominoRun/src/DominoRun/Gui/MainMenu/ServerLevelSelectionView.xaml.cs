@@ -126,7 +126,7 @@ namespace DominoRun.Gui.MainMenu
             _analyticsService = Singleton<ServiceManager>.Instance.Resolve<IAnalyticsService>();
 
             if(_worldDataProvider != null)
-                _userDataWorld = _worldDataProvider.GetAll(w => w.WorldType == 999).FirstOrDefault();
+                _userDataWorld = _worldDataProvider.GetAll(w => w.WorldType == (int)WorldType.DownloadedUserContent).FirstOrDefault();
 
             DownloadLevelCommand = new RelayCommand<ServerLevelContainer>(OnDownloadLevelCommand);
             DeleteLevelCommand = new RelayCommand<ServerLevelContainer>(OnDeleteLevelCommand);

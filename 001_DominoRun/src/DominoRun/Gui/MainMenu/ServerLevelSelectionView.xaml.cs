@@ -168,10 +168,10 @@ namespace DominoRun.Gui.MainMenu
             {
                 foreach (var webserviceLevel in webserviceLevelList)
                 {
-                    var containerData = new ServerLevelContainer(Localization, webserviceLevel);
-                    containerData.IsInLocalDB = _downloadedLevels.Any(l => l.ReferenceID == webserviceLevel.ID);
+                    var levelContainer = new ServerLevelContainer(Localization, webserviceLevel);
+                    levelContainer.IsInLocalDB = _downloadedLevels.Any(l => l.ReferenceID == webserviceLevel.ID);
 
-                    Levels.Add(containerData);
+                    Levels.Add(levelContainer);
                 }
             });
         }
@@ -260,15 +260,15 @@ namespace DominoRun.Gui.MainMenu
                 return;
             }
 
-            var updatedLevel = _downloadedLevels.FirstOrDefault(l => l.ReferenceID == levelContainer.Level.ID);
-            if (updatedLevel == null)
+            var downloadedLevel = _downloadedLevels.FirstOrDefault(l => l.ReferenceID == levelContainer.Level.ID);
+            if (downloadedLevel == null)
             {
                 return;
             }
 
-            if (_levelDataProvider.DeleteWholeLevel(updatedLevel))
+            if (_levelDataProvider.DeleteWholeLevel(downloadedLevel))
             {
-                _downloadedLevels.Remove(updatedLevel);
+                _downloadedLevels.Remove(downloadedLevel);
                 levelContainer.IsInLocalDB = false;
             }
         }

@@ -122,12 +122,12 @@ namespace DominoRun.Gui.Dialogs
 
             if (guiDisplayContext.UserData is MessageDialogUserData)
             {
-                MessageDialogUserData messageDialogContext = guiDisplayContext.UserData as MessageDialogUserData;
+                MessageDialogUserData messageDialogUserData = guiDisplayContext.UserData as MessageDialogUserData;
 
-                this.Title = messageDialogContext.AutoLocalize ? Localization.Localize(messageDialogContext.Title) : messageDialogContext.Title;
-                this.Message = messageDialogContext.AutoLocalize ? Localization.Localize(messageDialogContext.Message) : messageDialogContext.Message;
+                this.Title = messageDialogUserData.AutoLocalize ? Localization.Localize(messageDialogUserData.Title) : messageDialogUserData.Title;
+                this.Message = messageDialogUserData.AutoLocalize ? Localization.Localize(messageDialogUserData.Message) : messageDialogUserData.Message;
 
-                AddButtons(messageDialogContext.Buttons);
+                AddButtons(messageDialogUserData.Buttons);
             }
             else if (guiDisplayContext.UserData is string)
             {
@@ -186,11 +186,11 @@ namespace DominoRun.Gui.Dialogs
 
         #region events
 
-        void OnButtonCommand(MessageDialogBaseButton buttonData)
+        void OnButtonCommand(MessageDialogBaseButton button)
         {
-            Debug.Log("ButtonClick: " + buttonData.DialogResult.ToString());
+            Debug.Log("ButtonClick: " + button.DialogResult.ToString());
 
-            this.Close(buttonData.DialogResult);
+            this.Close(button.DialogResult);
         }
 
         #endregion

@@ -149,11 +149,11 @@ namespace DominoRun.Gui.DownloadedLevelGallery
 
         void _scrollViewer_ScrollChanged(object sender, Noesis.ScrollChangedEventArgs e)
         {
-            var c = _scrollViewer.HorizontalOffset - _oldHorizontalScrollOffset;
+            var delta = _scrollViewer.HorizontalOffset - _oldHorizontalScrollOffset;
             _oldHorizontalScrollOffset = _scrollViewer.HorizontalOffset;
 
             Vector3 newPos = ParallaxManager.Instance.RefTargetPosition;
-            newPos += new Vector3(c / 200, 0.0f, 0.0f);
+            newPos += new Vector3(delta / 200, 0.0f, 0.0f);
 
             Singleton<ParallaxThemeManager>.Instance.MoveReferenceTarget(newPos);
 
@@ -224,9 +224,9 @@ namespace DominoRun.Gui.DownloadedLevelGallery
                 return;
             }
 
-            var scrViewer = sender as ScrollViewer;
+            var scrollViewer = sender as ScrollViewer;
 
-            if (scrViewer == _scrollViewer)
+            if (scrollViewer == _scrollViewer)
             {
                 _scrollViewer2.ScrollToHorizontalOffset(e.HorizontalOffset);
             }

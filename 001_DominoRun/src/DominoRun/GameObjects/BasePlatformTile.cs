@@ -7,7 +7,7 @@ namespace DominoRun.GameObjects
     {
         public override string PlaceSound
         {
-            get { return "BlockPlacement"; }
+            get { return SoundNames.PlacePlatform; }
         }
 
         public abstract PlatformTileType Type { get; }

@@ -47,7 +47,7 @@ namespace DominoRun.GameObjects
                 GameField.Logic.EvaluateBlockStates();
 
                 GameField.IncreaseGameStatisticValue(StatisticType.BlocksExploded);
-                PlaySound("Explosion");
+                PlaySound(SoundNames.Explosion);
             }
         }
     }

@@ -25,7 +25,7 @@ namespace DominoRun.GameObjects
                     {
                         TargetField.Add(PlatformTileType.Standard);
                         GameField.IncreaseGameStatisticValue(StatisticType.BlocksBridgesBuilt);
-                        PlaySound("Bridger");
+                        PlaySound(SoundNames.Bridger);
                     }
                     State = BlockState.Resting;
 

@@ -23,7 +23,7 @@ namespace DominoRun.GameObjects
 
         public override string PlaceSound
         {
-            get { return "BlockPlacement"; }
+            get { return SoundNames.PlaceRemotePusher; }
         }
 
         public bool HasContact { get; private set; }
@@ -264,7 +264,7 @@ namespace DominoRun.GameObjects
                 {
                     Debug.Log("RP remote pushed block");
                     block.ApplyToppleDirect(Properties.Direction);
-                    PlaySound("PusherPush");
+                    PlaySound(SoundNames.PusherPush);
                     return;
                 }
             }
@@ -314,7 +314,7 @@ namespace DominoRun.GameObjects
             // only push if blocks comes from the correct direction
             if (relX < myX)
             {
-                PlaySound("PusherPush");
+                PlaySound(SoundNames.PusherPush);
                 InformOtherRemotePusher();
             }
 

@@ -27,7 +27,7 @@ namespace DominoRun.GameObjects
 
 			GameField.SpecialObjects.Add(SpecialObjectType.Rubble, GameFieldTile.Index, string.Empty);
 			GameField.IncreaseGameStatisticValue(StatisticType.BlocksDestroyed, 2);
-			PlaySound("Rubble");
+			PlaySound(SoundNames.Rubble);
 			GameField.Logic.ReportError(LoseCauses.BlockDestroyed);
 		}
 

@@ -46,7 +46,7 @@ namespace DominoRun.GameObjects
             block2.ApplyToppleDirect(Direction.Left);
 
             GameField.IncreaseGameStatisticValue(StatisticType.BlocksSplit);
-            PlaySound("Splitter");
+            PlaySound(SoundNames.Splitter);
         }
     }
 }

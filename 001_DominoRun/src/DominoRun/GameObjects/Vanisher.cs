@@ -27,7 +27,7 @@ namespace DominoRun.GameObjects
             Destroy(this);
             Delete();
 
-            PlaySound("Vanish");
+            PlaySound(SoundNames.Vanish);
 
             GameField.Logic.EvaluateBlockStates();
             GameField.IncreaseGameStatisticValue(StatisticType.BlocksVanished);

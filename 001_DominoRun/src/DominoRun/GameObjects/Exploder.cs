@@ -18,8 +18,7 @@ namespace DominoRun.GameObjects
 
         protected override void CreateExplosion()
         {
-            Object exp =
-                Instantiate(Resources.Load("Explosions/ExplosionPrefab"), transform.position,
+            Instantiate(Resources.Load("Explosions/ExplosionPrefab"), transform.position,
                     Quaternion.identity);
         }
 
@@ -38,7 +37,7 @@ namespace DominoRun.GameObjects
                 Destroy(myBlock);
                 Delete();
 
-                PlatformTile platformTile = (PlatformTile) GameFieldTile.PlatformTile;
+                PlatformTile platformTile = GameFieldTile.PlatformTile;
                 platformTile.Remove();
                 Destroy(platformTile);
                 GameField.Platforms.Remove(platformTile);

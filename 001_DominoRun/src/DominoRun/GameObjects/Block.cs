@@ -314,7 +314,7 @@ namespace DominoRun.GameObjects
 
         protected virtual void OnSidewardsFinished()
         {
-            RaiseOnBeforeFinished();
+            PlayRestSound();
 
             State = BlockState.Resting;
             ToppleMode = ToppleMode.Finished;
@@ -366,7 +366,7 @@ namespace DominoRun.GameObjects
             {
                 MoveTo(TargetField);
                 Spin(Direction.None);
-                RaiseOnBeforeFinished();
+                PlayRestSound();
 
                 State = BlockState.Resting;
 
@@ -395,7 +395,7 @@ namespace DominoRun.GameObjects
         {
         }
 
-        protected void RaiseOnBeforeFinished()
+        protected void PlayRestSound()
         {
             PlaySound(SoundNames.BlockRest);
         }

@@ -64,7 +64,7 @@ namespace DominoRun.GameObjects
                             return;
                         }
 
-                        RaiseOnBeforeFinished();
+                        PlayRestSound();
 
                         State = BlockState.Resting;
                         ToppleMode = ToppleMode.Finished;

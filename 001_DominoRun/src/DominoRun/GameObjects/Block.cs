@@ -112,7 +112,7 @@ namespace DominoRun.GameObjects
 
         protected Direction FallingDirection { get; set; }
 
-        protected GameFieldTile TargetField { get; set; }
+        protected GameFieldTile TargetTile { get; set; }
 
         protected bool IsFallingLeft
         {
@@ -222,7 +222,7 @@ namespace DominoRun.GameObjects
 
             BaseGameFieldTileAttachment attachment = other.GetComponent<BaseGameFieldTileAttachment>();
 
-            if (attachment != null && TargetField != null && attachment.GameFieldTile == TargetField)
+            if (attachment != null && TargetTile != null && attachment.GameFieldTile == TargetTile)
             {
                 _hasTargetContact = true;
             }
@@ -281,24 +281,24 @@ namespace DominoRun.GameObjects
         protected virtual ToppleMode UpdateTarget(Direction direction)
         {
             FallingDirection = direction;
-            TargetField = GameFieldTile.GetNeighbour(direction);
+            TargetTile = GameFieldTile.GetNeighbour(direction);
 
-            if (TargetField == null)
+            if (TargetTile == null)
             {
                 return ToppleMode.DownwardsFailure;
             }
 
-            if (TargetField.PlatformTile != null)
+            if (TargetTile.PlatformTile != null)
             {
                 return ToppleMode.Sidewards;
             }
 
             do
             {
-                TargetField = TargetField.GetNeighbour(Direction.Down);
-            } while ((TargetField != null) && (TargetField.PlatformTile == null));
+                TargetTile = TargetTile.GetNeighbour(Direction.Down);
+            } while ((TargetTile != null) && (TargetTile.PlatformTile == null));
 
-            return TargetField != null ? ToppleMode.Downwards : ToppleMode.DownwardsFailure;
+            return TargetTile != null ? ToppleMode.Downwards : ToppleMode.DownwardsFailure;
         }
 
         /// <summary>
@@ -319,7 +319,7 @@ namespace DominoRun.GameObjects
             State = BlockState.Resting;
             ToppleMode = ToppleMode.Finished;
 
-            bool isStopped = !FellFlat && TargetField != null && TargetField.Blocks.IsAnyBlocking;
+            bool isStopped = !FellFlat && TargetTile != null && TargetTile.Blocks.IsAnyBlocking;
             GameField.IncreaseGameStatisticValue(isStopped ? StatisticType.BlocksStopped : StatisticType.BlocksToppledFlat);
 
             GameField.Logic.EvaluateBlockStates();
@@ -330,7 +330,7 @@ namespace DominoRun.GameObjects
         /// </summary>
         protected virtual void HandleDownwards()
         {
-            Vector3 landing = GameField.GetPositionForBlock(TargetField.Index);
+            Vector3 landing = GameField.GetPositionForBlock(TargetTile.Index);
             Vector3 position = transform.position;
 
             position.x = landing.x;
@@ -343,8 +343,8 @@ namespace DominoRun.GameObjects
                 return;
             }
 
-            Block block = TargetField.Blocks.FirstBlock;
-            SpecialObject specialObject = TargetField.SpecialObject;
+            Block block = TargetTile.Blocks.FirstBlock;
+            SpecialObject specialObject = TargetTile.SpecialObject;
 
             ToppleMode = ToppleMode.Finished;
 
@@ -364,7 +364,7 @@ namespace DominoRun.GameObjects
             }
             else
             {
-                MoveTo(TargetField);
+                MoveTo(TargetTile);
                 Spin(Direction.None);
                 PlayRestSound();
 
@@ -408,8 +408,8 @@ namespace DominoRun.GameObjects
         /// </summary>
         private void Topple()
         {
-            bool isLeaning = TargetField != null && (TargetField.Blocks.HasBlock || TargetField.SpecialObject != null);
-            float finalTilt = isLeaning ? LeanAngle : (TargetField != null && TargetField.PlatformTile != null ? 90f : 100f);
+            bool isLeaning = TargetTile != null && (TargetTile.Blocks.HasBlock || TargetTile.SpecialObject != null);
+            float finalTilt = isLeaning ? LeanAngle : (TargetTile != null && TargetTile.PlatformTile != null ? 90f : 100f);
 
             _tilt = Mathf.Min(finalTilt, _tilt + ToppleSpeed * Time.deltaTime);
             transform.rotation = Quaternion.Euler(0f, 0f, (IsUpsideDown ? 180f : 0f) + (IsFallingLeft ? _tilt : -_tilt));
@@ -447,7 +447,7 @@ namespace DominoRun.GameObjects
 
         private bool IsTargetSettled()
         {
-            GameFieldTileBlocks blocks = TargetField.Blocks;
+            GameFieldTileBlocks blocks = TargetTile.Blocks;
 
             return !blocks.HasBlock || blocks.HasAnyState(BlockState.Resting) || blocks.IsSettledForWin || blocks.IsAnyBlocking;
         }

@@ -21,9 +21,9 @@ namespace DominoRun.GameObjects
                 if ((IsFallingLeft && (gameObject.transform.rotation.eulerAngles.z > rotationAngle))
                     || (IsFallingRight && (gameObject.transform.rotation.eulerAngles.z < (360f - rotationAngle))))
                 {
-                    if (TargetField != null)
+                    if (TargetTile != null)
                     {
-                        TargetField.Add(PlatformTileType.Standard);
+                        TargetTile.Add(PlatformTileType.Standard);
                         GameField.IncreaseGameStatisticValue(StatisticType.BlocksBridgesBuilt);
                         PlaySound(SoundNames.Bridger);
                     }
@@ -33,7 +33,7 @@ namespace DominoRun.GameObjects
 
                     myBlock.Remove();
 
-                    if (TargetField != null)
+                    if (TargetTile != null)
                     {
                         Delete();
                     }
@@ -53,14 +53,14 @@ namespace DominoRun.GameObjects
 
             if (target == null)
             {
-                TargetField = null;
+                TargetTile = null;
                 FallingDirection = direction;
                 return ToppleMode.DownwardsFailure;
             }
 
             if (target.PlatformTile != null)
             {
-                TargetField = target;
+                TargetTile = target;
                 FallingDirection = direction;
                 Debug.Log("Sidewards " + FallingDirection);
                 _sidewardsClosingGap = false;
@@ -76,7 +76,7 @@ namespace DominoRun.GameObjects
 
                 if (indirectTarget != null && indirectTarget.PlatformTile != null)
                 {
-                    TargetField = target;
+                    TargetTile = target;
                     FallingDirection = direction;
                     _sidewardsClosingGap = true;
                     Debug.Log("Sidewards Close Gap! " + FallingDirection);
@@ -90,7 +90,7 @@ namespace DominoRun.GameObjects
                 target = target.GetNeighbour(Direction.Down);
             } while ((target != null) && (target.PlatformTile == null));
 
-            TargetField = target;
+            TargetTile = target;
             FallingDirection = direction;
 
             Debug.Log("Downwards " + FallingDirection);

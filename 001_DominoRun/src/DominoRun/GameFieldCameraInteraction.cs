@@ -29,8 +29,8 @@ namespace DominoRun {
         private float _requiredScreenBorderDistance;
         private float _screenBorderDistanceLeft;
         private float _screenBorderDistanceRight;
-        private float _screenBorderDistanceTop;
         private float _screenBorderDistanceBottom;
+        private float _screenBorderDistanceTop;
 
         private float _screenFactor;
 
@@ -206,11 +206,11 @@ namespace DominoRun {
                 offsetX = _cameraSpeed * ((screenPosition.x - _screenBorderDistanceRight) / _screenBorderDistanceLeft) * deltaTime;
             }
 
-            if (screenPosition.y < _screenBorderDistanceTop) {
-                offsetY = -_cameraSpeed * (1 - (screenPosition.y / _screenBorderDistanceTop)) * deltaTime;
+            if (screenPosition.y < _screenBorderDistanceBottom) {
+                offsetY = -_cameraSpeed * (1 - (screenPosition.y / _screenBorderDistanceBottom)) * deltaTime;
             }
-            else if (screenPosition.y > _screenBorderDistanceBottom) {
-                offsetY = _cameraSpeed * ((screenPosition.y - _screenBorderDistanceBottom) / _screenBorderDistanceTop) * deltaTime;
+            else if (screenPosition.y > _screenBorderDistanceTop) {
+                offsetY = _cameraSpeed * ((screenPosition.y - _screenBorderDistanceTop) / _screenBorderDistanceBottom) * deltaTime;
             }
 
             Vector2 position = new Vector2(offsetX, offsetY);
@@ -222,8 +222,8 @@ namespace DominoRun {
             _requiredScreenBorderDistance = requiredScreenBorderDistance;
             _screenBorderDistanceLeft = _requiredScreenBorderDistance * Screen.width;
             _screenBorderDistanceRight = (1 - _requiredScreenBorderDistance) * Screen.width;
-            _screenBorderDistanceTop = _requiredScreenBorderDistance * Screen.height;
-            _screenBorderDistanceBottom = (1 - _requiredScreenBorderDistance) * Screen.height;
+            _screenBorderDistanceBottom = _requiredScreenBorderDistance * Screen.height;
+            _screenBorderDistanceTop = (1 - _requiredScreenBorderDistance) * Screen.height;
         }
 
         private float CalculateScreenFactor() {

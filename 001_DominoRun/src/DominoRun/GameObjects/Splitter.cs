@@ -13,14 +13,14 @@ namespace DominoRun.GameObjects
 
         protected override void OnHitFromAbove()
         {
-            const float height = 0.000001f;
+            const float offset = 0.000001f;
 
-            Vector3 vecL =
+            Vector3 leftPosition =
                 GameField.GetPositionForBlock(GameFieldTile.Index)
-                - new Vector3(height * Singleton<GameConfig>.Instance.SizeFactor, 0f, 0f);
-            Vector3 vecR =
+                - new Vector3(offset * Singleton<GameConfig>.Instance.SizeFactor, 0f, 0f);
+            Vector3 rightPosition =
                 GameField.GetPositionForBlock(GameFieldTile.Index)
-                + new Vector3(height * Singleton<GameConfig>.Instance.SizeFactor, 0f, 0f);
+                + new Vector3(offset * Singleton<GameConfig>.Instance.SizeFactor, 0f, 0f);
 
             Block myBlock = GameFieldTile.Blocks.FirstBlock;
             myBlock.Remove();
@@ -33,7 +33,7 @@ namespace DominoRun.GameObjects
 
             Block block = GameFieldTile.Blocks[0];
 
-            block.transform.position = vecR;
+            block.transform.position = rightPosition;
             block.ApplyToppleDirect(Direction.Right);
 
             Debug.Log("Created Block " + block.BlockIndex);
@@ -42,7 +42,7 @@ namespace DominoRun.GameObjects
 
             Block block2 = GameFieldTile.Blocks[1];
 
-            block2.transform.position = vecL;
+            block2.transform.position = leftPosition;
             block2.ApplyToppleDirect(Direction.Left);
 
             GameField.IncreaseGameStatisticValue(StatisticType.BlocksSplit);

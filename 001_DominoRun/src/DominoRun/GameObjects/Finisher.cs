@@ -45,9 +45,9 @@ namespace DominoRun.GameObjects
             {
                 if (!_hasError)
                 {
-                    var count = GameField.Blocks.Items.Where(i => i.IsSettledForWin && (i != this)).Count();
+                    var otherSettledCount = GameField.Blocks.Items.Where(i => i.IsSettledForWin && (i != this)).Count();
 
-                    if (count == 0)
+                    if (otherSettledCount == 0)
                     {
                         _isSettledForWin = true;
                     }
@@ -62,9 +62,9 @@ namespace DominoRun.GameObjects
                     GameFieldTile target = GameFieldTile.GetNeighbour(FallingDirection);
                     bool targetHasBlock = (target != null) && target.Blocks.HasBlock;
 
-                    var count2 = GameField.Blocks.Items.Where(i => (i.State == BlockState.Resting) && !i.IsSettledForWin && (i != this)).Count();
+                    var otherRestingCount = GameField.Blocks.Items.Where(i => (i.State == BlockState.Resting) && !i.IsSettledForWin && (i != this)).Count();
 
-                    if (count2 != 0)
+                    if (otherRestingCount != 0)
                     {
                         GameField.Logic.ReportError(LoseCauses.FinisherWasNotLast);
                         _hasError = true;

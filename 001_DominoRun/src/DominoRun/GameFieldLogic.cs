@@ -173,9 +173,9 @@ namespace DominoRun
 
         private void LevelFinishedDecision()
         {
-            var waitingCount = GameField.Blocks.Items.Where(b => b.IsSettledForWin == false && b.State == BlockState.Waiting);
+            var waitingBlocks = GameField.Blocks.Items.Where(b => b.IsSettledForWin == false && b.State == BlockState.Waiting);
 
-            foreach (var b in waitingCount) {
+            foreach (var b in waitingBlocks) {
                 Debug.LogWarning("Waiting Block " + b.Type + " State " + b.State + " TM " + b.ToppleMode + " ID " + b.BlockIndex);
             }
 

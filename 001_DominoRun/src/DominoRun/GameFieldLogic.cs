@@ -157,7 +157,7 @@ namespace DominoRun
         {
             GameField.Score.UpdateScore(GameField.Timer.CurrentTime, CurrentMoves);
 
-            LevelFinishedDecision();
+            LogLevelFinished();
 
             if (LevelWon != null)
 				LevelWon(this, new LevelWonEventArgs(Singleton<GameConfig>.Instance.CurrentWorld, Singleton<GameConfig>.Instance.CurrentLevel, GameField.Score.Score, GameField.Score.Medal));
@@ -165,13 +165,13 @@ namespace DominoRun
 
         private void HandleLevelLost()
         {
-            LevelFinishedDecision();
+            LogLevelFinished();
             
             if (LevelLost != null)
                 LevelLost(this, new LevelLostEventArgs(GameField.Manager.LevelData));
         }
 
-        private void LevelFinishedDecision()
+        private void LogLevelFinished()
         {
             var waitingBlocks = GameField.Blocks.Items.Where(b => b.IsSettledForWin == false && b.State == BlockState.Waiting);
 

@@ -165,7 +165,7 @@ namespace DominoRun.GameObjects
         private Color GetGroupColor(int groupID)
         {
             Color returnColor;
-            switch (Properties.GroupID)
+            switch (groupID)
             {
                 case 0: //green
                     returnColor = new Color(156f/255f, 180f/255f, 158f/255f);

@@ -297,22 +297,22 @@ namespace DominoRun.GameObjects
 
 
 
-            float relX = 0;
-            float myX = 0;
+            float leftX = 0;
+            float rightX = 0;
             if (Properties.Direction == Direction.Left)
             {
-                relX = collision.transform.position.x;
-                myX = gameObject.transform.position.x;
+                leftX = collision.transform.position.x;
+                rightX = gameObject.transform.position.x;
             }
             if (Properties.Direction == Direction.Right)
             {
-                myX = collision.transform.position.x;
-                relX = gameObject.transform.position.x;
+                rightX = collision.transform.position.x;
+                leftX = gameObject.transform.position.x;
 
             }
 
             // only push if blocks comes from the correct direction
-            if (relX < myX)
+            if (leftX < rightX)
             {
                 PlaySound(SoundNames.PusherPush);
                 InformOtherRemotePusher();
@@ -329,14 +329,14 @@ namespace DominoRun.GameObjects
 
         void InformOtherRemotePusher()
         {
-            var otherRPs = GameField.SpecialObjects.Items.Where(so => (so is RemotePusher)
+            var otherRemotePushers = GameField.SpecialObjects.Items.Where(so => (so is RemotePusher)
                                                                             && ((RemotePusher)so).Properties.GroupID ==
                                                                             Properties.GroupID && (so.GameFieldTile.Index.X !=
                                                                                 GameFieldTile.Index.X
                                                                                 || so.GameFieldTile.Index.Y != GameFieldTile.Index.Y));
-            if (otherRPs != null)
+            if (otherRemotePushers != null)
             {
-                foreach (var so in otherRPs)
+                foreach (var so in otherRemotePushers)
                 {
                     ((RemotePusher)so).PushBlock();
                 }

@@ -52,9 +52,7 @@ namespace DominoRun.GameObjects
             gameObject.AddComponent<Rigidbody>();
             gameObject.GetComponent<Rigidbody>().isKinematic = true;
 
-            SpecialObject specialObject = gameObject.AddComponent(type) as SpecialObject;
-
-            return specialObject;
+            return gameObject.AddComponent(type) as SpecialObject;
         }
     }
 }

@@ -65,9 +65,7 @@ namespace DominoRun.GameObjects
             renderer.sortingOrder = 100;
             renderer.sharedMaterial = Resources.Load("Themes/Theme 1/Other/Materials/Mobile/TileBackground") as Material;
 
-            TileBackground tileBackground = gameObject.AddComponent(type) as TileBackground;
-
-            return tileBackground;
+            return gameObject.AddComponent(type) as TileBackground;
         }
 
         private void GameField_SizeChanged(object sender, SizeChangedEventArgs e)

@@ -7,20 +7,20 @@ namespace DominoRun.ParticleSystems
 {
 	public class DestroyParticleSystem : MonoBehaviour
 	{
-		private List<ParticleSystem> _particlesSystems;
+		private List<ParticleSystem> _particleSystems;
 
 		private void Awake()
 		{
 			useGUILayout = false;
-			_particlesSystems = new List<ParticleSystem>();
+			_particleSystems = new List<ParticleSystem>();
 			var particleSystems = GetComponentsInChildren<ParticleSystem>();
-			_particlesSystems.AddRange(particleSystems);
+			_particleSystems.AddRange(particleSystems);
 		}
 
 		private void Update()
 		{
-			var aliveSystems = _particlesSystems.Where(p => p.IsAlive()).Count();
-			if (aliveSystems == 0)
+			var aliveCount = _particleSystems.Where(p => p.IsAlive()).Count();
+			if (aliveCount == 0)
 			{
 				Destroy(gameObject);
 			}

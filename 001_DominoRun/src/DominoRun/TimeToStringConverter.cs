@@ -7,10 +7,10 @@ namespace DominoRun
 	{
 		#region Methods
 
-		public static string ToTimeString(long secondsx1000)
+		public static string ToTimeString(long totalMilliseconds)
 		{
-			var seconds = (int)(secondsx1000 / 1000);
-			var milliseconds = (int)(secondsx1000 % 1000);
+			var seconds = (int)(totalMilliseconds / 1000);
+			var milliseconds = (int)(totalMilliseconds % 1000);
 			var ts = new TimeSpan(0, 0, 0, seconds, milliseconds);
 
 			if (ts.Days > 0)

@@ -79,21 +79,18 @@ namespace DominoRun.Core
 			_currentParticleSystemCenter.transform.parent = transform;
 			_currentParticleSystemCenter.transform.localPosition = new Vector3(0, 0, 0);
 
-			var parSysCenter = _currentParticleSystemCenter.GetComponent<ParticleSystem>();
-            var centerSys = parSysCenter.shape;
-			ApplyShapeSize(centerSys, _sizeWidth, _sizeHeight);
+			var centerShape = _currentParticleSystemCenter.GetComponent<ParticleSystem>().shape;
+			ApplyShapeSize(centerShape, _sizeWidth, _sizeHeight);
 
 			_currentParticleSystemLeft.transform.parent = transform;
 			_currentParticleSystemLeft.transform.localPosition = new Vector3(-_sizeWidth, 0, 0);
-			var parSysLeft = _currentParticleSystemLeft.GetComponent<ParticleSystem>();
-		    var leftSys = parSysLeft.shape;
-			ApplyShapeSize(leftSys, _sizeWidth, _sizeHeight);
+			var leftShape = _currentParticleSystemLeft.GetComponent<ParticleSystem>().shape;
+			ApplyShapeSize(leftShape, _sizeWidth, _sizeHeight);
 
 			_currentParticleSystemRight.transform.parent = transform;
 			_currentParticleSystemRight.transform.localPosition = new Vector3(_sizeWidth, 0, 0);
-			var parSysRight = _currentParticleSystemRight.GetComponent<ParticleSystem>();
-			var rightSys = parSysRight.shape;
-            ApplyShapeSize(rightSys, _sizeWidth, _sizeHeight);
+			var rightShape = _currentParticleSystemRight.GetComponent<ParticleSystem>().shape;
+            ApplyShapeSize(rightShape, _sizeWidth, _sizeHeight);
             transform.position = ParallaxManager.Instance.gameObject.transform.position;
 		}
 

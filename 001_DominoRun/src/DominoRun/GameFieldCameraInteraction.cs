@@ -213,9 +213,7 @@ namespace DominoRun {
                 offsetY = _cameraSpeed * ((screenPosition.y - _screenBorderDistanceTop) / _screenBorderDistanceBottom) * deltaTime;
             }
 
-            Vector2 position = new Vector2(offsetX, offsetY);
-
-            _panAndZoom.PanBy(position);
+            _panAndZoom.PanBy(new Vector2(offsetX, offsetY));
         }
 
         private void UpdateScreenBorderDistance(float requiredScreenBorderDistance) {

@@ -225,9 +225,9 @@ namespace DominoRun {
         }
 
         private float CalculateScreenFactor() {
-            Vector3 pos = Camera.main.ScreenToWorldPoint(new Vector3(1, 0, -EasyTouch.GetCamera(0).transform.position.z));
-            Vector3 pos1 = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, -EasyTouch.GetCamera(0).transform.position.z));
-            Vector3 delta = pos - pos1;
+            Vector3 onePixelRight = Camera.main.ScreenToWorldPoint(new Vector3(1, 0, -EasyTouch.GetCamera(0).transform.position.z));
+            Vector3 screenOrigin = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, -EasyTouch.GetCamera(0).transform.position.z));
+            Vector3 delta = onePixelRight - screenOrigin;
 
             return delta.x;
         }

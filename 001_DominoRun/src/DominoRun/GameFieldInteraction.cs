@@ -284,10 +284,10 @@ namespace DominoRun
 		        var ray = Camera.main.ScreenPointToRay(gesture.position);
 		        Plane plane = new Plane(Vector3.forward, Vector3.zero);
 
-		        float deltaDistance = 0;
-		        plane.Raycast(ray, out deltaDistance);
+		        float distance = 0;
+		        plane.Raycast(ray, out distance);
 
-		        Vector3 target = ray.GetPoint(deltaDistance);
+		        Vector3 target = ray.GetPoint(distance);
 
 		        _pickedBlock.transform.position = target;
 

@@ -51,9 +51,9 @@ namespace DominoRun
 
 			Debug.Log("Time: " + currentTime + ", TimeString: " + currentTime.ToTimeString());
 
-			float difference = currentTime % 60;
+			float secondsOfMinute = currentTime % 60;
 
-			Debug.Log("Mod: " + difference);
+			Debug.Log("Mod: " + secondsOfMinute);
 
 			Score = ScoreCalculator.CalculateScore(AimTime, currentTime, AimMoves, currentMoves);
 			Medal = ScoreCalculator.CalculateMedal(Score);

@@ -47,31 +47,31 @@ namespace DominoRun
 			
 			Save(levelContent.Level, levelContent);
 		}
-		public void Save(LevelData level, LevelContent levelContent)
+		public void Save(LevelData levelData, LevelContent levelContent)
 		{
-			if (level == null) throw new ArgumentNullException("levelData");
+			if (levelData == null) throw new ArgumentNullException("levelData");
 			if (levelContent == null) throw new ArgumentNullException("levelContent");
 
 			using (var session = LevelDataProvider.OpenSession())
 			{
-				if (level.ID > 0)
+				if (levelData.ID > 0)
 				{
-					PlatformTilesDataProvider.DeleteByLevel(level);
-					BlockDataProvider.DeleteByLevel(level);
-					SpecialObjectsDataProvider.DeleteByLevel(level);
+					PlatformTilesDataProvider.DeleteByLevel(levelData);
+					BlockDataProvider.DeleteByLevel(levelData);
+					SpecialObjectsDataProvider.DeleteByLevel(levelData);
 				}
 
-				LevelDataProvider.AddOrUpdate(level);
+				LevelDataProvider.AddOrUpdate(levelData);
 
-				if (level.ID > 0)
+				if (levelData.ID > 0)
 				{
-					levelContent.Blocks.ForEach(b => b.LevelID = level.ID);
+					levelContent.Blocks.ForEach(b => b.LevelID = levelData.ID);
 					BlockDataProvider.AddOrUpdateRange(levelContent.Blocks);
 					
-					levelContent.PlatformTiles.ForEach(p => p.LevelID = level.ID);
+					levelContent.PlatformTiles.ForEach(p => p.LevelID = levelData.ID);
 					PlatformTilesDataProvider.AddOrUpdateRange(levelContent.PlatformTiles);
 
-					levelContent.SpecialObjects.ForEach(s => s.LevelID = level.ID);
+					levelContent.SpecialObjects.ForEach(s => s.LevelID = levelData.ID);
 					SpecialObjectsDataProvider.AddOrUpdateRange(levelContent.SpecialObjects);
 				}
 			}

@@ -157,7 +157,7 @@ namespace DominoRun
         {
             GameField.Score.UpdateScore(GameField.Timer.CurrentTime, CurrentMoves);
 
-            LevelFinishedDecision();
+            LogLevelFinished();
 
             if (LevelWon != null)
 				LevelWon(this, new LevelWonEventArgs(Singleton<GameConfig>.Instance.CurrentWorld, Singleton<GameConfig>.Instance.CurrentLevel, GameField.Score.Score, GameField.Score.Medal));
@@ -165,17 +165,17 @@ namespace DominoRun
 
         private void HandleLevelLost()
         {
-            LevelFinishedDecision();
+            LogLevelFinished();
             
             if (LevelLost != null)
                 LevelLost(this, new LevelLostEventArgs(GameField.Manager.LevelData));
         }
 
-        private void LevelFinishedDecision()
+        private void LogLevelFinished()
         {
-            var waitingCount = GameField.Blocks.Items.Where(b => b.IsSettledForWin == false && b.State == BlockState.Waiting);
+            var waitingBlocks = GameField.Blocks.Items.Where(b => b.IsSettledForWin == false && b.State == BlockState.Waiting);
 
-            foreach (var b in waitingCount) {
+            foreach (var b in waitingBlocks) {
                 Debug.LogWarning("Waiting Block " + b.Type + " State " + b.State + " TM " + b.ToppleMode + " ID " + b.BlockIndex);
             }
 
